@@ -1,0 +1,17 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class autoshow : MonoBehaviour
+{
+    public virtual IEnumerator  Start (){
+        // A three-second delay before the request; RevMovControl must have been set by then or
+        // this call fails.
+        yield return new WaitForSeconds (3);
+        RevMobSampleAppJavaScript.RevMovControl.showFullscreen();
+
+    }
+    public virtual void Update (){
+    }
+    public virtual void Main (){}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public enum tipe {
+    Nulo,
+    cristal,
+    escama,
+    marfil
+}
