@@ -96,7 +96,7 @@ public class animacionInteligencia : MonoBehaviour
                 // A new target is sent only when it differs from the current one, avoiding
                 // repeated messages every frame.
                 if ( numpresa != 10000 &&  propiedades[i].objetivo != objetivo[numpresa].transform)
-                    if ( propiedades[i].IA == control.IA)
+                    if ( propiedades[i].IA == control.NPC)
                         cazador[i].SendMessage("ColocarObjetivo",objetivo[numpresa].transform, SendMessageOptions.DontRequireReceiver);
 					else {
 					    cazador[i].SendMessage("ColocarObjetivo",objetivo[numpresa].transform, SendMessageOptions.DontRequireReceiver);

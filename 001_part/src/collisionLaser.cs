@@ -29,7 +29,7 @@ public class collisionLaser : MonoBehaviour
                     characters hitcharacter = ( characters) (hit.collider as Collider).gameObject.GetComponent( typeof(characters));
                     // Only characters controlled by the user trigger llegarAPunto; other units
                     // crossing the beam are ignored.
-                    if ( hitcharacter.IA == control.usuario)
+                    if ( hitcharacter.IA == control.player)
                     {
                         entrando = true;
                         SendMessageUpwards ("llegarAPunto", SendMessageOptions.DontRequireReceiver);

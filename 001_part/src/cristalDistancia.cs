@@ -90,7 +90,7 @@ public class cristalDistancia : MonoBehaviour
 					// Resources are saved on every pickup.
 					areaPropiedades.grabarminerales(false);
 					
-					EfectosEspeciales.efectosE.crearSonido(efectoSoud.recoger,this.transform.position);
+					EfectosEspeciales.efectosE.crearSonido(efectoSoud.cristales,this.transform.position);
 					Destroy(this.gameObject);
 				}
 			}

@@ -162,7 +162,7 @@ public class misionFinal : MonoBehaviour{
 		// moves to 39 for the closing lines, and after the boss dies the reward follows.
 		if (maximo != actual)
 		{
-			jugadores[0].SendMessage("tipoIA", control.ia);
+			jugadores[0].SendMessage("tipoIA", control.NPC);
 			
 			//* poner todo off, no necesario aqui Parte Dialogo
 			if(element!=null)element.SetActive(false);
@@ -192,7 +192,7 @@ public class misionFinal : MonoBehaviour{
 			
 			empezar();//** parte de la pelea
 			yield return new WaitForSeconds(2);
-			jugadores[0].SendMessage("tipoIA", control.ai, SendMessageOptions.DontRequireReceiver);
+			jugadores[0].SendMessage("tipoIA", control.player, SendMessageOptions.DontRequireReceiver);
 		}
 		else StartCoroutine(recompensa());//**recompensa
 		
@@ -562,7 +562,7 @@ public class misionFinal : MonoBehaviour{
 		// instead of the prefab's vidaMax.
 		if(i==0)//* lo busca dentro del grupo area propiedades jugador-main
 		{
-			jugadores[i].SendMessage("tipoIA", control.ia);
+			jugadores[i].SendMessage("tipoIA", control.NPC);
 			jugadores[i].SendMessage("ColocarObjetivo", posicionPlayers[ pos ] ); 
 			
 			propiedadesPla[i].vida= areaPropiedades.pedirVitalidades(id);
@@ -573,7 +573,7 @@ public class misionFinal : MonoBehaviour{
 		}
 		else
 		{
-			jugadores[i].SendMessage("tipoIA", control.ia);
+			jugadores[i].SendMessage("tipoIA", control.NPC);
 			jugadores[i].SendMessage("ColocarObjetivo", posicionPlayers[ pos ] ); 
 			
 			// Helpers follow the main player, so slot 0 must be spawned before them, as Awake
@@ -615,7 +615,7 @@ public class misionFinal : MonoBehaviour{
 		enemigos[i] = (GameObject) Instantiate(enemigo[ id ], inicio, posicionesEnemigos[ pos ].rotation);
 		
 		
-		enemigos[i].SendMessage("tipoIA", control.npc);
+		enemigos[i].SendMessage("tipoIA", control.NPCM);
 		
 		propiedadesEne[i]=(characters) enemigos[i].GetComponent(typeof(characters));
 		propiedadesEne[i].modoStandbye=stand;
@@ -667,7 +667,7 @@ public class misionFinal : MonoBehaviour{
 				// Sends a new target only when the nearest live one differs from the current
 				// objetivo, so targets are not reset every frame.
 				if(posicion!=10000&&propiedades[i].objetivo!=objetivo[posicion].transform)
-					if(propiedades[i].IA != control.ai)
+					if(propiedades[i].IA != control.player)
 						cazador[i].SendMessage("ColocarObjetivo", objetivo[posicion].transform, SendMessageOptions.DontRequireReceiver);
 					else
 						cazador[i].SendMessage("ColocarObjetivo", objetivo[posicion].transform, SendMessageOptions.DontRequireReceiver);

@@ -54,7 +54,7 @@ public class tutorialMision : MonoBehaviour
 				case 2:
 						actual=2;
 						maximo=8;
-						SendMessageUpwards("cambiarControl",control.pausa,SendMessageOptions.DontRequireReceiver);
+						SendMessageUpwards("cambiarControl",control.nulo,SendMessageOptions.DontRequireReceiver);
 					yield return new WaitForSeconds(1);
 					verdialogos();
 				misionActual++;
@@ -66,7 +66,7 @@ public class tutorialMision : MonoBehaviour
 				case 4:
 						actual=8;
 						maximo=10;
-						SendMessageUpwards("cambiarControl",control.pausa,SendMessageOptions.DontRequireReceiver);
+						SendMessageUpwards("cambiarControl",control.nulo,SendMessageOptions.DontRequireReceiver);
 						SendMessageUpwards("moverPoint",posiciones[1].position,SendMessageOptions.DontRequireReceiver);
 					// The point is destroyed once it has been sent, so the same marker cannot be
 					// reached twice.
@@ -89,7 +89,7 @@ public class tutorialMision : MonoBehaviour
 						maximo=11;
 						GameObject temp1=posiciones[2].gameObject;
 						Destroy(temp1);
-						SendMessageUpwards("cambiarControl",control.puente,SendMessageOptions.DontRequireReceiver);
+						SendMessageUpwards("cambiarControl",control.nulo,SendMessageOptions.DontRequireReceiver);
 						SendMessageUpwards("seguir",1,SendMessageOptions.DontRequireReceiver);
 						yield return new WaitForSeconds(2);
 						verdialogos();
@@ -102,7 +102,7 @@ public class tutorialMision : MonoBehaviour
 				// Keeps the camera height so the move stays level, e.g. camera at y=50 and monster
 				// at y=0 gives a target with y=50.
 				posNueva.y=posActual.y;
-					SendMessageUpwards("cambiarControl",control.pausa,SendMessageOptions.DontRequireReceiver);
+					SendMessageUpwards("cambiarControl",control.nulo,SendMessageOptions.DontRequireReceiver);
 					yield return new WaitForSeconds(1);
 					SendMessageUpwards("pushMonster",pushMonster[0],SendMessageOptions.DontRequireReceiver);
 					camara.SendMessage("desactivarCamara",true);	
@@ -151,7 +151,7 @@ public class tutorialMision : MonoBehaviour
 				// Shows one line per call until actual reaches maximo; after that it closes the
 				// dialog, brings the menus back and runs the next step.
 				if(maximo!=actual){
-					BroadcastMessage ("cambiarControl", control.puente, SendMessageOptions.DontRequireReceiver);
+					BroadcastMessage ("cambiarControl", control.nulo, SendMessageOptions.DontRequireReceiver);
 					var  dialog = DialogControl.GetDialog(documento,actual);
 					var  i = 0;
 					for (;i < menus.Length; i ++){
@@ -173,7 +173,7 @@ public class tutorialMision : MonoBehaviour
 					mensaje.SetActive(false);
 					
 					
-					SendMessageUpwards("cambiarControl",control.padCerrado,SendMessageOptions.DontRequireReceiver);
+					SendMessageUpwards("cambiarControl",control.player,SendMessageOptions.DontRequireReceiver);
 					StartCoroutine(actualizarMision());
 					
 				}

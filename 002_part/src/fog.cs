@@ -52,6 +52,22 @@ public partial class fog : MonoBehaviour
 		texture.SetPixels (clear);
 		texture.Apply ();
 	}
+	/// <summary>
+	/// Reads the slot's 256 saved digits; with none saved, or any other value, every cell is fogged.
+	/// </summary>
+	public virtual void cargarColores ()
+	{
+		string cadena = areaPropiedades.cargarData ("fg" + fogId, "null");
+		colores = new int[256];
+		int i = 0;
+		while (i < colores.Length) {
+			if (cadena.Length == 256 && char.IsDigit (cadena[i]))
+				colores[i] = cadena[i] - '0';
+			else
+				colores[i] = 1;
+			i++;
+		}
+	}
 	public virtual void setID (int id)
 	{
 		fogId = id;

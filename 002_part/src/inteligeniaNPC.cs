@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Boo.Lang;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class inteligeniaNPC : MonoBehaviour
@@ -689,7 +688,7 @@ public class inteligeniaNPC : MonoBehaviour
 
 	public IEnumerator saveAndExitTutorial()
 	{
-		EfectosEspeciales.efectosE.crearEfecto(posicionPlayers[areaPropiedades.selector].position, transform, 3f, deparent: false, efectoXF.teleport);
+		EfectosEspeciales.efectosE.crearEfecto(posicionPlayers[areaPropiedades.selector].position, transform, 3f, atach: false, efectoXF.teleport);
 		yield return (object)new WaitForSeconds(0.1f);
 		if (jugadores[0] != null)
 		{
@@ -726,7 +725,7 @@ public class inteligeniaNPC : MonoBehaviour
 
 	public IEnumerator saveAndExit()
 	{
-		EfectosEspeciales.efectosE.crearEfecto(posicionPlayers[areaPropiedades.selector].position, transform, 3f, deparent: false, efectoXF.teleport);
+		EfectosEspeciales.efectosE.crearEfecto(posicionPlayers[areaPropiedades.selector].position, transform, 3f, atach: false, efectoXF.teleport);
 		yield return (object)new WaitForSeconds(0.1f);
 		if (jugadores[0] != null)
 		{

@@ -14,5 +14,6 @@ public enum unidadHabilidades
     envestida,
     rayo,
     convocar,
-    misiles
+    misiles,
+    escudo
 }
