@@ -22,14 +22,39 @@ public abstract class GameTest
         }
     }
 
-    /// <summary>A scene object, inactive until Activate so its fields can be set before Awake.</summary>
+    /// <summary>A scene object. A root starts inactive, so that fields can be set before Awake
+    /// runs on SetActive(true); a child follows its root.</summary>
     protected static GameObject Make(string name, GameObject parent = null, string tag = "Untagged")
     {
         var go = new GameObject(name) { tag = tag };
-        go.SetActive(false);
-        if (parent != null) go.transform.parent = parent.transform;
+        if (parent == null) go.SetActive(false);
+        else go.transform.parent = parent.transform;
         return go;
     }
+
+    /// <summary>A sprite-font label, as the dialog boxes and HUD texts use.</summary>
+    protected static exSpriteFont Label(string name, GameObject parent = null)
+    {
+        GameObject go = parent == null ? new GameObject(name) : Make(name, parent);
+        return go.AddComponent<exSpriteFont>();
+    }
+
+    protected static Renderer WithRenderer(GameObject go, int materials = 1)
+    {
+        Renderer r = go.AddComponent<Renderer>();
+        r.sharedMaterials = new Material[materials];
+        for (int i = 0; i < materials; i++) r.sharedMaterials[i] = new Material();
+        return r;
+    }
+
+    protected static AnimationClip Clip(Animation animation, string name)
+    {
+        var clip = new AnimationClip { name = name };
+        animation.AddClip(clip, name);
+        return clip;
+    }
+
+    protected static bool Logged(string text) => Host.Log.Exists(l => l.Contains(text));
 
     protected static GameObject MainCamera()
     {

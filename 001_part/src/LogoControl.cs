@@ -21,7 +21,9 @@ public class LogoControl : UnityEngine.MonoBehaviour
     }
     public System.Collections.IEnumerator FadeEnd()
     {
-        switch (state)
+        // state is raised as it is read, so a FadeEnd that arrives during a step's waits takes the
+        // next step.
+        switch (state++)
         {
             case 1:
                 yield return new UnityEngine.WaitForSeconds(1);
@@ -38,7 +40,5 @@ public class LogoControl : UnityEngine.MonoBehaviour
 				UnityEngine.Application.LoadLevel("Splash");
                 break;
         }
-        // The increment runs after the yields, so an overlapping callback reads the old state.
-        state = state + 1;
     }
 }

@@ -22,7 +22,7 @@ public class healStone : MonoBehaviour
 				
 				
 				if(hit.tag =="jugador")
-					hit.gameObject.SendMessage("curar",curacion,SendMessageOptions.DontRequireReceiver); 
+					hit.gameObject.SendMessage("curar",(int)curacion,SendMessageOptions.DontRequireReceiver); 
 				
 			} 
 			

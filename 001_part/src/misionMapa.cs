@@ -103,10 +103,9 @@ public class misionMapa : UnityEngine.MonoBehaviour
 					// Setting mostrar_ stops Start from turning on mostrarCompletado after the
 					// banner, so Update never re-announces a mission finished on entry.
 					this.mostrar_ = true;
-					// Completion on entry moves the mission to 3, while the same completion
-					// reached by counting in comprobaRequerimientos moves it to 6; the two paths
-					// leave different mission numbers.
-					this.misionActual = 3;
+					// Completion on entry moves the mission to 6, as the counting path in
+					// comprobaRequerimientos does.
+					this.misionActual = 6;
 					areaPropiedades.mision = this.misionActual;
 					areaPropiedades.grabarMision(this.misionActual);
 				}
@@ -374,10 +373,7 @@ public class misionMapa : UnityEngine.MonoBehaviour
 					resultado = "Mission accomplished, teleport to the ship";
 				}
 				areaPropiedades.mision++;
-				// The mission number is incremented first but the saved value is the unchanged
-				// local misionActual, so the stored mission stays at 8 while
-				// areaPropiedades.mision becomes 9.
-				areaPropiedades.grabarMision(misionActual);
+				areaPropiedades.grabarMision(areaPropiedades.mision);
 				mostrarMuertes = false;
 			}
 			else

@@ -84,21 +84,11 @@ public static class ParseDatos
 		cadena = string.Empty;
 		i = 0;
 		while (i < areaPropiedades.episodios) {
+			// One group of five mission values per episode, with "&" between episodes.
 			if (i == 0) {
-				w = 0;
-				while (w < 5) {
-					// The inner loop rebuilds the same five mission values five times. In the
-					// first episode it overwrites them; in later episodes it appends the same
-					// group five times, each preceded by "&".
 					cadena = string.Empty + areaPropiedades.cargarData ("Cmis", 0, i) + "," + areaPropiedades.cargarData ("gr0", 0, i) + "," + areaPropiedades.cargarData ("ar0", 0, i) + "," + areaPropiedades.cargarData ("et0", 0, i) + "," + areaPropiedades.cargarData ("ro0", 0, i);
-					w++;
-				}
 			} else {
-				w2 = 0;
-				while (w2 < 5) {
 					cadena = cadena + "&" + areaPropiedades.cargarData ("Cmis", 0, i) + "," + areaPropiedades.cargarData ("gr0", 0, i) + "," + areaPropiedades.cargarData ("ar0", 0, i) + "," + areaPropiedades.cargarData ("et0", 0, i) + "," + areaPropiedades.cargarData ("ro0", 0, i);
-					w2++;
-				}
 			}
 			i++;
 		}

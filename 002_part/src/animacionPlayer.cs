@@ -303,8 +303,7 @@ public void animar() {
 	GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 	}
 		animacioNActual = magiaAnimacion.name;
-		// This rewinds atack1, not the magic clip, so magic resumes from wherever it last stopped.
-		GetComponent<Animation>()[atack1Animacion.name].time = 0;
+		GetComponent<Animation>()[magiaAnimacion.name].time = 0;
 		GetComponent<Animation>()[magiaAnimacion.name].wrapMode = WrapMode.Once;
 		GetComponent<Animation>()[magiaAnimacion.name].speed = (float)velocidadAnimacionMagia;
 		GetComponent<Animation>().CrossFade(magiaAnimacion.name);

@@ -1083,7 +1083,7 @@ public class characters : MonoBehaviour  {
 						
 			// A zero point from the input helpers means there is no input, so the unit stops
 			// turning.
-			if (objetivo_1.x == 0 && objetivo_1.y == 0 && objetivo_1.x == 0)
+			if (objetivo_1.x == 0 && objetivo_1.y == 0 && objetivo_1.z == 0)
 					mirando = false;
 				
 				if (relativePos != Vector3.zero)

@@ -85,7 +85,7 @@ public partial class fog : MonoBehaviour
 			cadena = cadena + colores[i];
 			i++;
 		}
-		areaPropiedades.guardarData (areaPropiedades.slot + "fg" + fogId, cadena);
+		areaPropiedades.guardarData ("fg" + fogId, cadena);
 	}
 	public virtual void cleanFog (Vector3 pos)
 	{

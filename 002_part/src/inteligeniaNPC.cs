@@ -265,9 +265,9 @@ public class inteligeniaNPC : MonoBehaviour
 			enemigos = (GameObject[])sourceArray;
 			propiedadesEne = new characters[num3];
 			propiedadesEne = (characters[])array2;
-			// This array is reallocated at the new size without copying, so the stored types of
-			// earlier enemies are cleared to zero.
+			int[] sourceArray3 = areaPropiedades.tipoUniRand;
 			areaPropiedades.tipoUniRand = new int[num3];
+			Array.Copy(sourceArray3, areaPropiedades.tipoUniRand, sourceArray3.Length);
 			int[] sourceArray2 = new int[num2];
 			// This takes a reference to the current health array rather than the newly allocated
 			// one, so the copy below reads the previous values before enemiHP is replaced.

@@ -7,9 +7,9 @@ using UnityEngine;
 public class mineralContador : MonoBehaviour {
 	public tipos tipo;
 	/// <summary>
-	/// Starting at 100 means a real total of exactly 100 is never written until it changes.
+	/// Starts at a value no total can have, so the first Update always writes the total.
 	/// </summary>
-	private int cantidad_ = 100;
+	private int cantidad_ = int.MinValue;
 	// Use this for initialization
 	void  Start (){
 	
