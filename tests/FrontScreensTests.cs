@@ -120,3 +120,426 @@ public class IntroSkipTests : GameTest
         Assert.Equal("plugin", Host.LoadedLevel);
     }
 }
+
+public class PassThroughAndMenuTests : GameTest
+{
+    [Fact]
+    public void A4_TimedSceneSavesTheNextMissionShowsTheBannerAndLoads()
+    {
+        Host.Platform = RuntimePlatform.Android;
+        areaPropiedades.mision = 3;
+        var go = Make("timer");
+        var timer = go.AddComponent<CargarEscenaTime>();
+        timer.time = 2;
+        go.SetActive(true);
+        Host.Run(1.9f);
+        Assert.Equal("", Host.LoadedLevel);
+        Assert.Equal(new[] { "Adunion.CloseBanner" }, Host.AdCalls);
+        Host.Run(0.2f);
+        Assert.Equal("selector", Host.LoadedLevel);
+        Assert.Equal(4, PlayerPrefs.GetInt("0Cmis"));
+        Assert.Equal("Adunion.Banner 1", Host.AdCalls[1]);
+    }
+
+    [Fact]
+    public void A4_ButtonAndPassThroughScenesLoadTheirLevel()
+    {
+        var go = Make("timer");
+        go.AddComponent<CargarEscenaTime>().cargar = "mapa1";
+        go.SetActive(true);
+        go.SendMessage("OnButton", go.AddComponent<OnMouseEvents>());
+        Host.Step(0.02f);
+        Assert.Equal("mapa1", Host.LoadedLevel);
+        Assert.Equal(1, PlayerPrefs.GetInt("0Cmis"));
+
+        var pass = Make("pass");
+        pass.AddComponent<LoadScene>().scene = "menu";
+        pass.SetActive(true);
+        Host.Step(0.02f);
+        Assert.Equal("menu", Host.LoadedLevel);
+
+        exSpriteFont box = Label("dialogos");
+        box.gameObject.AddComponent<Ex2D_Dinamico>();
+        var tuto = Make("tuto").AddComponent<tutorialTextos>();
+        tuto.dialogos = box.gameObject;
+        tuto.ponerdialogo(3);
+        Assert.Equal("Tutorial line 3", box.text);
+        tuto.actor = true;
+        tuto.ponerdialogo(4);
+        Assert.Equal("CaptainTutorial line 4", box.text);
+        tuto.cargaNivel("selector");
+        Host.Step(0.02f);
+        Assert.Equal("selector", Host.LoadedLevel);
+    }
+
+    static (GameObject root, MenuControl menu) Menu()
+    {
+        var root = Make("menu");
+        var menu = root.AddComponent<MenuControl>();
+        menu.posicion = root.transform;
+        return (root, menu);
+    }
+
+    static void Party(int vida0, int vida1, int unlocked1)
+    {
+        areaPropiedades.posicionActual[0] = 0;
+        areaPropiedades.posicionActual[1] = 1;
+        areaPropiedades.vidaPersonajes[0] = vida0;
+        areaPropiedades.vidaPersonajes[1] = vida1;
+        areaPropiedades.bloqueos[0] = 1;
+        areaPropiedades.bloqueos[1] = unlocked1;
+    }
+
+    [Fact]
+    public void A5_MenuStartShowsAdsAndEnablesPlayOnlyForALivingUnlockedParty()
+    {
+        Host.Platform = RuntimePlatform.Android;
+        var revmob = Make("Revmob");
+        revmob.AddComponent<RevMobSampleAppJavaScript>().escena = "";
+        revmob.SetActive(true);
+        Party(200, 150, 1);
+        var (root, menu) = Menu();
+        root.AddComponent<Recorder>();
+        var play = Make("play", root);
+        play.AddComponent<exSprite>();
+        var box = play.AddComponent<BoxCollider>();
+        play.AddComponent<activarDesactivar>();
+        root.SetActive(true);
+
+        Host.Run(0.1f);
+        Assert.Contains("Adunion.Banner 1", Host.AdCalls);
+        Assert.True(Logged("Show Fullscreen"));
+        Assert.Equal(new[] { "actualizarPortaretratos 0" }, root.GetComponent<Recorder>().got);
+        Assert.Equal(1f, play.GetComponent<exSprite>().color.a);
+        Assert.True(box.enabled);
+
+        Party(200, 0, 1);
+        menu.actualizar();
+        Assert.Equal(0.25f, play.GetComponent<exSprite>().color.a);
+        Assert.False(box.enabled);
+        Party(200, 150, 0);
+        menu.actualizar();
+        Assert.False(box.enabled);
+        Party(1, 1, 1);
+        menu.actualizar();
+        Assert.True(box.enabled);
+    }
+
+    [Theory]
+    [InlineData("tienda", "tienda")]
+    [InlineData("selector", "episodio1")]
+    [InlineData("menu", "menu")]
+    [InlineData("creditos", "creditos")]
+    public void A5_MenuButtonsLoadTheirScenes(string id, string level)
+    {
+        areaPropiedades.slot = 1;
+        var (root, menu) = Menu();
+        root.SetActive(true);
+        var button = Make(id, root).AddComponent<OnMouseEvents>();
+        button.id = id;
+        menu.OnButton(button);
+        Host.Step(0.02f);
+        Assert.Equal(level, Host.LoadedLevel);
+    }
+
+    [Fact]
+    public void A5_MenuButtonsOpenStorePagesAskToExitAndGateTheMap()
+    {
+        Host.Platform = RuntimePlatform.Android;
+        var (root, menu) = Menu();
+        root.AddComponent<PopUpControlGUI>();
+        root.SetActive(true);
+        OnMouseEvents Button(string id) { var b = Make(id, root).AddComponent<OnMouseEvents>(); b.id = id; return b; }
+
+        menu.OnButton(Button("rate"));
+        menu.OnButton(Button("More"));
+        Assert.Equal(2, Host.OpenedUrls.Count);
+        Assert.Contains("angrywolves", Host.OpenedUrls[1]);
+
+        menu.OnButton(Button("exitgame"));
+        Assert.Contains("Adunion.FullScreen gameexit", Host.AdCalls);
+        Host.Step(0.02f);
+        Assert.Contains("Exit?", Host.GuiTexts);
+        Host.Click("YES");
+        Host.Step(0.02f);
+        Assert.True(Host.QuitAsked);
+
+        Party(200, 0, 1);
+        menu.OnButton(Button("mapa1"));
+        Host.Step(0.02f);
+        Assert.Equal("", Host.LoadedLevel);
+        Party(200, 150, 1);
+        menu.OnButton(Button("mapa1"));
+        Host.Step(0.02f);
+        Assert.Equal("mapa1", Host.LoadedLevel);
+    }
+
+    [Fact]
+    public void A5_HeroSwitchAndDialogueButtonsReachTheirReceivers()
+    {
+        var top = Make("top");
+        var up = top.AddComponent<Recorder>();
+        var (root, menu) = Menu();
+        root.transform.parent = top.transform;
+        menu.mision = Make("mision");
+        var mision = menu.mision.AddComponent<Recorder>();
+        menu.mision.SetActive(true);
+        top.SetActive(true);
+        root.SetActive(true);
+        OnMouseEvents Button(string id) { var b = Make(id, root).AddComponent<OnMouseEvents>(); b.id = id; return b; }
+
+        menu.OnButton(Button("cambiarpersonaje"));
+        Assert.Equal(1, areaPropiedades.selector);
+        Key(KeyCode.Tab);
+        Assert.Equal(0, areaPropiedades.selector);
+
+        menu.menuSelect = false;
+        inteligeniaNPC.playerTotal = 2;
+        Party(200, 0, 1);
+        Key(KeyCode.Tab);
+        Assert.Equal(0, areaPropiedades.selector);
+        Party(200, 150, 1);
+        Key(KeyCode.Tab);
+        Assert.Equal(1, areaPropiedades.selector);
+
+        menu.OnButton(Button("salir"));
+        menu.OnButton(Button("salir2"));
+        menu.OnButton(Button("sgte"));
+        Key(KeyCode.Space);
+        Key(KeyCode.Return);
+        menu.OnButton(Button("verdialogos"));
+        menu.OnButton(Button("next"));
+        Assert.Equal(new[] { "esperarParaSalir", "verdialogos False" }, up.got);
+        Assert.Equal(new[] { "esperarParaSalir", "pedirDialogos", "pedirDialogos", "pedirDialogos", "verdialogos False" }, mision.got);
+    }
+}
+
+public class EpisodeMenuAndPopUpTests : GameTest
+{
+    [Fact]
+    public void A6_HoveredButtonGrowsAndOnceSettledPicksTheEpisode()
+    {
+        Host.Platform = RuntimePlatform.OSXPlayer;
+        MainCamera();
+        var cursor = Make("mouseCursor");
+        cursor.AddComponent<cambiarMouse>();
+        cursor.SetActive(true);
+        var root = Make("menuGeneral");
+        root.AddComponent<menuGeneral>();
+        var go = Make("episodio2", root);
+        go.transform.position = new Vector3(0, 0, 10);
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<button>().accion = "episodio2";
+        root.SetActive(true);
+
+        Host.MousePosition = Host.ScreenPoint(go.transform.position);
+        Host.Run(0.2f);
+        Assert.Equal(1.1f, go.transform.localScale.x, 3);
+        Assert.False(Screen.showCursor);
+        Host.MousePosition = Vector3.zero;
+        Host.Step(0.02f);
+        Assert.True(Screen.showCursor);
+        ClickAt(go);
+        Host.Run(0.4f);
+        Assert.Equal(1, areaPropiedades.slot);
+        root.SendMessage("menu", "tienda");
+        Host.Run(0.5f);
+        Assert.Equal("episodio1", Host.LoadedLevel);
+    }
+
+    [Fact]
+    public void A6_EpisodeMenuGatesTheTutorialAndTheMap()
+    {
+        string Pick(string accion, int tuto = 0)
+        {
+            Host.Reset();
+            PlayerPrefs.SetInt("0tuto", tuto);
+            var root = Make("menuGeneral");
+            root.AddComponent<menuGeneral>();
+            root.SetActive(true);
+            root.SendMessage("menu", accion);
+            Host.Run(0.6f);
+            return Host.LoadedLevel;
+        }
+        Assert.Equal("tutorial", Pick("selectScreen1"));
+        Assert.Equal("selector", Pick("selectScreen1", 1));
+        areaPropiedades.posicionActual = new[] { 0, 1, 0 };
+        areaPropiedades.vidaPersonajes = new[] { 200, 0, 0, 0 };
+        areaPropiedades.bloqueos = new[] { 1, 1, 0, 1 };
+        Assert.Equal("", Pick("Mapa1"));
+        areaPropiedades.vidaPersonajes[1] = 1;
+        Assert.Equal("mapa1", Pick("Mapa1"));
+    }
+
+    static PopUp PopUpScene(out Recorder platforms)
+    {
+        var plat = Make("plataformas");
+        platforms = plat.AddComponent<Recorder>();
+        plat.SetActive(true);
+        var root = Make("popup");
+        var popup = root.AddComponent<PopUp>();
+        popup.popup_ = Make("window", root);
+        popup.mensaje_ = Label("mensaje", root).gameObject;
+        popup.op1 = Make("yes", root); popup.op2 = Make("no", root); popup.op3 = Make("ok", root);
+        root.SetActive(true);
+        Host.Step(0.02f);
+        return popup;
+    }
+
+    static void Press(PopUp popup, string id)
+    {
+        var b = Make(id, popup.gameObject).AddComponent<OnMouseEvents>();
+        b.id = id;
+        popup.gameObject.SendMessage("OnButton", b);
+        Host.Step(0.02f);
+    }
+
+    [Fact]
+    public void A7_PopUpAsksWithPlatformsOffAndRunsItsAction()
+    {
+        PopUp popup = PopUpScene(out Recorder platforms);
+        Assert.False(popup.popup_.activeSelf);
+        var root = Make("menuGeneral");
+        root.AddComponent<menuGeneral>();
+        root.SetActive(true);
+        root.SendMessage("menu", "time");
+        Assert.True(popup.popup_.activeSelf);
+        Assert.Equal("you want to\nspend a day?", popup.mensaje_.GetComponent<exSpriteFont>().text);
+        Assert.True(popup.op1.activeSelf && popup.op2.activeSelf && !popup.op3.activeSelf);
+        Press(popup, "No");
+        Assert.False(popup.popup_.activeSelf);
+        Assert.Equal(new[] { "apagarObjetos False", "apagarObjetos True" }, platforms.got);
+        Assert.Equal("", Host.LoadedLevel);
+
+        popup.ActualizarPopUP("done", false, "pasarDias2");
+        Assert.True(popup.op3.activeSelf && !popup.op1.activeSelf);
+        Press(popup, "OK");
+        Assert.Equal("time2", Host.LoadedLevel);
+
+        popup = PopUpScene(out _);
+        root = Make("menuGeneral");
+        root.AddComponent<menuGeneral>();
+        root.SetActive(true);
+        root.SendMessage("menu", "time");
+        Press(popup, "yes");
+        Assert.Equal("time", Host.LoadedLevel);
+    }
+
+    [Fact]
+    public void A7_GuiPopUpAnswersOnceAndDropsASecondQuestion()
+    {
+        var go = new GameObject("gui");
+        go.AddComponent<PopUpControlGUI>();
+        var answers = new System.Collections.Generic.List<string>();
+        PopUpControlGUI.Show("First?", b => answers.Add("first " + b));
+        PopUpControlGUI.Show("Second?", b => answers.Add("second " + b));
+        Host.Step(0.02f);
+        Assert.Contains("First?", Host.GuiTexts);
+        Assert.DoesNotContain("Second?", Host.GuiTexts);
+        Host.Click("NO");
+        Host.Step(0.02f);
+        Host.Click("NO");
+        Host.Step(0.02f);
+        Assert.Equal(new[] { "first False" }, answers);
+        Assert.Empty(Host.GuiTexts);
+        PopUpControlGUI.Show("Third?", b => answers.Add("third " + b));
+        Host.Click("YES");
+        Host.Step(0.02f);
+        Assert.Equal("third True", answers[1]);
+    }
+}
+
+public class LoadingAndVersionTests : GameTest
+{
+    static randomTip Tips(int pantallas)
+    {
+        var go = Make("tips");
+        WithRenderer(go);
+        var tip = go.AddComponent<randomTip>();
+        tip.imagenes = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+        tip.intervalo = 1;
+        tip.pantallas = pantallas;
+        tip.textEx2D = Label("tip").gameObject;
+        go.SetActive(true);
+        return tip;
+    }
+
+    [Fact]
+    public void A8_LoadingTipClearsEnemiesRestoresHeroesAndLoadsAfterItsTicks()
+    {
+        PlayerPrefs.SetString("03posE", "1,2,3");
+        PlayerPrefs.SetInt("0Cmis", 3);
+        areaPropiedades.mejoras = new[] { 1, 0, 0, 0 };
+        randomTip tip = Tips(2);
+        Host.Step(0.02f);
+        Assert.Equal("nulo", PlayerPrefs.GetString("03posE"));
+        Assert.Equal("nulo", PlayerPrefs.GetString("07tipoE"));
+        Assert.Equal(new[] { 220, 0, 150, 0 }, areaPropiedades.vidaPersonajes);
+        Assert.Equal(220, PlayerPrefs.GetInt("0hpP0"));
+        Assert.Contains(tip.renderer.material.mainTexture, tip.imagenes);
+        Host.Run(1.9f);
+        Assert.Equal("", Host.LoadedLevel);
+        Host.Run(0.2f);
+        Assert.Equal("selector", Host.LoadedLevel);
+    }
+
+    [Fact]
+    public void A8_HeroOneIsRestoredPastMissionThreeAndTheWebBuildWaitsForItsData()
+    {
+        PlayerPrefs.SetInt("0Cmis", 4);
+        Tips(0).esperarCargaData = true;
+        Host.Run(3.1f);
+        Assert.Equal(150, areaPropiedades.vidaPersonajes[1]);
+        Assert.Equal("", Host.LoadedLevel);
+        webplayer.dataCount = 10;
+        Host.Run(1f);
+        Assert.Equal("selector", Host.LoadedLevel);
+    }
+
+    [Fact]
+    public void A9_GoldIsGivenOnceOutsideTheWebBuild()
+    {
+        void Start() { var go = Make("version"); go.AddComponent<VersionControl>(); go.SetActive(true); Host.Step(0.02f); }
+        Start();
+        Start();
+        Assert.Equal(100, PlayerPrefs.GetInt("0ro0"));
+        Assert.Equal(100, areaPropiedades.oro);
+        Host.Reset();
+        webplayer.navegadorWeb = true;
+        Start();
+        Assert.False(PlayerPrefs.HasKey("0ro0"));
+    }
+
+    [Fact]
+    public void A9_SavedEnemiesAreClearedOnANewDayAndOnANewVersion()
+    {
+        void Start() { PlayerPrefs.SetString("02vidaE", "40"); var go = Make("reset"); go.AddComponent<resetMonsters>(); go.SetActive(true); Host.Step(0.02f); }
+        int today = System.DateTime.Now.DayOfYear;
+        PlayerPrefs.SetInt("0actDey", today);
+        PlayerPrefs.SetString("0versionActual", "1.0.5");
+        Start();
+        Assert.Equal("40", PlayerPrefs.GetString("02vidaE"));
+        PlayerPrefs.SetInt("0actDey", 0);
+        Start();
+        Assert.Equal("nulo", PlayerPrefs.GetString("02vidaE"));
+        Assert.Equal(today, PlayerPrefs.GetInt("0actDey"));
+        PlayerPrefs.SetString("0posP1", "1,2,3");
+        PlayerPrefs.SetString("0versionActual", "1.0.4");
+        Start();
+        Assert.Equal("nulo", PlayerPrefs.GetString("02vidaE"));
+        Assert.Equal("-147.3212,-0.05245178,186.0896", PlayerPrefs.GetString("0posP1"));
+        Assert.Equal("1.0.5", PlayerPrefs.GetString("0versionActual"));
+    }
+
+    [Fact]
+    public void A10_SocialButtonOpensItsIdAsAUrl()
+    {
+        var go = Make("social");
+        go.AddComponent<social>();
+        var b = go.AddComponent<OnMouseEvents>();
+        b.id = "https://social.example/game";
+        go.SetActive(true);
+        b.OnMouseUpAsButton();
+        Assert.Equal(new[] { "https://social.example/game" }, Host.OpenedUrls);
+    }
+}

@@ -10,16 +10,20 @@ using Xunit;
 /// </summary>
 public abstract class GameTest
 {
+    static System.Collections.Generic.Dictionary<FieldInfo, object> atLoad;
+
     protected GameTest()
     {
         Host.Reset();
-        foreach (Type t in typeof(areaPropiedades).Assembly.GetTypes())
+        if (atLoad == null)
         {
-            if (t.Name.Contains('<') || t.IsGenericTypeDefinition) continue;
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            t.TypeInitializer?.Invoke(null, null);
+            atLoad = new System.Collections.Generic.Dictionary<FieldInfo, object>();
+            foreach (Type t in typeof(areaPropiedades).Assembly.GetTypes())
+                if (!t.Name.Contains('<') && !t.IsGenericTypeDefinition)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) atLoad[f] = f.GetValue(null);
         }
+        foreach (var (f, value) in atLoad) f.SetValue(null, value is Array a ? a.Clone() : value);
     }
 
     /// <summary>A scene object. A root starts inactive, so that fields can be set before Awake

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Stands where the game sends a message to another part of the scene, and notes what arrived.
+/// </summary>
+public class Recorder : MonoBehaviour
+{
+    public readonly List<string> got = new List<string>();
+    void esperarParaSalir() => got.Add("esperarParaSalir");
+    void pedirDialogos() => got.Add("pedirDialogos");
+    void verdialogos(bool ini) => got.Add("verdialogos " + ini);
+    void apagarObjetos(bool on) => got.Add("apagarObjetos " + on);
+    void actualizarPortaretratos(int selector) => got.Add("actualizarPortaretratos " + selector);
+    void llegarAPunto() => got.Add("llegarAPunto");
+    void escribirTexto(string text) => got.Add(text);
+    void pushMonster(GameObject monster) => got.Add("pushMonster " + monster.name);
+    void HacerDamage(Vector2 damage) => got.Add("HacerDamage " + damage.x);
+    void actualizar() => got.Add("actualizar");
+}
