@@ -17,4 +17,6 @@ public class Recorder : MonoBehaviour
     void pushMonster(GameObject monster) => got.Add("pushMonster " + monster.name);
     void HacerDamage(Vector2 damage) => got.Add("HacerDamage " + damage.x);
     void actualizar() => got.Add("actualizar");
+    void cleanFog(Vector3 at) => got.Add("cleanFog " + at);
+    void iniciar(bool on) => got.Add("iniciar " + on);
 }

@@ -234,7 +234,7 @@ public class controlMisiones1 : MonoBehaviour
 	{
 		actual= (int) propi.x;
 		maximo= (int) propi.y;
-		verdialogos(false);
+		pedirDialogos();
 		
 	}
 	

@@ -1,0 +1,153 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Scenes;
+
+public class ChapterTests : GameTest
+{
+    GameObject[] menus;
+    exSpriteFont box;
+    GameObject elements;
+    Recorder selector;
+
+    /// <summary>The chapter hub: the mission controller, four menus (the second with the menu
+    /// control and a shop button), the dialog box, the selector and the "elements" object.</summary>
+    T Chapter<T>(int mission, System.Action before = null, System.Action<T> set = null) where T : MonoBehaviour
+    {
+        Host.Reset();
+        controlMisiones.inicio = true;
+        controlMisiones1.inicio = true;
+        PlayerPrefs.SetInt("0Cmis", mission);
+        before?.Invoke();
+        elements = new GameObject("elements") { tag = "elements" };
+        menus = Enumerable.Range(0, 4).Select(i => new GameObject("menu" + i)).ToArray();
+        menus[1].AddComponent<MenuControl>().posicion = menus[1].transform;
+        var shop = new GameObject("tienda");
+        shop.transform.parent = menus[1].transform;
+        shop.AddComponent<exSprite>();
+        shop.AddComponent<BoxCollider>();
+        shop.AddComponent<activarDesactivar>().menu = menuTipo.tienda;
+        box = DialogBox();
+        selector = new GameObject("selector").AddComponent<Recorder>();
+        var root = Make("Mision");
+        T control = root.AddComponent<T>();
+        typeof(T).GetField("menus").SetValue(control, menus);
+        typeof(T).GetField("dialogos").SetValue(control, box.gameObject);
+        typeof(T).GetField("selector").SetValue(control, selector.gameObject);
+        set?.Invoke(control);
+        root.SetActive(true);
+        return control;
+    }
+
+    void Request(MonoBehaviour chapter, int times)
+    {
+        for (int i = 0; i < times; i++) chapter.SendMessage("pedirDialogos");
+    }
+
+    [Fact]
+    public void C1_MissionZeroPlaysItsLinesOnePerRequestThenOpensTheMenus()
+    {
+        controlMisiones chapter = Chapter<controlMisiones>(0);
+        Assert.Equal("Captain:Chapter1 line 1", box.text);
+        Assert.Equal("Capitan", Portrait(box));
+        Assert.True(menus.All(m => !m.activeSelf) && !elements.activeSelf && box.gameObject.activeSelf);
+        Request(chapter, 5);
+        Assert.Equal("Captain:Chapter1 line 6", box.text);
+        Request(chapter, 1);
+        Assert.True(menus.All(m => m.activeSelf) && elements.activeSelf && !box.gameObject.activeSelf);
+        Assert.False(controlMisiones.inicio);
+        Assert.False(menus[1].GetComponent<MenuControl>().cambiarPersonajesActivo);
+        Assert.Equal(0.25f, menus[1].transform.Find("tienda").GetComponent<exSprite>().color.a);
+        Assert.Equal(new[] { "iniciar True" }, selector.got);
+        Assert.Equal(0, PlayerPrefs.GetInt("0Cmis"));
+    }
+
+    [Fact]
+    public void C1_EachMissionAppliesItsRule()
+    {
+        Chapter<controlMisiones>(0, () => PlayerPrefs.SetInt("01minT", 3));
+        Assert.Equal("Captain:Chapter1 line 7", box.text);
+        Assert.Equal(1, PlayerPrefs.GetInt("0Cmis"));
+        Assert.Equal(100, PlayerPrefs.GetInt("0gr0"));
+
+        Chapter<controlMisiones>(1, () => PlayerPrefs.SetInt("0hpP1", 150));
+        Assert.Equal("Captain:Chapter1 line 7", box.text);
+        Assert.Equal(0, PlayerPrefs.GetInt("0hpP1"));
+        Assert.Equal(System.DateTime.Now.DayOfYear, PlayerPrefs.GetInt("0muertePlD1"));
+
+        Chapter<controlMisiones>(3);
+        Host.Step(0.02f);
+        Assert.Equal("animacion1", Host.LoadedLevel);
+        Chapter<controlMisiones>(12);
+        Host.Step(0.02f);
+        Assert.Equal("animacion4", Host.LoadedLevel);
+
+        Chapter<controlMisiones>(7);
+        Assert.Equal("Captain:Chapter1 line 24", box.text);
+        Assert.Equal(8, PlayerPrefs.GetInt("0Cmis"));
+
+        Chapter<controlMisiones>(8, () => { PlayerPrefs.SetInt("0mortTal", 99); PlayerPrefs.SetInt("0gr0", 3000); });
+        Assert.Equal("Captain:Chapter1 line 25", box.text);
+        Chapter<controlMisiones>(8, () => { PlayerPrefs.SetInt("0mortTal", 100); PlayerPrefs.SetInt("0gr0", 2999); });
+        Assert.Equal("Captain:Chapter1 line 25", box.text);
+        Assert.Equal(8, PlayerPrefs.GetInt("0Cmis"));
+        Chapter<controlMisiones>(8, () => { PlayerPrefs.SetInt("0mortTal", 100); PlayerPrefs.SetInt("0gr0", 3000); });
+        Assert.Equal("Captain:Chapter1 line 31", box.text);
+        Assert.Equal(9, PlayerPrefs.GetInt("0Cmis"));
+
+        controlMisiones chapter = Chapter<controlMisiones>(2);
+        Request(chapter, 2);
+        Assert.Equal("Captain:Chapter1 line 12", box.text);
+        Request(chapter, 1);
+        Host.Step(0.02f);
+        Assert.Equal(3, PlayerPrefs.GetInt("0Cmis"));
+        Assert.Equal("animacion1", Host.LoadedLevel);
+
+        GameObject complete = null;
+        Chapter<controlMisiones>(15, set: c => { complete = new GameObject("complete"); complete.SetActive(false); c.campaignComplete = complete; });
+        Assert.Equal("Captain:Chapter1 line 47", box.text);
+        Assert.True(complete.activeSelf);
+    }
+
+    [Fact]
+    public void C1_CharacterButtonsFollowSavedProgressAndVerdialogoPlaysItsRange()
+    {
+        controlMisiones chapter = Chapter<controlMisiones>(5);
+        Request(chapter, 3);
+        Assert.True(menus[0].activeSelf);
+        OnMouseEvents Button(string id) { var b = new GameObject(id).AddComponent<OnMouseEvents>(); b.id = id; return b; }
+
+        chapter.SendMessage("verdialogo", new Vector2(9, 10));
+        Assert.Equal("Captain:Chapter1 line 9", box.text);
+        Request(chapter, 1);
+        Assert.True(menus[0].activeSelf);
+
+        chapter.SendMessage("OnButton", Button("Irk"));
+        Assert.Equal("Irk:Irk line 5", box.text);
+        Assert.Equal("Irk", Portrait(box));
+        Request(chapter, 2);
+        chapter.SendMessage("OnButton", Button("Irk"));
+        Assert.Equal("Irk:Irk line 5", box.text);
+        Request(chapter, 2);
+        chapter.SendMessage("OnButton", Button("Irk"));
+        Assert.Equal("Irk:Irk line 7", box.text);
+        Request(chapter, 2);
+        chapter.SendMessage("OnButton", Button("Cendala"));
+        Assert.Equal("Cendala:Cendala line 9", box.text);
+        Request(chapter, 8);
+        chapter.SendMessage("OnButton", Button("restablecer"));
+        Assert.True(menus[0].activeSelf);
+    }
+
+    [Fact]
+    public void C2_ChapterTwoMissionZeroPlaysLinesOneToTwentyTwo()
+    {
+        controlMisiones1 chapter = Chapter<controlMisiones1>(0);
+        Assert.Equal("Captain:Chapter2 line 1", box.text);
+        Request(chapter, 21);
+        Assert.Equal("Captain:Chapter2 line 22", box.text);
+        Request(chapter, 1);
+        Assert.True(menus.All(m => m.activeSelf) && !box.gameObject.activeSelf);
+        Assert.False(controlMisiones1.inicio);
+    }
+}
