@@ -151,3 +151,77 @@ public class ChapterTests : GameTest
         Assert.False(controlMisiones1.inicio);
     }
 }
+
+public class MapObjectiveTests : GameTest
+{
+    exSpriteFont text;
+    Recorder fog;
+
+    misionMapa Map(int mission, int area, System.Action before = null)
+    {
+        Host.Reset();
+        areaPropiedades.mision = mission;
+        areaPropiedades.areActual = area;
+        before?.Invoke();
+        var root = Make("Mision");
+        var map = root.AddComponent<misionMapa>();
+        map.posiciones = Enumerable.Range(0, 6).Select(i => { var p = Make("p" + i, root); p.transform.position = new Vector3(i, 0, 0); return p.transform; }).ToArray();
+        fog = new GameObject("fog").AddComponent<Recorder>();
+        map.mensaje = fog.gameObject;
+        map.marcador = Scenes.Blank("marcador");
+        text = Label("objetivo", root);
+        map.textoOb = text.gameObject;
+        root.SetActive(true);
+        Host.Step(0.02f);
+        return map;
+    }
+
+    [Fact]
+    public void C3_ObjectiveShowsFiveSecondsWithMarkersAndCrystalsAreCountedToCompletion()
+    {
+        LanguageControl.SetLanguage(SystemLanguage.Spanish);
+        misionMapa map = Map(0, 1);
+        Assert.Equal("Misión: Recolecta los cristales señalados (0/3)", text.meshText);
+        Assert.Equal(3, fog.got.Count(g => g.StartsWith("cleanFog")));
+        Assert.Equal(3, Host.Count("marcador(Clone)"));
+        Host.Run(5.1f);
+        Assert.Equal("", text.meshText);
+        LanguageControl.SetLanguage(SystemLanguage.English);
+        map.SendMessage("conteoSumarMineral");
+        Assert.Equal("Collected crystals (1/3)", text.text);
+        map.SendMessage("conteoSumarMineral");
+        map.SendMessage("conteoSumarMineral");
+        Assert.Equal("Mission accomplished, teleport to the ship", text.text);
+        Assert.Equal(3, PlayerPrefs.GetInt("01minT"));
+    }
+
+    [Fact]
+    public void C3_KillsAndCrystalsCompleteMissionsFiveAndEightAndTheBossAdvances()
+    {
+        misionMapa map = Map(5, 2, () => PlayerPrefs.SetInt("02muT", 18));
+        map.SendMessage("conteoSumarMuertes", 7);
+        Assert.Equal("Enemies defeated (19/20)", text.text);
+        Assert.Equal(5, areaPropiedades.mision);
+        map.SendMessage("conteoSumarMuertes", 8);
+        Assert.Equal("Mission accomplished, find the exit", text.text);
+        Assert.Equal(6, PlayerPrefs.GetInt("0Cmis"));
+        Assert.Equal(20, PlayerPrefs.GetInt("02muT"));
+        Assert.Equal(2, PlayerPrefs.GetInt("0mortTal"));
+
+        Map(5, 2, () => PlayerPrefs.SetInt("02muT", 20));
+        Assert.Equal("Mission accomplished, find the exit", text.meshText);
+        Assert.Equal(6, PlayerPrefs.GetInt("0Cmis"));
+
+        map = Map(8, 3, () => { areaPropiedades.muertesTotal = 98; areaPropiedades.cristales = 3000; });
+        map.SendMessage("conteoSumarMuertes", 1);
+        Assert.Equal("(99/100) enemies\n(3000/3000) crystals", text.text);
+        map.SendMessage("conteoSumarMuertes", 1);
+        Assert.Equal("Mission accomplished, teleport to the ship", text.text);
+        Assert.Equal(9, PlayerPrefs.GetInt("0Cmis"));
+
+        controlMisiones.inicio = false;
+        map.SendMessage("bossEliminado");
+        Assert.Equal(10, PlayerPrefs.GetInt("0Cmis"));
+        Assert.True(controlMisiones.inicio);
+    }
+}

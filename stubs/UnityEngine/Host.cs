@@ -47,6 +47,10 @@ namespace UnityEngine
             BrowserPage.Reset();
         }
 
+        /// <summary>The live scene objects, active or not.</summary>
+        public static GameObject[] SceneObjects => scene.Where(g => !g.destroyed).ToArray();
+        public static int Count(string name) => scene.Count(g => !g.destroyed && g.name == name);
+
         public static void SetPrefsFile(string path) => PlayerPrefs.Reset(path);
         public static void Press(KeyCode key) { held.Add(key); down.Add(key); }
         public static void Release(KeyCode key) { held.Remove(key); up.Add(key); }
