@@ -30,6 +30,7 @@ public static class Scenes
         unit.mineralMuerte = new[] { efectoXF.nulo };
         unit.habilidad1 = new[] { unidadHabilidades.Nulo };
         unit.damage = damage;
+        unit.proyectil = Blank("bala");
         return unit;
     }
 

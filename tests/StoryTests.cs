@@ -225,3 +225,152 @@ public class MapObjectiveTests : GameTest
         Assert.True(controlMisiones.inicio);
     }
 }
+
+public class FinalBattleTests : GameTest
+{
+    misionFinal final;
+    exSpriteFont box;
+    GameObject controls;
+
+    void Final(int mission, int crystals)
+    {
+        areaPropiedades.mision = mission;
+        areaPropiedades.cristales = crystals;
+        Effects();
+        controls = new GameObject("Stickcontrol");
+        controls.AddComponent<GUIText>();
+        controls.AddComponent<magiaContador>();
+        var stick = new GameObject("joystick") { tag = "controles" };
+        stick.transform.parent = controls.transform;
+        stick.AddComponent<GUITexture>();
+        stick.AddComponent<Joystick>();
+        box = DialogBox();
+        new GameObject("gui").AddComponent<PopUpControlGUI>();
+        var root = Make("Final");
+        final = root.AddComponent<misionFinal>();
+        final.dialogos = box.gameObject;
+        final.botones = new GameObject("botones");
+        GameObject Points(string name, int count, Vector3 start, Vector3 step)
+        {
+            var holder = Make(name, root);
+            for (int i = 0; i < count; i++) Make(name + i, holder).transform.position = start + step * i;
+            return holder;
+        }
+        final.posPlayer = Points("posPlayer", 4, Vector3.zero, new Vector3(2, 0, 0));
+        final.posEnemigo = Points("posEnemigo", 5, new Vector3(0, 0, 40), new Vector3(4, 0, 0));
+        final.posHuida = Points("huida", 2, new Vector3(0, 0, -40), new Vector3(10, 0, 0));
+        final.healingPoint = Make("heal", root).transform;
+        final.healingPoint.position = new Vector3(200, 0, 200);
+        final.posicionEnemigos = Make("enemies", root).transform;
+        final.players = new GameObject[] { Unit<characters>("hero").gameObject };
+        final.enemigo = new[] { Unit<characters>("w0"), Unit<characters>("w1"), Unit<characters>("w2"),
+            Unit<characters>("tunel", unidadClase.construccion), Unit<characters>("boss", unidadClase.Boss) }.Select(u => u.gameObject).ToArray();
+        root.SetActive(true);
+    }
+
+    characters Hero => misionFinal.jugadores[0].GetComponent<characters>();
+    characters[] Alive(string name) => final.posicionEnemigos.GetComponentsInChildren(typeof(characters)).Cast<characters>()
+        .Where(c => c.name == name + "(Clone)" && c.vida > 0).ToArray();
+    static void Kill(Component unit) => unit.SendMessage("HacerDamage", new Vector2(100000, 1));
+
+    void StartFight()
+    {
+        Host.Run(2.1f);
+        final.SendMessage("pedirDialogos");
+        final.SendMessage("pedirDialogos");
+        Host.Run(2.1f);
+    }
+
+    [Fact]
+    public void C4_WavesFallTheBossComesAndItsDeathPaysTheReward()
+    {
+        Final(10, 0);
+        Host.Step(0.02f);
+        Assert.Equal(4, Host.Count("hero(Clone)"));
+        Assert.Equal(5, Alive("tunel").Length);
+        Assert.Equal(5, Alive("w0").Length);
+        Host.Run(2.1f);
+        Assert.Equal("Captain:Chapter1 line 34", box.text);
+        Assert.False(controls.activeSelf);
+        final.SendMessage("pedirDialogos");
+        Assert.Equal("Captain:Chapter1 line 35", box.text);
+        final.SendMessage("pedirDialogos");
+        Assert.True(controls.activeSelf && !box.gameObject.activeSelf);
+        Host.Run(2.1f);
+        Assert.Equal(control.player, Hero.IA);
+        Assert.False(Hero.modoStandbye);
+
+        Kill(Alive("w0")[0]);
+        Host.Run(3.2f);
+        Assert.Equal(7, Alive("w0").Length);
+        for (int wave = 1; wave <= 3; wave++)
+        {
+            foreach (characters t in Alive("tunel")) Kill(t);
+            Host.Run(4.5f);
+            Assert.Equal(5, Alive("tunel").Length);
+        }
+        for (int i = 0; i < 10 && Alive("boss").Length == 0; i++)
+        {
+            foreach (string kind in new[] { "w0", "w1", "w2" }) foreach (characters e in Alive(kind)) Kill(e);
+            Host.Run(3.5f);
+        }
+        characters boss = Alive("boss").Single();
+        Kill(boss);
+        Host.Run(2.1f);
+        Assert.Equal("Captain:Chapter1 line 36", box.text);
+        final.SendMessage("pedirDialogos");
+        final.SendMessage("pedirDialogos");
+        Assert.Equal("Captain:Chapter1 line 38", box.text);
+        final.SendMessage("pedirDialogos");
+        Host.Run(3.5f);
+        Assert.Equal(3000, PlayerPrefs.GetInt("0gr0"));
+        Assert.Equal(11, PlayerPrefs.GetInt("0Cmis"));
+        Assert.Equal("selector", Host.LoadedLevel);
+        Assert.True(!Host.Log.Exists(l => l.StartsWith("Exception")), Host.Log.Find(l => l.StartsWith("Exception")));
+    }
+
+    [Fact]
+    public void C4_HeroDeathOffersARecoveryForCrystalsExitPausesAndThePointHeals()
+    {
+        Final(9, 1500);
+        StartFight();
+        Hero.SendMessage("HacerDamage", new Vector2(50, 1));
+        Assert.Equal(150, Hero.vida);
+        Host.Step(0.02f);
+        final.healingPoint.position = Hero.transform.position;
+        Host.Run(1f);
+        Assert.InRange(Hero.vida, 158, 161);
+
+        Kill(Hero);
+        Host.Step(0.02f);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Contains("Recover Now: 1000", Host.GuiTexts);
+        Host.Click("YES");
+        Host.Step(0.02f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(500, PlayerPrefs.GetInt("0gr0"));
+        Assert.Equal(Hero.vidaMax, Hero.vida);
+
+        final.SendMessage("esperarParaSalir");
+        Assert.Equal(0f, Time.timeScale);
+        Host.Click("NO");
+        Host.Step(0.02f);
+        Assert.Equal(1f, Time.timeScale);
+
+        Kill(Hero);
+        Host.Run(1.9f);
+        Assert.Equal("", Host.LoadedLevel);
+        Host.Run(0.6f);
+        Assert.Equal("selector", Host.LoadedLevel);
+
+        Host.Reset();
+        Final(9, 1000);
+        StartFight();
+        Kill(Hero);
+        Host.Step(0.02f);
+        Host.Click("NO");
+        Host.Run(2.7f);
+        Assert.Equal("selector", Host.LoadedLevel);
+        Assert.Equal(1000, PlayerPrefs.GetInt("0gr0", 1000));
+    }
+}

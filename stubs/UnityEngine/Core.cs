@@ -19,7 +19,11 @@ namespace UnityEngine
     {
         string objectName = "";
         internal bool destroyed;
-        public string name { get => objectName; set => objectName = value; }
+        public string name
+        {
+            get => this is Component c && c.gameObject != null ? c.gameObject.name : objectName;
+            set { if (this is Component c && c.gameObject != null) c.gameObject.name = value; else objectName = value; }
+        }
 
         public static implicit operator bool(Object o) => o != null;
         public static bool operator ==(Object a, Object b)
