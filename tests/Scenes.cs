@@ -68,4 +68,53 @@ public static class Scenes
     }
 
     public static string Portrait(exSpriteFont box) => box.transform.Find("retrato").GetComponent<exSprite>().spriteName;
+
+    /// <summary>The controls: "Stickcontrol" with the magic readout, and the joystick tagged "controles".</summary>
+    public static GameObject Controls()
+    {
+        var controls = new GameObject("Stickcontrol");
+        controls.AddComponent<GUIText>();
+        controls.AddComponent<magiaContador>();
+        var stick = new GameObject("joystick") { tag = "controles" };
+        stick.transform.parent = controls.transform;
+        stick.AddComponent<GUITexture>();
+        stick.AddComponent<Joystick>();
+        return controls;
+    }
+
+    /// <summary>An area: the director (inteligeniaNPC) with its "Mision" child, spawn points by
+    /// tag, flee points, the two hero anchors, four hero prefabs and six enemy prefabs. Inactive
+    /// until the caller sets what it needs and activates it.</summary>
+    public static inteligeniaNPC Area(params string[] spawnTags)
+    {
+        Effects();
+        Controls();
+        var root = new GameObject("Director");
+        root.SetActive(false);
+        GameObject Child(string name, GameObject parent, Vector3 at, string tag = "Untagged")
+        {
+            var go = new GameObject(name) { tag = tag };
+            go.transform.parent = parent.transform;
+            go.transform.position = at;
+            return go;
+        }
+        var npc = root.AddComponent<inteligeniaNPC>();
+        Child("Mision", root, Vector3.zero);
+        npc.posicionPlayer = Child("posicionPlayer", root, Vector3.zero).transform;
+        npc.posicionPlayers = new[] { Child("anchor0", root, new Vector3(0, 0, 0)).transform, Child("anchor1", root, new Vector3(3, 0, 0)).transform };
+        npc.posicionMonstruos = Child("monstruos", root, Vector3.zero);
+        for (int i = 0; i < spawnTags.Length; i++)
+            Child("spawn" + i, npc.posicionMonstruos, new Vector3(10 + 10 * i, 0, 20), spawnTags[i]).AddComponent<Renderer>();
+        npc.posHuida = Child("huida", root, Vector3.zero);
+        Child("huida0", npc.posHuida, new Vector3(0, 0, -50));
+        npc.players = Enumerable.Range(0, 4).Select(i => Unit<characters>("hero" + i).gameObject).ToArray();
+        npc.enemigo = new[] { Unit<characters>("ubilisk"), Unit<characters>("darkantis"), Unit<characters>("obelisk"),
+            Unit<characters>("centelisk"), Unit<characters>("mineral", unidadClase.Mineral), Unit<characters>("boss", unidadClase.Boss) }
+            .Select(u => u.gameObject).ToArray();
+        npc.teleport = Blank("teleport");
+        return npc;
+    }
+
+    public static characters[] Alive(GameObject holder, string name) => holder.GetComponentsInChildren(typeof(characters)).Cast<characters>()
+        .Where(c => c.name == name && c.vida > 0).ToArray();
 }

@@ -237,13 +237,7 @@ public class FinalBattleTests : GameTest
         areaPropiedades.mision = mission;
         areaPropiedades.cristales = crystals;
         Effects();
-        controls = new GameObject("Stickcontrol");
-        controls.AddComponent<GUIText>();
-        controls.AddComponent<magiaContador>();
-        var stick = new GameObject("joystick") { tag = "controles" };
-        stick.transform.parent = controls.transform;
-        stick.AddComponent<GUITexture>();
-        stick.AddComponent<Joystick>();
+        controls = Controls();
         box = DialogBox();
         new GameObject("gui").AddComponent<PopUpControlGUI>();
         var root = Make("Final");
@@ -372,5 +366,153 @@ public class FinalBattleTests : GameTest
         Host.Run(2.7f);
         Assert.Equal("selector", Host.LoadedLevel);
         Assert.Equal(1000, PlayerPrefs.GetInt("0gr0", 1000));
+    }
+}
+
+public class BattleCutsceneTests : GameTest
+{
+    [Fact]
+    public void C5_EachSideTargetsItsNearestLivingFoeAndTheLossAdvancesTheMission()
+    {
+        Effects();
+        areaPropiedades.mision = 4;
+        var root = Make("animacion");
+        var scene = root.AddComponent<animacionInteligencia>();
+        characters Spawn(GameObject side, string name, float x, control ia)
+        {
+            characters prefab = Unit<characters>(name);
+            prefab.animacion = true;
+            prefab.IA = ia;
+            var unit = (GameObject)Object.Instantiate(prefab.gameObject, new Vector3(x, 0, 0), Quaternion.identity);
+            unit.transform.parent = side.transform;
+            return unit.GetComponent<characters>();
+        }
+        scene.jugadore = Make("jugadores", root);
+        scene.enemigo = Make("enemigos", root);
+        characters near = Spawn(scene.jugadore, "p1", 0, control.NPC), far = Spawn(scene.jugadore, "p2", 20, control.NPC);
+        characters foe = Spawn(scene.enemigo, "e1", 4, control.NPCM);
+        Spawn(scene.enemigo, "e2", 30, control.NPCM);
+        root.SetActive(true);
+
+        Host.Step(0.02f);
+        Assert.Equal(near.transform, foe.objetivo);
+        Assert.Equal(foe.transform, near.objetivo);
+        near.SendMessage("HacerDamage", new Vector2(1000, 1));
+        Host.Step(0.02f);
+        Assert.Equal(far.transform, foe.objetivo);
+        Assert.Equal(4, areaPropiedades.mision);
+        far.SendMessage("HacerDamage", new Vector2(1000, 1));
+        Host.Step(0.02f);
+        Assert.Equal(5, PlayerPrefs.GetInt("0Cmis"));
+        Host.Run(1.9f);
+        Assert.Equal("", Host.LoadedLevel);
+        Host.Run(0.2f);
+        Assert.Equal("selector", Host.LoadedLevel);
+    }
+}
+
+public class TutorialTests : GameTest
+{
+    [Fact]
+    public void C6_TutorialTalksHandsTheHeroBackFollowsTheBeamAndKillsAndEndsOnTheMonster()
+    {
+        inteligeniaNPC npc = Area("EnemyUbilisk", "EnemyUbilisk", "EnemyUbilisk", "EnemyUbilisk");
+        npc.tutorial = true;
+        GameObject mision = npc.transform.Find("Mision").gameObject;
+        var tutorial = mision.AddComponent<tutorialMision>();
+        tutorial.posiciones = new[] { new Vector3(-5, 0, 0), new Vector3(-5, 0, 5), new Vector3(-5, 0, 9) }.Select(p =>
+        { var g = new GameObject("punto"); g.transform.position = p; return g.transform; }).ToArray();
+        exSpriteFont box = DialogBox(mision);
+        box.gameObject.SetActive(false);
+        tutorial.mensaje = box.gameObject;
+        tutorial.luz = new GameObject("luz");
+        WithRenderer(tutorial.luz);
+        tutorial.camara = new GameObject("camara");
+        tutorial.camara.AddComponent<camaraSeguir>();
+        tutorial.pushMonster = new[] { new GameObject("monster") };
+        tutorial.pushMonster[0].transform.position = new Vector3(40, 0, 40);
+        new GameObject("monsterSpawn") { tag = "EnemyObelisk" }.transform.parent = tutorial.pushMonster[0].transform;
+        tutorial.menus = new[] { new GameObject("menu") };
+        var laser = new GameObject("laser");
+        laser.transform.parent = mision.transform;
+        laser.transform.position = new Vector3(-20, 0.5f, -10);
+        tutorial.gameObject.AddComponent<Recorder>();
+        var beam = laser.AddComponent<collisionLaser>();
+        beam.point2 = new GameObject("p2").transform;
+        beam.point2.position = new Vector3(-10, 0.5f, -10);
+        beam.point2_1 = beam.point2_2 = new GameObject("p21").transform;
+        beam.point2_1.position = new Vector3(0, 50, 0);
+        npc.gameObject.SetActive(true);
+
+        Host.Run(4.9f);
+        Assert.False(box.gameObject.activeSelf);
+        Host.Run(0.2f);
+        Assert.Equal("Captain:Tutorial line 1", box.text);
+        characters hero = inteligeniaNPC.jugadores[0].GetComponent<characters>(), helper = inteligeniaNPC.jugadores[1].GetComponent<characters>();
+        Assert.Equal(control.NPC, hero.IA);
+        mision.SendMessage("verdialogos");
+        Assert.False(box.gameObject.activeSelf);
+        Assert.Equal(control.player, hero.IA);
+        Assert.Equal(tutorial.posiciones[0].position, helper.nav.destination);
+
+        hero.transform.position = new Vector3(-15, 0, -10);
+        Host.Step(0.02f);
+        Assert.Equal(new[] { "llegarAPunto" }, tutorial.GetComponent<Recorder>().got);
+        Assert.Equal(control.nulo, hero.IA);
+        Host.Run(1.1f);
+        Assert.Equal("Captain:Tutorial line 2", box.text);
+        for (int i = 0; i < 6; i++) mision.SendMessage("verdialogos");
+        Assert.Equal(control.player, hero.IA);
+
+        characters[] enemies = Alive(mision, "ubilisk(Clone)");
+        Assert.Equal(4, enemies.Length);
+        Assert.Equal(enemies[0].vidaMax, enemies[0].vida);
+        enemies[0].SendMessage("HacerDamage", new Vector2(1000, 1));
+        Host.Run(3.1f);
+        Assert.Equal("Captain:Tutorial line 8", box.text);
+        mision.SendMessage("verdialogos");
+        mision.SendMessage("verdialogos");
+        Host.Run(1.1f);
+        for (int i = 1; i < 4; i++) enemies[i].SendMessage("HacerDamage", new Vector2(1000, 1));
+        Host.Run(2.1f);
+        Assert.Equal("Captain:Tutorial line 10", box.text);
+        mision.SendMessage("verdialogos");
+        mision.SendMessage("llegarAPunto");
+        Host.Run(1.1f);
+        Assert.Single(Alive(mision, "obelisk(Clone)"));
+        Host.Run(1.8f);
+        Assert.Equal(40, tutorial.camara.transform.position.x, 1);
+        Host.Run(5f);
+        Assert.Equal("animacion2", Host.LoadedLevel);
+        Assert.True(tutorial.color_.a >= 1);
+    }
+
+    [Fact]
+    public void C6_TutorialShipSkipOrSelectorMarksTheTutorialDone()
+    {
+        Host.Platform = RuntimePlatform.Android;
+        var nave = Make("nave").AddComponent<tutorialNave>();
+        nave.gameObject.SetActive(true);
+        AudioSource.PlayClipAtPoint(new AudioClip { length = 30 }, Vector3.zero);
+        Object.DontDestroyOnLoad(GameObject.Find("One shot audio"));
+        nave.cargarNivel("mapa1");
+        Host.Step(0.02f);
+        Assert.Equal(0, PlayerPrefs.GetInt("0tuto"));
+        Assert.Equal(1, Host.Count("One shot audio"));
+
+        nave = Make("nave").AddComponent<tutorialNave>();
+        nave.gameObject.SetActive(true);
+        nave.SendMessage("OnButton", nave.gameObject.AddComponent<OnMouseEvents>());
+        Host.Step(0.02f);
+        Assert.Equal(1, PlayerPrefs.GetInt("0tuto"));
+        Assert.Equal(0, Host.Count("One shot audio"));
+        Assert.Equal("selector", Host.LoadedLevel);
+        Assert.Contains("Adunion.Banner 1", Host.AdCalls);
+
+        PlayerPrefs.SetInt("0tuto", 0);
+        nave = Make("nave").AddComponent<tutorialNave>();
+        nave.gameObject.SetActive(true);
+        nave.cargarNivel("selector");
+        Assert.Equal(1, PlayerPrefs.GetInt("0tuto"));
     }
 }
