@@ -516,3 +516,67 @@ public class TutorialTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("0tuto"));
     }
 }
+
+public class TeleportTests : GameTest
+{
+    Recorder messages;
+
+    void Teleport(int mission, System.Action<teleport> set, System.Action before = null)
+    {
+        Host.Reset();
+        areaPropiedades.mision = mission;
+        areaPropiedades.cristales = 500;
+        areaPropiedades.vidaPersonajes = new[] { 200, 150, 150, 0 };
+        before?.Invoke();
+        inteligeniaNPC npc = Area("EnemyUbilisk");
+        npc.areaId = 1;
+        GameObject mision = npc.transform.Find("Mision").gameObject;
+        messages = mision.AddComponent<Recorder>();
+        var gate = new GameObject("teleport");
+        gate.transform.parent = mision.transform;
+        gate.transform.position = new Vector3(2, 0, 0);
+        var tp = gate.AddComponent<teleport>();
+        tp.destino = 2;
+        tp.coordenadaDestino = new Vector3(5, 0, 7);
+        tp.retorno = new GameObject("retorno").transform;
+        tp.retorno.position = new Vector3(1, 0, -3);
+        tp.creac = npc.gameObject;
+        tp.requerimientoMision = 2;
+        tp.requerimientoMineral = 300;
+        tp.requerimientoMuertes = 10;
+        tp.requerimientoMuertesLocal = 5;
+        set?.Invoke(tp);
+        npc.gameObject.SetActive(true);
+        Host.Run(2.1f);
+    }
+
+    static void Kills(int local, int total) { PlayerPrefs.SetInt("01muT", local); PlayerPrefs.SetInt("0mortTal", total); }
+
+    [Fact]
+    public void C7_TeleportNeedsTheAreaKillsTotalKillsAndCrystalsAndPassesOnlyTheExactMission()
+    {
+        Teleport(2, tp => tp.pasarMision = true, () => Kills(5, 10));
+        Assert.Equal(3, PlayerPrefs.GetInt("0Cmis"));
+        Assert.Equal(200, areaPropiedades.cristales);
+        Assert.Equal("mapa2", Host.LoadedLevel);
+        Assert.Equal("5,0,7", PlayerPrefs.GetString("0posP2"));
+        Assert.Equal("1,0,-3", PlayerPrefs.GetString("0posP1"));
+        Assert.Equal("10,0,20", PlayerPrefs.GetString("01posE"));
+        Assert.Equal("100", PlayerPrefs.GetString("01vidaE"));
+
+        Teleport(2, tp => tp.pasarMision = true, () => Kills(4, 10));
+        Assert.Equal("you must complete the mission before", messages.got.Last());
+        Assert.Equal("", Host.LoadedLevel);
+        LanguageControl.SetLanguage(SystemLanguage.Spanish);
+        Teleport(2, null, () => Kills(5, 9));
+        Assert.Equal("Debes completar la misión primero", messages.got.Last());
+        LanguageControl.SetLanguage(SystemLanguage.English);
+        Teleport(1, tp => tp.pasarMision = true, () => Kills(5, 10));
+        Assert.Equal("Debes completar la misión primero", messages.got.Last());
+        Assert.Equal(0, PlayerPrefs.GetInt("0Cmis"));
+
+        Teleport(3, null, () => Kills(0, 0));
+        Assert.Equal("mapa2", Host.LoadedLevel);
+        Assert.Equal(500, areaPropiedades.cristales);
+    }
+}
