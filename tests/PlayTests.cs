@@ -111,3 +111,223 @@ public class AreaDirectorTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("0hpP1", -1));
     }
 }
+
+public class CombatTests : GameTest
+{
+    static characters Spawn(characters prefab, control ia, Vector3 at, GameObject parent = null)
+    {
+        var go = (GameObject)Object.Instantiate(prefab.gameObject, at, Quaternion.identity);
+        if (parent != null) go.transform.parent = parent.transform;
+        go.SendMessage("tipoIA", ia);
+        return go.GetComponent<characters>();
+    }
+
+    [Fact]
+    public void D2_SideSetsTagLayerAndBar()
+    {
+        characters hero = Spawn(Unit<characters>("hero"), control.player, Vector3.zero);
+        characters foe = Spawn(Unit<characters>("foe"), control.NPCM, Vector3.zero);
+        var shownPrefab = Unit<characters>("shown");
+        shownPrefab.mostrarBarraVida = true;
+        characters shown = Spawn(shownPrefab, control.NPCM, Vector3.zero);
+        Host.Step(0.02f);
+        Assert.Equal(("jugador", 8, true), (hero.tag, hero.gameObject.layer, hero.barraVida.activeSelf));
+        Assert.Equal(("enemigo", 9, false), (foe.tag, foe.gameObject.layer, foe.barraVida.activeSelf));
+        Assert.True(shown.barraVida.activeSelf);
+    }
+
+    [Fact]
+    public void D2_EnemyBesiegesAttacksWithItsRayCoolsDownAndFlees()
+    {
+        areaPropiedades.posicionActual = new[] { 0, 0, 0 };
+        areaPropiedades.vidaPersonajes = new[] { 200, 0, 0, 0 };
+        inteligeniaNPC npc = Area("EnemyUbilisk");
+        characters prefab = npc.enemigo[0].GetComponent<characters>();
+        prefab.tipo = tipoUnidad.corta;
+        prefab.damage = 15;
+        prefab.huye = true;
+        prefab.delay = 0.5f;
+        npc.players[0].GetComponent<characters>().damage = 0;
+        npc.gameObject.SetActive(true);
+        Host.Run(2.1f);
+        characters hero = inteligeniaNPC.jugadores[0].GetComponent<characters>();
+        characters foe = Alive(npc.gameObject, "ubilisk(Clone)").Single();
+        var states = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 1500 && !states.Contains("huyendo"); i++)
+        {
+            Host.Step(0.02f);
+            if (states.Count == 0 || states.Last() != foe.estado) states.Add(foe.estado);
+        }
+        Assert.Equal(new[] { "asedio", "atacando", "atacando2", "standbye" }, states.SkipWhile(s => s != "asedio").Take(4));
+        Assert.Contains("huyendo", states);
+        Assert.Equal(0, (200 - hero.vida) % 15);
+        Assert.True(hero.vida < 200);
+        Assert.Equal(npc.posHuida.transform.Find("huida0").position, foe.nav.destination);
+    }
+
+    static readonly object First = 0;
+
+    [Fact]
+    public void D2_SkillsCostTenManaAndLaunchThroughTheEffectsBank()
+    {
+        Effects();
+        characters target = Spawn(Unit<characters>("target"), control.NPC, new Vector3(0, 0, 6));
+        characters Caster(unidadHabilidades skill, float mana = 30)
+        {
+            characters prefab = Unit<characters>("caster " + skill);
+            prefab.habilidad1 = new[] { skill };
+            prefab.magia = mana;
+            prefab.magiaMax = 0;
+            prefab.delay = 0.2f;
+            prefab.damage = 7;
+            characters c = Spawn(prefab, control.NPCM, Vector3.zero);
+            c.SendMessage("ColocarObjetivo", target.transform);
+            c.modoStandbye = true;
+            c.rangoVision = 1;
+            return c;
+        }
+        foreach (var (skill, index) in new[] { (unidadHabilidades.bolaFuego, 0), (unidadHabilidades.acido, 1), (unidadHabilidades.pinchos, 2), (unidadHabilidades.convocar, 4) })
+        {
+            characters caster = Caster(skill);
+            Host.Step(0.02f);
+            caster.SendMessage("habilidad", First);
+            Host.Run(0.5f);
+            Assert.Equal(1, Host.Count("poder" + index + "(Clone)"));
+            Assert.Equal(20, caster.magia);
+        }
+        characters poor = Caster(unidadHabilidades.bolaFuego, 9);
+        Host.Step(0.02f);
+        poor.SendMessage("habilidad", First);
+        Host.Run(0.5f);
+        Assert.Equal(0, Host.Count("poder0(Clone)"));
+
+        characters missiles = Caster(unidadHabilidades.misiles);
+        var launcher = new GameObject("launcher").AddComponent<Recorder>();
+        launcher.transform.parent = missiles.transform;
+        Host.Step(0.02f);
+        missiles.SendMessage("habilidad", First);
+        Assert.Equal(new[] { "LanzarMisiles 20" }, launcher.got);
+        Assert.Equal(20, missiles.magia);
+
+        characters charger = Caster(unidadHabilidades.envestida);
+        charger.alcanceLargo = 10;
+        Host.Step(0.02f);
+        charger.SendMessage("habilidad", First);
+        Assert.Equal(20, charger.magia);
+        Host.Run(1f);
+        Assert.Equal(target.vidaMax - 21, target.vida);
+
+        characters beam = Caster(unidadHabilidades.rayo);
+        beam.alcanceLargo = 10;
+        beam.rangoVision = 30;
+        beam.modoStandbye = false;
+        beam.laser = new GameObject("laser");
+        beam.laser.transform.parent = beam.transform;
+        beam.laser.SetActive(false);
+        beam.laser.AddComponent<rayo>();
+        for (int i = 0; i < 1000 && !beam.laser.activeSelf; i++) Host.Step(0.02f);
+        Assert.True(beam.laser.activeSelf);
+        float before = beam.magia;
+        Host.Run(0.5f);
+        Assert.InRange(before - beam.magia, 5.5f, 6.5f);
+        Host.Run(3f);
+        Assert.False(beam.laser.activeSelf);
+    }
+
+    [Fact]
+    public void D2_DamageRulesDeathReportsHealingAndMana()
+    {
+        Effects();
+        Controls();
+        var holder = new GameObject("holder");
+        Recorder reports = holder.AddComponent<Recorder>();
+        characters foe = Spawn(Unit<characters>("foe"), control.NPCM, Vector3.zero, holder);
+        foe.identificador = 4;
+        Host.Step(0.02f);
+        foe.SendMessage("HacerDamage", new Vector2(30, 1));
+        Assert.Equal(70, foe.vida);
+        foe.SendMessage("HacerDamage", new Vector2(100, 1));
+        foe.SendMessage("HacerDamage", new Vector2(100, 1));
+        Assert.Equal(new[] { "conteoSumarMuertes 4" }, reports.got);
+        Assert.Equal(0, foe.vida);
+
+        var bossPrefab = Unit<characters>("boss");
+        bossPrefab.boss = true;
+        characters boss = Spawn(bossPrefab, control.NPCM, Vector3.zero, holder);
+        characters rock = Spawn(Unit<characters>("rock", unidadClase.Mineral), control.NPCM, Vector3.zero, holder);
+        characters tunnel = Spawn(Unit<characters>("tunnel", unidadClase.construccion), control.NPCM, Vector3.zero, holder);
+        tunnel.identificador = 2;
+        Host.Step(0.02f);
+        reports.got.Clear();
+        boss.SendMessage("HacerDamage", new Vector2(500, 1));
+        rock.SendMessage("HacerDamage", new Vector2(500, 1));
+        Assert.Equal(90, rock.vida);
+        for (int i = 0; i < 9; i++) rock.SendMessage("HacerDamage", new Vector2(1, 1));
+        tunnel.SendMessage("HacerDamage", new Vector2(500, 1));
+        Assert.Equal(new[] { "bossEliminado", "conteoSumarMuertes 0", "conteoSumarMineral", "sumartunelDestruido 2" }, reports.got);
+        Host.Step(0.02f);
+        Assert.True(rock == null);
+
+        characters hero = Spawn(Unit<characters>("hero"), control.player, Vector3.zero, holder);
+        hero.raza = 1;
+        hero.magiaMax = 30;
+        hero.magia = 0;
+        Host.Run(1f);
+        Assert.InRange(hero.magia, 5.8f, 6.2f);
+        hero.SendMessage("HacerDamage", new Vector2(40, 1));
+        hero.SendMessage("curar", 25);
+        Assert.Equal(85, hero.vida);
+        hero.SendMessage("curar", 25);
+        Assert.Equal((100, 100), (hero.vida, areaPropiedades.vidaPersonajes[1]));
+        reports.got.Clear();
+        hero.SendMessage("HacerDamage", new Vector2(500, 1));
+        Assert.Equal(new[] { "conteoSumarMuertesPlayer" }, reports.got);
+        Assert.Equal(System.DateTime.Now.DayOfYear, PlayerPrefs.GetInt("0muertePlD1"));
+        Host.Run(2.3f);
+        Assert.False(hero.gameObject.activeSelf);
+
+        areaPropiedades.recogerInstantaneo = true;
+        characters main = Spawn(Unit<characters>("main"), control.player, Vector3.zero, holder);
+        Host.Step(0.02f);
+        reports.got.Clear();
+        main.SendMessage("HacerDamage", new Vector2(500, 1));
+        Assert.Equal(new[] { "muertePlayer" }, reports.got);
+    }
+
+    [Fact]
+    public void D2_BossWaitsAttacksReloadsAndSometimesSubmergesImmune()
+    {
+        characters target = Spawn(Unit<characters>("target"), control.NPC, new Vector3(0, 0, 50));
+        boss prefab = Unit<boss>("boss", unidadClase.Boss);
+        prefab.cabeza = new GameObject("cabeza").transform;
+        prefab.cabeza.parent = prefab.transform;
+        prefab.alcanceLargo = 10;
+        prefab.GetComponent<NavMeshAgent>().enabled = false;
+        characters boss = Spawn(prefab, control.NPCM, Vector3.zero);
+        boss.SendMessage("ColocarObjetivo", target.transform);
+        Host.Run(1f);
+        Assert.Equal("standbye", boss.estado);
+        target.transform.position = new Vector3(0, 0, 5);
+        var states = new System.Collections.Generic.List<string>();
+        float firstAttack = -1;
+        bool hitWhileUnder = false;
+        for (int i = 0; i < 3000 && !states.Contains("esperarParaEmerge"); i++)
+        {
+            Host.Step(0.02f);
+            if (states.Count == 0 || states.Last() != boss.estado) states.Add(boss.estado);
+            if (firstAttack < 0 && boss.estado != "standbye") firstAttack = Time.time;
+            if (boss.estado == "esperarParaEmerge") { boss.SendMessage("HacerDamage", new Vector2(50, 1)); hitWhileUnder = boss.vida < 100; }
+        }
+        Assert.InRange(firstAttack, 3f, 3.1f);
+        Assert.Equal("atacando", states[1]);
+        Assert.Contains("recargando", states);
+        Assert.Equal("esperarParaEmerge", states.Last());
+        Assert.False(hitWhileUnder);
+        Host.Run(6.1f);
+        Assert.Equal("recargando", boss.estado);
+        Host.Run(1.3f);
+        Assert.Equal("standbye", boss.estado);
+        boss.SendMessage("HacerDamage", new Vector2(50, 1));
+        Assert.Equal(50, boss.vida);
+    }
+}

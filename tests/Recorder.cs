@@ -19,4 +19,11 @@ public class Recorder : MonoBehaviour
     void actualizar() => got.Add("actualizar");
     void cleanFog(Vector3 at) => got.Add("cleanFog " + at);
     void iniciar(bool on) => got.Add("iniciar " + on);
+    void conteoSumarMuertes(int id) => got.Add("conteoSumarMuertes " + id);
+    void bossEliminado() => got.Add("bossEliminado");
+    void conteoSumarMineral() => got.Add("conteoSumarMineral");
+    void sumartunelDestruido(int id) => got.Add("sumartunelDestruido " + id);
+    void muertePlayer() => got.Add("muertePlayer");
+    void conteoSumarMuertesPlayer() => got.Add("conteoSumarMuertesPlayer");
+    void LanzarMisiles(int damage) => got.Add("LanzarMisiles " + damage);
 }
