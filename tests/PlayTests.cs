@@ -331,3 +331,183 @@ public class CombatTests : GameTest
         Assert.Equal(50, boss.vida);
     }
 }
+
+public class UserControlTests : GameTest
+{
+    static controles ControlsWithButtons(out Joystick stick)
+    {
+        var root = Make("Stickcontrol");
+        var pad = root.AddComponent<controles>();
+        pad.teclado = true;
+        GUITexture Button(string name, float x)
+        {
+            var b = Make(name, root);
+            b.transform.position = new Vector3(x, 0.1f, 0);
+            var t = b.AddComponent<GUITexture>();
+            t.pixelInset = new Rect(-40, -40, 80, 80);
+            return t;
+        }
+        pad.boton1 = Button("boton1", 0.8f);
+        pad.boton2 = Button("boton2", 0.9f);
+        pad.imagenes1 = Enumerable.Range(0, 4).Select(i => new Texture2D(1, 1) { name = "ataque" + i }).ToArray();
+        pad.imagenes2 = Enumerable.Range(0, 4).Select(i => new Texture2D(1, 1) { name = "habilidad" + i }).ToArray();
+        var stickGo = Make("joystick", root, "controles");
+        stickGo.transform.position = new Vector3(0.1f, 0.1f, 0);
+        stickGo.AddComponent<GUITexture>().pixelInset = new Rect(-50, -50, 100, 100);
+        stick = stickGo.AddComponent<Joystick>();
+        return pad;
+    }
+
+    [Fact]
+    public void D3_JoystickReadsKeysOnDesktopAndItsTouchPadOnAndroid()
+    {
+        controles pad = ControlsWithButtons(out Joystick stick);
+        pad.gameObject.SetActive(true);
+        Assert.True(stick.teclado);
+        Host.Press(KeyCode.W); Host.Press(KeyCode.LeftControl); Host.Press(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Assert.Equal(new Vector2(0, 1), stick.position);
+        Assert.True(stick.presionandoTeclas && stick.ctrl && stick.mouse1);
+        Host.Release(KeyCode.W); Host.Release(KeyCode.LeftControl); Host.Release(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Assert.Equal(Vector2.zero, stick.position);
+        Assert.False(stick.presionandoTeclas || stick.ctrl || stick.mouse1);
+
+        Host.Reset();
+        Host.Platform = RuntimePlatform.Android;
+        pad = ControlsWithButtons(out stick);
+        pad.gameObject.SetActive(true);
+        Assert.False(stick.teclado);
+        Host.Touches = new[] { new Touch { position = new Vector2(80 + 25, 48 + 40) } };
+        Host.Step(0.02f);
+        Assert.Equal(new Vector2(0.5f, 0.8f), stick.position);
+        Host.Touches = new[] { new Touch { position = new Vector2(400, 400) } };
+        Host.Step(0.02f);
+        Assert.Equal(Vector2.zero, stick.position);
+    }
+
+    [Fact]
+    public void D3_ButtonsFollowTheMouseOrTouchesLockAndShowTheSelectedHero()
+    {
+        MainCamera();
+        var boton = new GameObject("menuBoton") { tag = "boton" };
+        boton.transform.position = new Vector3(0, 0, 10);
+        boton.AddComponent<BoxCollider>();
+        controles pad = ControlsWithButtons(out _);
+        pad.gameObject.SetActive(true);
+        Host.MousePosition = new Vector3(10, 10, 0);
+        Host.Press(KeyCode.Mouse1);
+        Host.Step(0.02f);
+        Assert.Equal(new[] { false, true }, controles.botones.Take(2));
+        Host.Release(KeyCode.Mouse1);
+        Host.Press(KeyCode.Mouse0); Host.Press(KeyCode.D);
+        Host.Step(0.02f);
+        Assert.Equal(new[] { true, false }, controles.botones.Take(2));
+        Host.MousePosition = Host.ScreenPoint(boton.transform.position);
+        Host.Step(0.02f);
+        Assert.Equal(new[] { false, false }, controles.botones.Take(2));
+        Assert.False(Screen.showCursor);
+
+        pad.dasactivar(0);
+        Assert.Null(pad.boton1.texture);
+        Host.MousePosition = new Vector3(10, 10, 0);
+        Host.Step(0.02f);
+        Assert.False(controles.botones[0]);
+        pad.activar(0);
+        areaPropiedades.posicionActual[0] = 2;
+        Host.Step(0.02f);
+        Assert.True(controles.botones[0]);
+        Assert.Equal(("ataque2", "habilidad2"), (pad.boton1.texture.name, pad.boton2.texture.name));
+        Host.Release(KeyCode.Mouse0); Host.Release(KeyCode.D);
+
+        Host.Reset();
+        Host.Platform = RuntimePlatform.Android;
+        pad = ControlsWithButtons(out _);
+        pad.gameObject.SetActive(true);
+        Host.Touches = new[] { new Touch { position = new Vector2(720, 48) } };
+        Host.Step(0.02f);
+        Assert.Equal(new[] { false, true }, controles.botones.Take(2));
+        Host.Touches = new[] { new Touch { position = new Vector2(640, 48) } };
+        Host.Step(0.02f);
+        Assert.Equal(new[] { true, false }, controles.botones.Take(2));
+    }
+
+    static characters Hero(Vector3 at)
+    {
+        characters prefab = Unit<characters>("hero", damage: 10);
+        prefab.tipo = tipoUnidad.corta;
+        prefab.rangoVision = 30;
+        var go = (GameObject)Object.Instantiate(prefab.gameObject, at, Quaternion.identity);
+        go.SendMessage("tipoIA", control.player);
+        return go.GetComponent<characters>();
+    }
+
+    [Fact]
+    public void D3_KeysMoveTheHeroAClickWalksOrChasesAndHitsAnEnemyAndCtrlClickAttacksInPlace()
+    {
+        Effects();
+        var cam = MainCamera();
+        cam.transform.position = new Vector3(0, 30, 0);
+        cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+        var ground = new GameObject("suelo") { layer = 12 };
+        ground.transform.position = new Vector3(0, -0.5f, 0);
+        ground.AddComponent<BoxCollider>().size = new Vector3(200, 1, 200);
+        ControlsWithButtons(out _).gameObject.SetActive(true);
+        characters hero = Hero(Vector3.zero);
+        Host.Press(KeyCode.W);
+        Host.Run(1f);
+        Host.Release(KeyCode.W);
+        Assert.InRange(hero.transform.position.z, 2.5f, 4f);
+        Assert.Equal(0, hero.transform.position.x, 2);
+
+        Host.MousePosition = Host.ScreenPoint(new Vector3(-10, 0, 0));
+        Host.Press(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Host.Release(KeyCode.Mouse0);
+        Host.Run(4f);
+        Assert.True(Vector3.Distance(hero.transform.position, new Vector3(-10, 0, 0)) < 0.5f);
+
+        characters foe = Unit<characters>("foe");
+        foe.modoStandbye = true;
+        foe.rangoVision = 1;
+        var foeGo = (GameObject)Object.Instantiate(foe.gameObject, new Vector3(-10, 0, 8), Quaternion.identity);
+        foeGo.SendMessage("tipoIA", control.NPCM);
+        foe = foeGo.GetComponent<characters>();
+        Host.Step(0.02f);
+        Host.MousePosition = Host.ScreenPoint(foe.transform.position);
+        Host.Press(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Host.Release(KeyCode.Mouse0);
+        Host.Run(4f);
+        Assert.InRange(Vector3.Distance(hero.transform.position, foe.transform.position), 0, 3.5f);
+        Assert.True(foe.vida < 100);
+        Assert.Equal(0, (100 - foe.vida) % 10);
+
+        Vector3 stand = hero.transform.position;
+        int before = foe.vida;
+        Host.MousePosition = Host.ScreenPoint(new Vector3(20, 0, -20));
+        Host.Press(KeyCode.LeftControl);
+        Host.Press(KeyCode.Mouse0);
+        Host.Run(1.5f);
+        Assert.True(Vector3.Distance(stand, hero.transform.position) < 0.1f);
+        Assert.True(hero.atacando);
+    }
+
+    [Fact]
+    public void D3_AnAttackingHeroTurnsWhereTheStickPoints()
+    {
+        Effects();
+        Host.Platform = RuntimePlatform.Android;
+        controles pad = ControlsWithButtons(out _);
+        pad.gameObject.SetActive(true);
+        characters hero = Hero(Vector3.zero);
+        hero.transform.rotation = Quaternion.Euler(0, 180, 0);
+        Host.Step(0.02f);
+        Vector2 attack = new Vector2(640, 48), stickUp = new Vector2(80, 88);
+        Host.Touches = new[] { new Touch { position = stickUp }, new Touch { position = attack } };
+        Host.Step(0.02f);
+        Host.Touches = new[] { new Touch { position = attack } };
+        Host.Run(0.3f);
+        Assert.True(hero.transform.forward.z > 0.9f);
+    }
+}

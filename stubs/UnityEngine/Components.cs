@@ -90,8 +90,9 @@ namespace UnityEngine
         }
         internal override bool Intersect(Ray ray, out float distance)
         {
+            // A ray that starts inside the box does not hit it, as with the engine's colliders.
             var (min, max) = Box();
-            float t0 = 0, t1 = float.PositiveInfinity;
+            float t0 = float.NegativeInfinity, t1 = float.PositiveInfinity;
             float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
             float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
             distance = 0;
@@ -104,7 +105,7 @@ namespace UnityEngine
                 if (t0 > t1) return false;
             }
             distance = t0;
-            return true;
+            return t0 >= 0;
         }
     }
 
