@@ -511,3 +511,80 @@ public class UserControlTests : GameTest
         Assert.True(hero.transform.forward.z > 0.9f);
     }
 }
+
+public class AnimationTests : GameTest
+{
+    static animacionPlayer Model(bool withShoulder, out Animation anim)
+    {
+        var go = Make("model");
+        anim = go.AddComponent<Animation>();
+        var player = go.AddComponent<animacionPlayer>();
+        Animation a = anim;
+        AnimationClip C(string n) => Clip(a, n);
+        player.idleAnimacion = C("idle"); player.idleAnimacion2 = C("idle2"); player.runAnimacion = C("run");
+        player.atack1Animacion = C("atack1"); player.atack2Animacion = C("atack2"); player.atack3Animacion = C("atack3");
+        player.magiaAnimacion = C("magia"); player.muerteAnimacion = C("muerte"); player.saltoAnimacion = C("salto");
+        player.walkingAnimacion = C("walking"); player.AtackWalkingAnimacion = C("atackWalking"); player.backWalkingAnimacion = C("backWalking");
+        if (withShoulder)
+        {
+            player.shoulder = Make("shoulder", go).transform;
+            Make("arm", player.shoulder.gameObject);
+            Make("legs", go);
+        }
+        go.SetActive(true);
+        Host.Step(0.02f);
+        return player;
+    }
+
+    [Fact]
+    public void D4_EachStatePlaysItsClipWithItsSpeedAndWrapMode()
+    {
+        animacionPlayer model = Model(false, out Animation anim);
+        Assert.Equal(("idle", WrapMode.Loop, 0.3f), (anim.playing, anim["idle"].wrapMode, anim["idle"].speed));
+        void Check(string state, string clip, WrapMode wrap, float speed)
+        {
+            model.SendMessage("cambiaranimacion", state);
+            Assert.Equal((clip, wrap, speed), (anim.playing, anim[clip].wrapMode, anim[clip].speed));
+        }
+        Check("Run", "run", WrapMode.Loop, 0.8f);
+        Check("Atack4", "atack1", WrapMode.Once, 0.6f);
+        Check("Atack2", "atack2", WrapMode.Loop, 0.6f);
+        Check("Salto", "salto", WrapMode.ClampForever, 0.5f);
+        Check("muerte", "muerte", WrapMode.ClampForever, 0.5f);
+        model.SendMessage("cambiaranimacion", "nada");
+        Assert.Equal("muerte", anim.playing);
+        anim["magia"].time = 0.7f;
+        model.SendMessage("cambiaranimacion", "Magia");
+        Assert.Equal((0f, WrapMode.Once, 0.6f), (anim["magia"].time, anim["magia"].wrapMode, anim["magia"].speed));
+        Assert.Equal("idle", anim.playing);
+    }
+
+    [Fact]
+    public void D4_WithAShoulderAttackingWhileWalkingBlendsTheLegsAndTheAttackLayer()
+    {
+        animacionPlayer model = Model(true, out Animation anim);
+        Transform shoulder = model.shoulder;
+        model.SendMessage("cambiaranimacion", "Atack2");
+        AnimationState walk = anim["walking"], attack = anim["atackWalking"];
+        Assert.True(walk.enabled && attack.enabled);
+        Assert.Equal((10, 0.5f, 0.5f), (attack.layer, attack.weight, walk.speed));
+        Assert.Contains(shoulder, attack.mixingTransforms);
+        Assert.Contains(shoulder.Find("arm"), attack.mixingTransforms);
+        Assert.DoesNotContain(shoulder, walk.mixingTransforms);
+        Assert.Contains(model.transform.Find("legs"), walk.mixingTransforms);
+        model.SendMessage("cambiarSubAnimacion", "backWalking");
+        Assert.Equal(-0.5f, walk.speed);
+        model.SendMessage("cambiaranimacion", "Standbye");
+        Assert.False(attack.enabled);
+
+        var ninjaGo = Make("ninja");
+        var ninjaAnim = ninjaGo.AddComponent<Animation>();
+        Clip(ninjaAnim, "kick");
+        ninjaGo.AddComponent<ninja>();
+        ninjaGo.SetActive(true);
+        ninjaGo.SendMessage("PlayAnimationClip", "kick");
+        Assert.True(ninjaAnim.IsPlaying("kick"));
+        ninjaGo.SendMessage("PlayAnimationClip", "fly");
+        Assert.True(ninjaAnim.IsPlaying("kick"));
+    }
+}
