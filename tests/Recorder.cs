@@ -26,4 +26,6 @@ public class Recorder : MonoBehaviour
     void muertePlayer() => got.Add("muertePlayer");
     void conteoSumarMuertesPlayer() => got.Add("conteoSumarMuertesPlayer");
     void LanzarMisiles(int damage) => got.Add("LanzarMisiles " + damage);
+    void cambiaranimacion(string state) => got.Add("cambiaranimacion " + state);
+    void tentaculosBoss(Vector3[] at) => got.Add("tentaculosBoss " + at.Length);
 }
