@@ -203,3 +203,100 @@ public class WeaponTests : GameTest
         Assert.False(particles.enableEmission);
     }
 }
+
+public class PickupAndFogTests : GameTest
+{
+    [Fact]
+    public void D6_CrystalsFlyToTheNearestLivingHeroAndAreCollectedAndSaved()
+    {
+        areaPropiedades.posicionActual = new[] { 0, 1, 0 };
+        areaPropiedades.vidaPersonajes = new[] { 200, 150, 0, 0 };
+        areaPropiedades.bloqueos = new[] { 1, 1, 0, 1 };
+        inteligeniaNPC npc = Area();
+        npc.gameObject.SetActive(true);
+        Host.Run(2.6f);
+        characters first = inteligeniaNPC.jugadores[0].GetComponent<characters>(), second = inteligeniaNPC.jugadores[1].GetComponent<characters>();
+        second.transform.position = new Vector3(0, 0, -20);
+        cristalDistancia Piece(tipe kind, Vector3 at)
+        {
+            var go = Make("pieza " + kind);
+            go.transform.position = at;
+            var piece = go.AddComponent<cristalDistancia>();
+            piece.tipo = kind;
+            piece.valor = 25;
+            go.SetActive(true);
+            return piece;
+        }
+        cristalDistancia crystal = Piece(tipe.cristal, new Vector3(5, 0, 0)), scale = Piece(tipe.escama, new Vector3(0, 0, 6)), far = Piece(tipe.marfil, new Vector3(10, 0, 0));
+        first.transform.position = Vector3.zero;
+        Host.Run(0.2f);
+        Assert.True(crystal != null && crystal.transform.position.x < 4.9f);
+        Host.Run(0.3f);
+        Assert.True(crystal == null && scale == null);
+        Assert.Equal((25, 25, 0), (PlayerPrefs.GetInt("0gr0"), PlayerPrefs.GetInt("0et0"), areaPropiedades.marfil));
+        Assert.Equal(new Vector3(10, 0, 0), far.transform.position);
+        Assert.Equal(1, Host.Count("One shot audio"));
+
+        first.SendMessage("HacerDamage", new Vector2(1000, 1));
+        second.transform.position = new Vector3(10, 0, 6);
+        Host.Run(1f);
+        Assert.True(far == null);
+        Assert.Equal(25, PlayerPrefs.GetInt("0ar0"));
+    }
+
+    [Fact]
+    public void D6_GeneratorScattersTwoToSixPieces()
+    {
+        for (int run = 0; run < 5; run++)
+        {
+            Host.Reset();
+            var piece = Scenes.Blank("pieza");
+            piece.AddComponent<Rigidbody>().useGravity = false;
+            var gen = Make("generador");
+            gen.AddComponent<cristalesGenerator>().Objeto = piece;
+            for (int i = 0; i < 3; i++) Make("p" + i, gen).transform.localPosition = new Vector3(i - 1, 1, 0);
+            gen.SetActive(true);
+            Host.Step(0.02f);
+            Assert.InRange(Host.Count("pieza(Clone)"), 2, 6);
+            Assert.All(Host.SceneObjects.Where(g => g.name == "pieza(Clone)"), g => Assert.True(g.rigidbody.velocity.magnitude > 0));
+        }
+    }
+
+    static fog Fog(params Transform[] players)
+    {
+        var go = Make("fog");
+        go.AddComponent<Renderer>().sharedMaterial = new Material();
+        go.AddComponent<MeshFilter>().sharedMesh = new Mesh { bounds = new Bounds(Vector3.zero, new Vector3(400, 0, 400)) };
+        var f = go.AddComponent<fog>();
+        f.fogId = 1;
+        f.players = players;
+        go.SetActive(true);
+        return f;
+    }
+
+    static Texture2D Cells(fog f) => (Texture2D)f.renderer.sharedMaterial.mainTexture;
+
+    [Fact]
+    public void D7_FogClearsUnderHeroesAndCleanPointsAndIsSavedAndRestoredPerSlot()
+    {
+        areaPropiedades.slot = 1;
+        var hero = new GameObject("hero").transform;
+        hero.position = new Vector3(-190, 0, -190);
+        fog f = Fog(hero);
+        Assert.Equal(Color.black, Cells(f).GetPixel(0, 0));
+        Host.Step(0.02f);
+        Assert.Equal(Color.clear, Cells(f).GetPixel(0, 0));
+        f.SendMessage("cleanFog", new Vector3(10, 0, 10));
+        Assert.Equal(Color.clear, Cells(f).GetPixel(8, 8));
+        f.SendMessage("grabarColores");
+        string saved = PlayerPrefs.GetString("1fg1");
+        Assert.Equal(256, saved.Length);
+        Assert.Equal(254, saved.Count(c => c == '1'));
+
+        fog restored = Fog();
+        Assert.Equal(Color.clear, Cells(restored).GetPixel(8, 8));
+        Assert.Equal(Color.black, Cells(restored).GetPixel(1, 1));
+        PlayerPrefs.SetString("1fg1", "null");
+        Assert.Equal(Color.black, Cells(Fog()).GetPixel(8, 8));
+    }
+}
