@@ -1,0 +1,175 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Scenes;
+
+public class PortraitAndBarTests : GameTest
+{
+    [Fact]
+    public void E1_PortraitsFollowThePartyShowTheSelectedHeroAndClicksSelect()
+    {
+        MainCamera();
+        areaPropiedades.posicionActual = new[] { 2, 1, 0 };
+        areaPropiedades.bloqueos = new[] { 1, 1, 0, 1 };
+        var hud = Make("hud");
+        var p = hud.AddComponent<portaretratos>();
+        p.retratosL = Enumerable.Range(0, 5).Select(i => (Texture)new Texture2D(1, 1) { name = "r" + i }).ToArray();
+        GameObject Pic(string name, float x) { var g = Make(name, hud); g.transform.position = new Vector3(x, 0.5f, 0); g.AddComponent<GUITexture>().pixelInset = new Rect(-20, -20, 40, 40); return g; }
+        p.retratoL = Pic("retratoL", 0.1f); p.portaretratoL = Pic("portaL", 0.1f);
+        p.retratoR = Pic("retratoR", 0.3f); p.portaretratoR = Pic("portaR", 0.3f);
+        p.textos = new[] { Make("t0", hud).AddComponent<GUIText>(), Make("t1", hud).AddComponent<GUIText>() };
+        p.textosSombra = new[] { Make("s0", hud).AddComponent<GUIText>(), Make("s1", hud).AddComponent<GUIText>() };
+        p.sonidoNormal = Blank("normal"); p.sonidoLargo = Blank("largo");
+        p.marcadorL = Make("mL", hud); p.marcadorL.AddComponent<colorPingPong>(); p.marcadorL.AddComponent<GUITexture>();
+        p.marcadorR = Make("mR", hud); p.marcadorR.AddComponent<colorPingPong>(); p.marcadorR.AddComponent<GUITexture>();
+        p.selectorScreen = false;
+        inteligeniaNPC.playerTotal = 2;
+        hud.SetActive(true);
+        Host.Step(0.02f);
+        Assert.Equal(("r2", "r1"), (p.retratoL.guiTexture.texture.name, p.retratoR.guiTexture.texture.name));
+        Assert.Equal((0.5f, 0.25f), (p.retratoL.guiTexture.color.a, p.retratoR.guiTexture.color.a));
+        Assert.Equal(("Player", "Co-op"), (p.textos[0].text, p.textos[1].text));
+        Assert.False(p.marcadorR.GetComponent<colorPingPong>().activo);
+
+        areaPropiedades.vidaPersonajes = new[] { 0, 150, 0, 0 };
+        Host.MousePosition = new Vector3(240, 240, 0);
+        Host.Press(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Host.Release(KeyCode.Mouse0);
+        Assert.Equal(1, areaPropiedades.selector);
+        Host.Step(0.02f);
+        Assert.Equal((0.25f, 0.5f), (p.retratoL.guiTexture.color.a, p.retratoR.guiTexture.color.a));
+        Assert.Equal("Player", p.textos[1].text);
+        Assert.Equal(1, Host.Count("largo(Clone)"));
+        Host.MousePosition = new Vector3(80, 240, 0);
+        Host.Press(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Assert.Equal(1, areaPropiedades.selector);
+        areaPropiedades.posicionActual[1] = 2;
+        Host.Step(0.02f);
+        Assert.Equal("r4", p.retratoR.guiTexture.texture.name);
+        inteligeniaNPC.playerTotal = 1;
+        Host.Step(0.02f);
+        Assert.False(p.retratoR.activeSelf);
+    }
+
+    [Fact]
+    public void E1_SpritePortraitsShowPrimaryAndSecondaryHeroesWithFourForEmpty()
+    {
+        areaPropiedades.posicionActual = new[] { 1, 1, 0 };
+        var root = Make("retratos");
+        root.AddComponent<portaretratoEx2D>();
+        exSprite Portrait(string name, bool primary)
+        {
+            var g = Make(name, root);
+            var s = g.AddComponent<exSprite>();
+            s.atlas = new exAtlas { spriteNames = new[] { "soldado", "Desgal", "Cendala", "robot", "marcoSegundario" } };
+            g.AddComponent<cambiarImagenes>().primario = primary;
+            return s;
+        }
+        exSprite first = Portrait("primario", true), second = Portrait("segundario", false);
+        root.SetActive(true);
+        Host.Step(0.02f);
+        Assert.Equal(("marcoSegundario", "marcoSegundario"), (first.spriteName, second.spriteName));
+        Host.Run(1.05f);
+        Assert.Equal(("Desgal", "marcoSegundario"), (first.spriteName, second.spriteName));
+        areaPropiedades.posicionActual = new[] { 0, 2, 0 };
+        areaPropiedades.selector = 1;
+        int selector = 1;
+        root.SendMessage("actualizarPortaretratos", selector);
+        Assert.Equal(("Cendala", "soldado"), (first.spriteName, second.spriteName));
+    }
+
+    [Fact]
+    public void E2_LifeBarColoursAndWidthFollowThePercentage()
+    {
+        var bar = Make("bar");
+        bar.transform.localScale = new Vector3(2, 1, 1);
+        var tint = Make("tint", bar);
+        WithRenderer(tint);
+        bar.AddComponent<barraVidaPorcentaje>().material_ = tint;
+        bar.AddComponent<barraVida>();
+        bar.transform.position = new Vector3(7, 0, 0);
+        bar.SetActive(true);
+        Color Tint() => tint.renderer.material.GetColor("_TintColor");
+        bar.SendMessage("PonerVida", new Vector2(100, 100));
+        Assert.Equal((Color.green.g, Color.green.a / 6), (Tint().g, Tint().a));
+        bar.SendMessage("PonerVida", new Vector2(120, 45));
+        Assert.Equal(Color.red.r, Tint().r);
+        Assert.Equal(2 * 37 / 100f, bar.transform.localScale.x, 3);
+        bar.SendMessage("PonerVida", new Vector2(100, 41));
+        Assert.Equal(Color.yellow.g, Tint().g);
+        bar.SendMessage("PonerVida", new Vector2(100, 0));
+        Assert.Equal(0, bar.transform.localScale.x);
+        Host.Step(0.02f);
+        Assert.True(Vector3.Angle(bar.transform.forward, new Vector3(0, 0, -1)) < 0.01f);
+    }
+
+    [Fact]
+    public void E2_CountersStatusNameScalingArrowsAndToggles()
+    {
+        areaPropiedades.cristales = 100;
+        areaPropiedades.escamas = 7;
+        var crystals = Make("cristales");
+        crystals.AddComponent<GUIText>();
+        crystals.AddComponent<mineralContador>();
+        var scales = Make("escamas");
+        scales.AddComponent<GUIText>();
+        scales.AddComponent<mineralContador>().tipo = tipos.escamas;
+        areaPropiedades.posicionActual = new[] { 1, 0, 0 };
+        areaPropiedades.mejoras = new[] { 0, 2, 0, 0 };
+        areaPropiedades.vidaPersonajes = new[] { 0, 90, 0, 0 };
+        exSpriteFont status = Make("estatus").AddComponent<exSpriteFont>();
+        status.gameObject.AddComponent<estatus>();
+        areaPropiedades.nombre = "Ana";
+        exSpriteFont login = Make("login").AddComponent<exSpriteFont>();
+        login.gameObject.AddComponent<nombreLogin>();
+        Host.ScreenWidth = 1600; Host.ScreenHeight = 960;
+        var gui = Make("gui");
+        gui.AddComponent<GUITexture>().pixelInset = new Rect(10, 20, 100, 50);
+        gui.AddComponent<escalarGUI>();
+        var label = Make("label");
+        label.AddComponent<GUIText>().fontSize = 20;
+        label.GetComponent<GUIText>().pixelOffset = new Vector2(40, 48);
+        var scaled = label.AddComponent<escalarGUI>();
+        scaled.texto = true; scaled.siempreEscalar = true;
+        var arrows = Make("flechas");
+        var move = arrows.AddComponent<arrowsMove>();
+        move.arrrows = new[] { Make("izq", arrows), Make("der", arrows) };
+        foreach (GameObject a in move.arrrows) a.AddComponent<ParticleSystem>();
+        foreach (GameObject g in new[] { crystals, scales, status.gameObject, login.gameObject, gui, label, arrows }) g.SetActive(true);
+        Host.Step(0.02f);
+
+        Assert.Equal(("100", "7"), (crystals.guiText.text, scales.guiText.text));
+        Assert.Equal("Level:3\nName: Desgal\nHP: 90-190\nF.Damage: 15-30\nM.Damage: 40-80\nH.1: Electric Rod\nH.2: Fireball\nH.3: Aura of Fire", status.meshText);
+        Assert.Equal("wellcome Ana", login.meshText);
+        Rect r = gui.guiTexture.pixelInset;
+        Assert.Equal((20, 40, 200, 100), ((int)System.Math.Round(r.x), (int)System.Math.Round(r.y), (int)r.width, (int)r.height));
+        Assert.Equal((80f, 96f), (label.guiText.pixelOffset.x, label.guiText.pixelOffset.y));
+        Assert.InRange(label.guiText.fontSize, 39, 40);
+        Assert.True(move.arrrows[0].activeSelf && move.arrrows[1].activeSelf);
+        areaPropiedades.posicionActual[0] = 3;
+        areaPropiedades.vidaPersonajes[1] = 50;
+        Host.Step(0.02f);
+        Assert.False(move.arrrows[1].activeSelf);
+        Assert.Equal(-4.5f, move.arrrows[0].transform.localPosition.x);
+        Assert.Contains("Name: Guardian", status.meshText);
+        areaPropiedades.nombre = "";
+        Make("login2").AddComponent<exSpriteFont>().gameObject.AddComponent<nombreLogin>().gameObject.SetActive(true);
+        Host.Step(0.02f);
+        Assert.Equal("No loged", GameObject.Find("login2").GetComponent<exSpriteFont>().meshText);
+
+        var text = Make("boton");
+        exSpriteFont font = text.AddComponent<exSpriteFont>();
+        var toggle = text.AddComponent<activarDesactivar>();
+        toggle.tipo = ex2Dtipo.font;
+        toggle.menu = menuTipo.mision;
+        text.SetActive(true);
+        text.SendMessage("activar", false);
+        Assert.Equal(1f, font.topColor.a);
+        text.SendMessage("activarMision", false);
+        Assert.Equal((0.25f, 0.25f, 0.25f), (font.topColor.a, font.botColor.a, font.shadowColor.a));
+        text.SendMessage("activarMision", true);
+        Assert.Equal(1f, font.botColor.a);
+    }
+}
