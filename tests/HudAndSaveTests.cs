@@ -173,3 +173,141 @@ public class PortraitAndBarTests : GameTest
         Assert.Equal(1f, font.botColor.a);
     }
 }
+
+public class SelectionAndUpgradeTests : GameTest
+{
+    static void Swipe(float fromX, float toX, float y = 240)
+    {
+        Host.MousePosition = new Vector3(fromX, y, 0);
+        Host.Press(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Host.MousePosition = new Vector3(toX, y, 0);
+        Host.Release(KeyCode.Mouse0);
+        Host.Step(0.02f);
+    }
+
+    [Fact]
+    public void E3_SwipesStepThePlatformSaveTheHeroAndLeave()
+    {
+        areaPropiedades.vidaPersonajes = new[] { 200, 0, 150, 0 };
+        cambiarPersonaje.comenzar = true;
+        var root = Make("selector");
+        var pick = root.AddComponent<cambiarPersonaje>();
+        pick.sonido = Blank("swish");
+        pick.sonidoStart = Blank("start");
+        pick.menu = Make("menu", root);
+        Recorder menu = pick.menu.AddComponent<Recorder>();
+        Recorder[] models = new Recorder[3];
+        for (int i = 0; i < 3; i++)
+        {
+            var plat = Make("plataforma", root);
+            var p = plat.AddComponent<plataforma>();
+            p.id = i;
+            p.modelo = Make("modelo" + i, plat);
+            models[i] = p.modelo.AddComponent<Recorder>();
+        }
+        var turn = Make("giro", root).AddComponent<rotarSelector>();
+        turn.rotaciones = new[] { Quaternion.identity, Quaternion.Euler(0, 90, 0), Quaternion.Euler(0, 180, 0) };
+        root.SetActive(true);
+        Host.Step(0.02f);
+        Assert.Equal(("cambiaranimacion Standbye", "cambiaranimacion muerte"), (models[0].got[0], models[1].got[0]));
+        Assert.True(models[0].transform.parent.eulerAngles.y > 0);
+
+        Swipe(300, 240);
+        Assert.Equal(0, areaPropiedades.posicionActual[0]);
+        Swipe(300, 200);
+        Assert.Equal(1, areaPropiedades.posicionActual[0]);
+        Assert.Equal("1", PlayerPrefs.GetString("0p0"));
+        Assert.Equal(new[] { "actualizar", "actualizar" }, menu.got);
+        Assert.Equal(1, Host.Count("swish(Clone)"));
+        Host.Run(1f);
+        Assert.Equal(-13, root.transform.position.x, 0);
+        areaPropiedades.selector = 1;
+        Swipe(200, 300);
+        Swipe(200, 300);
+        Assert.Equal(0, areaPropiedades.posicionActual[1]);
+        Assert.Equal("0", PlayerPrefs.GetString("1p1", "0"));
+
+        turn.iniciar(true);
+        Swipe(100, 300);
+        Swipe(100, 300);
+        Swipe(100, 300);
+        Assert.Equal(0, turn.actual);
+        Swipe(300, 100);
+        Assert.Equal(2, turn.actual);
+        Host.Run(3f);
+        Assert.InRange(turn.transform.eulerAngles.y, 175, 180);
+
+        pick.cargarNivel();
+        Host.Step(0.02f);
+        Assert.Equal("mapa1", Host.LoadedLevel);
+        areaPropiedades.posicionActual[1] = 0;
+        root = Make("selector");
+        root.AddComponent<cambiarPersonaje>();
+        var only = Make("plataforma", root).AddComponent<plataforma>();
+        only.modelo = Make("modelo", only.gameObject);
+        only.modelo.AddComponent<Recorder>();
+        root.SetActive(true);
+        Key(KeyCode.Escape);
+        Host.Step(0.02f);
+        Assert.Equal("menu", Host.LoadedLevel);
+    }
+
+    [Fact]
+    public void E4_UpgradeShowsItsCostsAndASwipeUpBuysTheNextLevel()
+    {
+        MainCamera();
+        areaPropiedades.cristales = 299; areaPropiedades.escamas = 100; areaPropiedades.marfil = 100;
+        var root = Make("mejoras");
+        Recorder parent = root.AddComponent<Recorder>();
+        var up = Make("lvlUP", root);
+        var lvl = up.AddComponent<lvlUP>();
+        lvl.id = 1;
+        lvl.textLVL = Make("nivel", up);
+        lvl.textLVL.AddComponent<exSpriteFont>();
+        lvl.textos = Make("costes", up);
+        exSpriteFont costs = lvl.textos.AddComponent<exSpriteFont>();
+        lvl.flecha = Make("flecha", up);
+        lvl.flecha.transform.position = new Vector3(0, 0, 10);
+        lvl.flecha.AddComponent<BoxCollider>();
+        lvl.flecha.AddComponent<uPAr>().diferenciaMin = 20;
+        lvl.mejoras = Make("ficha", root);
+        exSpriteFont sheet = lvl.mejoras.AddComponent<exSpriteFont>();
+        lvl.mejoras.AddComponent<mejorasDaimions>();
+        root.SetActive(true);
+        Host.Step(0.02f);
+        Assert.Equal("300 Crystals \n100 Scales \n100 Ivory", costs.text);
+        Assert.False(lvl.flecha.activeSelf);
+        Assert.Equal("Ubilisk lvl 1\nHP = 150\nDMG = 30", sheet.text);
+        areaPropiedades.cristales = 300;
+        Host.Step(0.02f);
+        Assert.EndsWith("Ready for Upgrade\nSlide Up", costs.text);
+        Assert.Equal(Color.blue, costs.shadowColor);
+
+        Vector3 arrow = Host.ScreenPoint(lvl.flecha.transform.position);
+        Host.MousePosition = arrow;
+        Host.Press(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Host.MousePosition = arrow + new Vector3(0, -30, 0);
+        Host.Release(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Assert.Equal(0, areaPropiedades.mejoras[1]);
+        Host.MousePosition = arrow;
+        Host.Press(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Host.MousePosition = arrow + new Vector3(0, 30, 0);
+        Host.Release(KeyCode.Mouse0);
+        Host.Step(0.02f);
+        Assert.Equal(1, areaPropiedades.mejoras[1]);
+        Assert.Equal((0, 0, 0), (areaPropiedades.cristales, areaPropiedades.escamas, areaPropiedades.marfil));
+        Assert.Equal((1, 0), (PlayerPrefs.GetInt("01mJr"), PlayerPrefs.GetInt("0gr0", -1)));
+        Assert.Equal(new[] { "lvlupp", "actualizar" }, parent.got);
+        Assert.Equal("Ubilisk lvl 2\nHP = 180\nDMG = 40", sheet.text);
+        Assert.StartsWith("600 Crystals", costs.text);
+
+        areaPropiedades.mejoras[1] = 3;
+        areaPropiedades.cristales = 4000; areaPropiedades.escamas = 400; areaPropiedades.marfil = 400;
+        lvl.subirLVL();
+        Assert.False(up.activeSelf);
+    }
+}

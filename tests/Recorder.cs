@@ -28,4 +28,6 @@ public class Recorder : MonoBehaviour
     void LanzarMisiles(int damage) => got.Add("LanzarMisiles " + damage);
     void cambiaranimacion(string state) => got.Add("cambiaranimacion " + state);
     void tentaculosBoss(Vector3[] at) => got.Add("tentaculosBoss " + at.Length);
+    void verdialogo(Vector2 range) => got.Add("verdialogo " + range.x + "-" + range.y);
+    void lvlupp() => got.Add("lvlupp");
 }
