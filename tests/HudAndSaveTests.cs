@@ -311,3 +311,163 @@ public class SelectionAndUpgradeTests : GameTest
         Assert.False(up.activeSelf);
     }
 }
+
+public class RestoreAndMercenaryTests : GameTest
+{
+    restablecer Restore(out Recorder parent)
+    {
+        MainCamera();
+        var root = Make("heroe");
+        parent = root.AddComponent<Recorder>();
+        var slot = Make("restablecer", root);
+        var r = slot.AddComponent<restablecer>();
+        r.id = 1;
+        r.botonG = Make("boton", slot);
+        r.botonG.AddComponent<exSpriteFont>();
+        r.timerG = Make("timer", slot);
+        r.lvlUP = Make("lvlUP", slot);
+        r.dialogo = Make("dialogo", slot);
+        r.revivirAnim = Make("anim", slot);
+        Clip(r.revivirAnim.AddComponent<Animation>(), "revivir");
+        r.curarSound = new AudioClip { name = "curar", length = 2 };
+        r.fayoSound = new AudioClip { name = "fallo", length = 2 };
+        root.SetActive(true);
+        Host.Step(0.02f);
+        return r;
+    }
+
+    [Fact]
+    public void E5_PaidRestoreRevivesTheHeroAndMovesMissionOneOnOrFailsWhenShort()
+    {
+        areaPropiedades.mision = 1;
+        areaPropiedades.cristales = 50;
+        restablecer r = Restore(out Recorder parent);
+        Assert.Equal("Restore:\n100 Crystals", r.botonG.GetComponent<exSpriteFont>().meshText);
+        Assert.True(r.timerG.activeSelf && !r.lvlUP.activeSelf && !r.dialogo.activeSelf);
+        var button = r.botonG.AddComponent<OnMouseEvents>();
+        r.SendMessage("OnButton", button);
+        Assert.Equal("fallo", GameObject.Find("One shot audio").audio.clip.name);
+        Host.Run(0.4f);
+        Assert.Equal(0, areaPropiedades.vidaPersonajes[1]);
+
+        areaPropiedades.cristales = 150;
+        r.SendMessage("OnButton", button);
+        Assert.Equal(50, areaPropiedades.cristales);
+        Assert.True(r.revivirAnim.animation.IsPlaying("revivir"));
+        Assert.True(r.lvlUP.activeSelf && !r.botonG.activeSelf && !r.timerG.activeSelf);
+        Host.Run(0.4f);
+        Assert.Equal((150, 150, 50), (areaPropiedades.vidaPersonajes[1], PlayerPrefs.GetInt("0hpP1"), PlayerPrefs.GetInt("0gr0")));
+        Assert.Equal(2, areaPropiedades.mision);
+        Assert.Equal(new[] { "actualizar", "verdialogo 9-10" }, parent.got);
+    }
+
+    [Fact]
+    public void E5_AutomaticRestoreCountsDownTheHourAndRevivesOnANewDay()
+    {
+        var now = System.DateTime.Now;
+        PlayerPrefs.SetInt("0muertePlH1", now.Hour);
+        PlayerPrefs.SetInt("0muertePlMin1", now.Minute);
+        PlayerPrefs.SetInt("0muertePlD1", now.DayOfYear);
+        restablecer r = Restore(out _);
+        var timer = r.timerG.AddComponent<exSpriteFont>();
+        r.timerG.AddComponent<restablecimientoAuto>().id = 1;
+        Host.Step(0.02f);
+        Host.Step(0.02f);
+        Assert.Matches("^(59|60) minutes \n to automatic restore$", timer.meshText);
+        Assert.Equal(0, areaPropiedades.vidaPersonajes[1]);
+
+        Host.Reset();
+        PlayerPrefs.SetInt("0muertePlD1", now.DayOfYear - 1);
+        r = Restore(out _);
+        r.timerG.AddComponent<exSpriteFont>();
+        r.timerG.AddComponent<restablecimientoAuto>().id = 1;
+        Host.Run(0.5f);
+        Assert.Equal(150, areaPropiedades.vidaPersonajes[1]);
+    }
+
+    [Fact]
+    public void E6_RequirementsAndRentalDaysUnlockMercenariesWhileTheContractLasts()
+    {
+        GameObject Req(int id, int mision, bool rentable, out exSpriteFont text, out GameObject restore)
+        {
+            var go = Make("req" + id);
+            text = go.AddComponent<exSpriteFont>();
+            var r = go.AddComponent<requerimientos>();
+            r.id = id; r.mision = mision; r.reentable = rentable;
+            r.restablecer = restore = new GameObject("restore" + id);
+            go.SetActive(true);
+            go.SendMessage("colocarDatos");
+            return go;
+        }
+        areaPropiedades.mision = 2;
+        Req(1, 2, false, out exSpriteFont locked, out GameObject lockedRestore);
+        Assert.Equal("Requirements: \n Complete mision 3", locked.meshText);
+        Assert.False(lockedRestore.activeSelf);
+        GameObject open = Req(1, 1, false, out _, out GameObject openRestore);
+        Assert.True(!open.activeSelf && openRestore.activeSelf && areaPropiedades.bloqueos[1] == 1);
+
+        Req(2, 0, true, out exSpriteFont expired, out _);
+        Assert.Equal(("You must renew the contract in the store", 0), (expired.text, areaPropiedades.bloqueos[2]));
+        areaPropiedades.grabarDatosRentaMerc(2, 3);
+        areaPropiedades.grabarDatosRentaMerc(2, 4);
+        Assert.Equal(7, areaPropiedades.cargarDatosDiasRenta(2));
+        GameObject rented = Req(2, 0, true, out exSpriteFont contract, out GameObject rentedRestore);
+        Assert.Equal(("Contract: \n 7 days \n 0 hours", 1), (contract.text, areaPropiedades.bloqueos[2]));
+        Assert.Equal(Color.blue, contract.shadowColor);
+        PlayerPrefs.SetInt("02MercY", System.DateTime.Now.Year - 1);
+        Assert.Equal(0, areaPropiedades.cargarDatosDiasRenta(2));
+        areaPropiedades.grabarDatosRentaMerc(3, 400 - System.DateTime.Now.DayOfYear);
+        Assert.Equal((System.DateTime.Now.Year + 1, 35), (PlayerPrefs.GetInt("03MercY"), PlayerPrefs.GetInt("03MercD")));
+    }
+
+    [Fact]
+    public void E6_MercenarySheetSidePanelAndStoreTexts()
+    {
+        var card = Make("card");
+        var sheet = card.AddComponent<MercenarySheetControl>();
+        sheet.frontMask = Make("mask", card);
+        sheet.timeLabel = Label("dias", card);
+        Label("Name", card);
+        OnMouseEvents Choice(string id) { var c = Make(id, card); var b = c.AddComponent<OnMouseEvents>(); b.id = id; Label("Price", c); return b; }
+        OnMouseEvents day = Choice("day"), week = Choice("Week");
+        card.SetActive(true);
+        sheet.SetAvailability(false);
+        Assert.True(sheet.frontMask.activeSelf);
+        day.OnMouseUpAsButton();
+        Assert.False(OnMouseEvents.pushed);
+        sheet.SetAvailability(true);
+        day.OnMouseUpAsButton();
+        Assert.True(OnMouseEvents.pushed);
+        sheet.SetDaysLeft(5);
+        Assert.Equal("5", sheet.timeLabel.meshText);
+        sheet.SetName("Irk");
+        Assert.Equal("Irk", card.transform.Find("Name").GetComponent<exSpriteFont>().text);
+        sheet.SetChoice("WEEK", 300, "week2");
+        Assert.Equal(("300", "week2"), (week.transform.Find("Price").GetComponent<exSpriteFont>().text, week.id));
+        sheet.SetChoice("month", 9);
+        Assert.True(Logged("Choice named 'month' not found."));
+
+        var panel = Make("panel");
+        var side = panel.AddComponent<SidePanelControl>();
+        side.arrows = Make("arrows", panel).transform;
+        side.objects = new[] { new Vector3(5, 0, 0), new Vector3(0, 3, 0), new Vector3(7, 0, 0) }.Select((p, i) =>
+        { var o = Make("o" + i, panel); o.transform.localPosition = p; return o.transform; }).ToArray();
+        panel.SetActive(true);
+        Host.Step(0.02f);
+        Assert.Equal((0f, 0f), (side.objects[0].localPosition.x, side.objects[2].localPosition.x));
+        var toggle = Make("panelButton", panel).AddComponent<OnMouseEvents>();
+        toggle.id = "Panel";
+        panel.SendMessage("OnButton", toggle);
+        Host.Run(1f);
+        Assert.Equal((5f, 7f), (side.objects[0].localPosition.x, side.objects[2].localPosition.x));
+        Assert.Equal(1, side.arrows.localScale.x);
+
+        LanguageControl.SetLanguage(SystemLanguage.Spanish);
+        var store = Make("store").AddComponent<StoreLanguage>();
+        exSpriteFont[] texts = Enumerable.Range(0, 5).Select(i => Label("text" + i, store.gameObject)).ToArray();
+        (store.text1, store.text2, store.text3, store.text4, store.text5) = (texts[0], texts[1], texts[2], texts[3], texts[4]);
+        store.gameObject.SetActive(true);
+        Host.Step(0.02f);
+        Assert.Equal(("UN DIA", "ALQUILA UN\nMERCENARIO"), (texts[1].meshText, texts[4].meshText));
+    }
+}
