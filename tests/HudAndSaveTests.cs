@@ -471,3 +471,98 @@ public class RestoreAndMercenaryTests : GameTest
         Assert.Equal(("UN DIA", "ALQUILA UN\nMERCENARIO"), (texts[1].meshText, texts[4].meshText));
     }
 }
+
+public class SaveAndSummonTests : GameTest
+{
+    [Fact]
+    public void E7_EverySaveLoadsBackUnderItsSlotAndStatTablesFollowUpgrades()
+    {
+        areaPropiedades.cargarDatosPlayer();
+        Assert.Equal(new[] { 200, 0, 150, 0 }, areaPropiedades.vidaPersonajes);
+        Assert.Equal(new[] { 1, 1, 0, 1 }, areaPropiedades.bloqueos);
+
+        areaPropiedades.slot = 1;
+        areaPropiedades.grabarMision(7);
+        (areaPropiedades.cristales, areaPropiedades.marfil, areaPropiedades.escamas, areaPropiedades.oro) = (10, 20, 30, 40);
+        areaPropiedades.grabarminerales(false);
+        areaPropiedades.vidaPersonajes = new[] { 1, 2, 3, 4 };
+        areaPropiedades.grabarVidaPlayer();
+        areaPropiedades.mejoras[2] = 3;
+        areaPropiedades.grabarMejoras(2);
+        areaPropiedades.guardarData("p0", "2");
+        areaPropiedades.guardarData("p1", "3");
+        PlayerPrefs.SetInt("1mortTal", 55);
+        areaPropiedades.grabarPosPlayer(4, new Vector3(-147.5f, 0.25f, 186));
+        (areaPropiedades.cristales, areaPropiedades.marfil, areaPropiedades.escamas, areaPropiedades.oro) = (0, 0, 0, 0);
+        areaPropiedades.vidaPersonajes = new int[4];
+        areaPropiedades.mejoras = new int[4];
+        areaPropiedades.cargarDatosPlayer();
+        Assert.Equal(7, areaPropiedades.pedirMisionActual());
+        Assert.Equal((10, 20, 30, 40, 55), (areaPropiedades.cristales, areaPropiedades.marfil, areaPropiedades.escamas, areaPropiedades.oro, areaPropiedades.muertesTotal));
+        Assert.Equal(new[] { 1, 2, 3, 4 }, areaPropiedades.vidaPersonajes);
+        Assert.Equal(3, areaPropiedades.mejoras[2]);
+        Assert.Equal(new[] { 2, 3 }, areaPropiedades.posicionActual.Take(2));
+        Assert.True(areaPropiedades.cargarPosPlayer(4) == new Vector3(-147.5f, 0.25f, 186));
+        Assert.True(areaPropiedades.cargarPosPlayer(9) == new Vector3(-147.3212f, -0.05245178f, 186.0896f));
+        Assert.False(PlayerPrefs.HasKey("0Cmis") || PlayerPrefs.HasKey("0gr0"));
+
+        Transform[] points = Enumerable.Range(0, 3).Select(i => { var t = new GameObject("e" + i).transform; t.position = new Vector3(i, 0.5f, -i); return t; }).ToArray();
+        areaPropiedades.grabarPosicionesEnemigas(3, points.Take(2).ToArray(), 2);
+        foreach (Transform t in points) t.position = Vector3.zero;
+        areaPropiedades.cargarPosiciones(3, points.Take(2).ToArray());
+        Assert.True(points[1].position == new Vector3(1, 0.5f, -1));
+        areaPropiedades.areActual = 3;
+        areaPropiedades.cargarPosiciones(3, points);
+        Assert.Equal(("nulo", "nulo"), (PlayerPrefs.GetString("13posE"), PlayerPrefs.GetString("13vidaE")));
+        inteligeniaNPC.enemiHP = new[] { 40, 0, 70 };
+        areaPropiedades.tipoUniRand = new[] { 2, 4, 1 };
+        areaPropiedades.grabarVidasEne(3, inteligeniaNPC.enemiHP, 3);
+        inteligeniaNPC.enemiHP = new int[3];
+        areaPropiedades.tipoUniRand = new int[3];
+        areaPropiedades.cargarVidasEne(3);
+        Assert.Equal(new[] { 40, 0, 70 }, inteligeniaNPC.enemiHP);
+        Assert.Equal(new[] { 2, 4, 1 }, areaPropiedades.tipoUniRand);
+
+        areaPropiedades.mejoras = new[] { 1, 2, 1, 1 };
+        Assert.Equal((220, 190, 170, 520, 0), (areaPropiedades.pedirVitalidades(0), areaPropiedades.pedirVitalidades(1), areaPropiedades.pedirVitalidades(2), areaPropiedades.pedirVitalidades(3), areaPropiedades.pedirVitalidades(4)));
+        Assert.Equal((15, 30, 60, 30), (areaPropiedades.pedirDMGFiscio(0), areaPropiedades.pedirDMGFiscio(1), areaPropiedades.pedirDMGFiscio(2), areaPropiedades.pedirDMGFiscio(3)));
+        Assert.Equal((30, 80, 40), (areaPropiedades.pedirDMGMagico(0), areaPropiedades.pedirDMGMagico(1), areaPropiedades.pedirDMGMagico(2)));
+        Assert.Equal((50, 210), (areaPropiedades.daimionspedirDMGFiscio(1), areaPropiedades.daimionspedirHP(1)));
+        Assert.Equal(("Golpe electrico", "Bola de Fuego", "Aura de Fuego", "N/A"), (areaPropiedades.pedirHabilidad1(1), areaPropiedades.pedirHabilidad2(1), areaPropiedades.pedirHabilidad3(1), areaPropiedades.pedirHabilidad1(7)));
+        areaPropiedades.mejoras[1] = 1;
+        Assert.Equal("N/A", areaPropiedades.pedirHabilidad3(1));
+
+        areaPropiedades.oro = 999;
+        areaPropiedades.addGold(5);
+        Assert.Equal((45, 45), (areaPropiedades.oro, PlayerPrefs.GetInt("1ro0")));
+        areaPropiedades.addGold(-50);
+        Assert.Equal(-5, areaPropiedades.oro);
+    }
+
+    [Fact]
+    public void E8_SummonsRegisterWithTheControlObjectAfterASecond()
+    {
+        var tower = new GameObject("control") { tag = "control" };
+        tower.AddComponent<TowerDefense>();
+        var summon = Make("invocacion");
+        summon.AddComponent<convocar>();
+        summon.SetActive(true);
+        Host.Run(0.9f);
+        Assert.False(Logged(" , "));
+        Host.Run(0.2f);
+        Assert.True(Logged(" , "));
+
+        Host.Reset();
+        areaPropiedades.posicionActual = new[] { 0, 0, 0 };
+        areaPropiedades.vidaPersonajes = new[] { 200, 0, 0, 0 };
+        inteligeniaNPC npc = Area("EnemyUbilisk");
+        npc.gameObject.tag = "control";
+        npc.gameObject.SetActive(true);
+        var group = Make("invocacion");
+        group.AddComponent<convocar>();
+        for (int i = 0; i < 2; i++) Make("s" + i, group, "EnemyDarkantis");
+        group.SetActive(true);
+        Host.Run(1.1f);
+        Assert.Equal(2, Alive(npc.gameObject, "darkantis(Clone)").Length);
+    }
+}
