@@ -92,7 +92,7 @@ public class IntroAndPassThroughTests : GameTest
         Assert.True(libro["open"].speed < 0);
         Host.Run(21f);
         Assert.Equal("Intro line 5", box.text);
-        Assert.Equal(11, particles.transform.childCount);
+        Assert.Equal(10, Host.Count("bat(Clone)"));
         Host.Run(8f);
         Assert.Equal("hoja2", hojas.renderer.materials[1].mainTexture.name);
         Host.Run(29f);

@@ -121,8 +121,7 @@ namespace UnityEngine
     /// <summary>There is no network here: a download is done at once and has failed.</summary>
     public class WWW : YieldInstruction
     {
-        public readonly string url;
-        public WWW(string url) { this.url = url; }
+        public WWW(string url) { }
         public bool isDone => true;
         public string error => "Could not resolve host: no network";
     }
