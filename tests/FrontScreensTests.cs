@@ -499,11 +499,14 @@ public class LoadingAndVersionTests : GameTest
     [Fact]
     public void A9_GoldIsGivenOnceOutsideTheWebBuild()
     {
-        void Start() { var go = Make("version"); go.AddComponent<VersionControl>(); go.SetActive(true); Host.Step(0.02f); }
+        string prefs = System.IO.Path.GetTempFileName();
+        void Start() { Host.Reset(); Host.SetPrefsFile(prefs); var go = Make("version"); go.AddComponent<VersionControl>(); go.SetActive(true); Host.Step(0.02f); }
         Start();
-        Start();
-        Assert.Equal(100, PlayerPrefs.GetInt("0ro0"));
         Assert.Equal(100, areaPropiedades.oro);
+        areaPropiedades.addGold(-30);
+        Start();
+        Assert.Equal(70, PlayerPrefs.GetInt("0ro0"));
+        System.IO.File.Delete(prefs);
         Host.Reset();
         webplayer.navegadorWeb = true;
         Start();

@@ -78,17 +78,15 @@ public static class ParseDatos
 	{
 		string cadena;
 		int i;
-		int w;
-		int w2;
 		
 		cadena = string.Empty;
 		i = 0;
 		while (i < areaPropiedades.episodios) {
 			// One group of five mission values per episode, with "&" between episodes.
 			if (i == 0) {
-					cadena = string.Empty + areaPropiedades.cargarData ("Cmis", 0, i) + "," + areaPropiedades.cargarData ("gr0", 0, i) + "," + areaPropiedades.cargarData ("ar0", 0, i) + "," + areaPropiedades.cargarData ("et0", 0, i) + "," + areaPropiedades.cargarData ("ro0", 0, i);
+				cadena = string.Empty + areaPropiedades.cargarData ("Cmis", 0, i) + "," + areaPropiedades.cargarData ("gr0", 0, i) + "," + areaPropiedades.cargarData ("ar0", 0, i) + "," + areaPropiedades.cargarData ("et0", 0, i) + "," + areaPropiedades.cargarData ("ro0", 0, i);
 			} else {
-					cadena = cadena + "&" + areaPropiedades.cargarData ("Cmis", 0, i) + "," + areaPropiedades.cargarData ("gr0", 0, i) + "," + areaPropiedades.cargarData ("ar0", 0, i) + "," + areaPropiedades.cargarData ("et0", 0, i) + "," + areaPropiedades.cargarData ("ro0", 0, i);
+				cadena = cadena + "&" + areaPropiedades.cargarData ("Cmis", 0, i) + "," + areaPropiedades.cargarData ("gr0", 0, i) + "," + areaPropiedades.cargarData ("ar0", 0, i) + "," + areaPropiedades.cargarData ("et0", 0, i) + "," + areaPropiedades.cargarData ("ro0", 0, i);
 			}
 			i++;
 		}
