@@ -126,7 +126,7 @@ public class CombatTests : GameTest
     public void D2_SideSetsTagLayerAndBar()
     {
         characters hero = Spawn(Unit<characters>("hero"), control.player, Vector3.zero);
-        characters foe = Spawn(Unit<characters>("foe"), control.NPCM, Vector3.zero);
+        characters foe = Spawn(Unit<capelord>("foe"), control.NPCM, Vector3.zero);
         var shownPrefab = Unit<characters>("shown");
         shownPrefab.mostrarBarraVida = true;
         characters shown = Spawn(shownPrefab, control.NPCM, Vector3.zero);
