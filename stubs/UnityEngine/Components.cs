@@ -114,7 +114,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public float mass = 1;
         public bool useGravity = true;
-        public void AddForce(float x, float y, float z) => velocity += new Vector3(x, y, z) / mass * Time.fixedDeltaTime;
         public void AddRelativeForce(float x, float y, float z) => velocity += transform.rotation * new Vector3(x, y, z) / mass * Time.fixedDeltaTime;
         public void AddExplosionForce(float power, Vector3 position, float radius, float upwards)
         {

@@ -7,15 +7,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, OSXEditor, OSXWebPlayer, WindowsWebPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, OSXEditor, OSXWebPlayer, Android, IPhonePlayer }
     public enum SystemLanguage { English, Spanish }
-    public enum KeyCode { None, Tab, Return, Escape, Space, KeypadEnter, UpArrow, DownArrow, RightArrow, LeftArrow, A, D, S, W, LeftControl, RightControl, Mouse0, Mouse1 }
+    public enum KeyCode { Tab, Return, Escape, Space, KeypadEnter, UpArrow, DownArrow, RightArrow, LeftArrow, A, D, S, W, LeftControl, RightControl, Mouse0, Mouse1 }
     public enum TextAnchor { MiddleCenter }
 
     public static class Application
     {
         public static RuntimePlatform platform => Host.Platform;
-        public static string loadedLevelName => Host.LoadedLevel;
         public static void LoadLevel(string name) => Host.pendingLevel = name;
         public static void OpenURL(string url) => Host.OpenedUrls.Add(url);
         public static void Quit() => Host.QuitAsked = true;
@@ -73,8 +72,7 @@ namespace UnityEngine
         }
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static string GetString(string key) => GetString(key, "");
-        public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) => values[key] = value;
         public static void SetString(string key, string value) => values[key] = value;
         public static bool HasKey(string key) => values.ContainsKey(key);
@@ -109,7 +107,6 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>Reads the Resources folder beside the game's assembly; a .txt file is a TextAsset.</summary>
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static Object Load(string path, Type type)
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
