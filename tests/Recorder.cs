@@ -14,7 +14,6 @@ public class Recorder : MonoBehaviour
     void actualizarPortaretratos(int selector) => got.Add("actualizarPortaretratos " + selector);
     void llegarAPunto() => got.Add("llegarAPunto");
     void escribirTexto(string text) => got.Add(text);
-    void pushMonster(GameObject monster) => got.Add("pushMonster " + monster.name);
     void HacerDamage(Vector2 damage) => got.Add("HacerDamage " + damage.x);
     void actualizar() => got.Add("actualizar");
     void cleanFog(Vector3 at) => got.Add("cleanFog " + at);
