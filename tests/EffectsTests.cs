@@ -275,6 +275,23 @@ public class EffectTests : GameTest
     }
 
     [Fact]
+    public void D9_EachRandomRockKeepsItsOwnTextureAndTheBaseMaterialStaysUnchanged()
+    {
+        var rocks = Make("rocas");
+        var random = rocks.AddComponent<texturesRandom>();
+        random.texturas = Enumerable.Range(0, 8).Select(i => (Texture)new Texture2D(1, 1) { name = "t" + i }).ToArray();
+        random.material = new Material();
+        random.actualizar = true;
+        for (int i = 0; i < 3; i++) WithRenderer(Make("roca" + i, rocks));
+        rocks.SetActive(true);
+        Host.Step(0.02f);
+        Renderer[] renderers = rocks.GetComponentsInChildren(typeof(Renderer)).Cast<Renderer>().ToArray();
+        Assert.Equal(3, renderers.Select(r => r.material).Distinct().Count());
+        Assert.DoesNotContain(random.material, renderers.Select(r => r.material));
+        Assert.Null(random.material.mainTexture);
+    }
+
+    [Fact]
     public void D9_DropHidesTheBannerAndLetsItsObjectFall()
     {
         Host.Platform = RuntimePlatform.Android;

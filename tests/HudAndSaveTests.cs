@@ -385,20 +385,21 @@ public class RestoreAndMercenaryTests : GameTest
         Assert.Equal(150, areaPropiedades.vidaPersonajes[1]);
     }
 
+    static GameObject Req(int id, int mision, bool rentable, out exSpriteFont text, out GameObject restore)
+    {
+        var go = Make("req" + id);
+        text = go.AddComponent<exSpriteFont>();
+        var r = go.AddComponent<requerimientos>();
+        r.id = id; r.mision = mision; r.reentable = rentable;
+        r.restablecer = restore = new GameObject("restore" + id);
+        go.SetActive(true);
+        go.SendMessage("colocarDatos");
+        return go;
+    }
+
     [Fact]
     public void E6_RequirementsAndRentalDaysUnlockMercenariesWhileTheContractLasts()
     {
-        GameObject Req(int id, int mision, bool rentable, out exSpriteFont text, out GameObject restore)
-        {
-            var go = Make("req" + id);
-            text = go.AddComponent<exSpriteFont>();
-            var r = go.AddComponent<requerimientos>();
-            r.id = id; r.mision = mision; r.reentable = rentable;
-            r.restablecer = restore = new GameObject("restore" + id);
-            go.SetActive(true);
-            go.SendMessage("colocarDatos");
-            return go;
-        }
         areaPropiedades.mision = 2;
         Req(1, 2, false, out exSpriteFont locked, out GameObject lockedRestore);
         Assert.Equal("Requirements: \n Complete mision 3", locked.meshText);
@@ -418,6 +419,21 @@ public class RestoreAndMercenaryTests : GameTest
         Assert.Equal(0, areaPropiedades.cargarDatosDiasRenta(2));
         areaPropiedades.grabarDatosRentaMerc(3, 400 - System.DateTime.Now.DayOfYear);
         Assert.Equal((System.DateTime.Now.Year + 1, 35), (PlayerPrefs.GetInt("03MercY"), PlayerPrefs.GetInt("03MercD")));
+    }
+
+    [Fact]
+    public void E6_AContractEndingNextYearCountsItsDaysAndKeepsTheHeroUnlocked()
+    {
+        areaPropiedades.mision = 2;
+        areaPropiedades.bloqueos[2] = 0;
+        var now = System.DateTime.Now;
+        PlayerPrefs.SetInt("02MercY", now.Year + 1);
+        PlayerPrefs.SetInt("02MercD", 21);
+        PlayerPrefs.SetInt("02MercH", now.Hour);
+        int due = 365 + 21 - now.DayOfYear;
+        Assert.Equal(due, areaPropiedades.cargarDatosDiasRenta(2));
+        Req(2, 0, true, out exSpriteFont contract, out _);
+        Assert.Equal(("Contract: \n " + due + " days \n 0 hours", 1), (contract.text, areaPropiedades.bloqueos[2]));
     }
 
     [Fact]

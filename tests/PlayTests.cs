@@ -560,6 +560,26 @@ public class AnimationTests : GameTest
     }
 
     [Fact]
+    public void D4_AHerosCastSetsItsModelsAttackWalkSpeed()
+    {
+        Effects();
+        Controls();
+        characters prefab = Unit<characters>("hero");
+        prefab.habilidad1 = new[] { unidadHabilidades.bolaFuego };
+        prefab.magia = 30;
+        prefab.delay = 0.1f;
+        var hero = ((GameObject)Object.Instantiate(prefab.gameObject)).GetComponent<characters>();
+        hero.SendMessage("tipoIA", control.player);
+        animacionPlayer model = Model(false, out Animation anim);
+        model.transform.parent = hero.transform;
+        hero.modelo = model.gameObject;
+        anim["atackWalking"].speed = 0;
+        hero.SendMessage("habilidad", (object)0);
+        Host.Run(0.5f);
+        Assert.Equal(1f, anim["atackWalking"].speed);
+    }
+
+    [Fact]
     public void D4_WithAShoulderAttackingWhileWalkingBlendsTheLegsAndTheAttackLayer()
     {
         animacionPlayer model = Model(true, out Animation anim);

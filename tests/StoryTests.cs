@@ -150,6 +150,22 @@ public class ChapterTests : GameTest
         Assert.True(menus.All(m => m.activeSelf) && !box.gameObject.activeSelf);
         Assert.False(controlMisiones1.inicio);
     }
+
+    [Fact]
+    public void C1_C2_VerdialogoAfterACharacterTalkPlaysItsChaptersLine()
+    {
+        void TalkThenRestore(MonoBehaviour chapter, string document)
+        {
+            var irk = new GameObject("Irk").AddComponent<OnMouseEvents>();
+            irk.id = "Irk";
+            chapter.SendMessage("OnButton", irk);
+            Assert.StartsWith("Irk:", box.text);
+            chapter.SendMessage("verdialogo", new Vector2(9, 10));
+            Assert.Equal(("Captain:" + document + " line 9", "Capitan"), (box.text, Portrait(box)));
+        }
+        TalkThenRestore(Chapter<controlMisiones>(1), "Chapter1");
+        TalkThenRestore(Chapter<controlMisiones1>(1), "Chapter2");
+    }
 }
 
 public class MapObjectiveTests : GameTest
@@ -321,6 +337,23 @@ public class FinalBattleTests : GameTest
         Assert.Equal(11, PlayerPrefs.GetInt("0Cmis"));
         Assert.Equal("selector", Host.LoadedLevel);
         Assert.True(!Host.Log.Exists(l => l.StartsWith("Exception")), Host.Log.Find(l => l.StartsWith("Exception")));
+    }
+
+    [Fact]
+    public void C4_TunnelWavesAfterAReinforcementBringFiveThenTwoAndTwo()
+    {
+        Final(10, 0);
+        StartFight();
+        Kill(Alive("w0")[0]);
+        Host.Run(3.2f);
+        int Enemies() => new[] { "w0", "w1", "w2" }.Sum(kind => Alive(kind).Length);
+        foreach (int due in new[] { 5, 2, 2 })
+        {
+            int before = Enemies();
+            foreach (characters t in Alive("tunel")) Kill(t);
+            Host.Run(4.5f);
+            Assert.Equal(before + due, Enemies());
+        }
     }
 
     [Fact]
@@ -571,12 +604,20 @@ public class TeleportTests : GameTest
         Teleport(2, null, () => Kills(5, 9));
         Assert.Equal("Debes completar la misión primero", messages.got.Last());
         LanguageControl.SetLanguage(SystemLanguage.English);
-        Teleport(1, tp => tp.pasarMision = true, () => Kills(5, 10));
-        Assert.Equal("Debes completar la misión primero", messages.got.Last());
-        Assert.Equal(0, PlayerPrefs.GetInt("0Cmis"));
 
         Teleport(3, null, () => Kills(0, 0));
         Assert.Equal("mapa2", Host.LoadedLevel);
         Assert.Equal(500, areaPropiedades.cristales);
+    }
+
+    [Fact]
+    public void C7_AnotherMissionIsToldToCompleteItFirstInTheChosenLanguage()
+    {
+        Teleport(1, tp => tp.pasarMision = true, () => Kills(5, 10));
+        Assert.Equal("you must complete the mission before", messages.got.Last());
+        Assert.Equal(("", 0), (Host.LoadedLevel, PlayerPrefs.GetInt("0Cmis")));
+        LanguageControl.SetLanguage(SystemLanguage.Spanish);
+        Teleport(1, tp => tp.pasarMision = true, () => Kills(5, 10));
+        Assert.Equal("Debes completar la misión primero", messages.got.Last());
     }
 }

@@ -262,6 +262,20 @@ public class PickupAndFogTests : GameTest
         }
     }
 
+    [Fact]
+    public void D6_GeneratorPiecesLeaveAtTheSpeedOfOneFixedStepOfForce()
+    {
+        var piece = Scenes.Blank("pieza");
+        piece.AddComponent<Rigidbody>().useGravity = false;
+        var gen = Make("generador");
+        gen.AddComponent<cristalesGenerator>().Objeto = piece;
+        Make("p", gen).transform.localPosition = new Vector3(0, 0, 5);
+        gen.SetActive(true);
+        Host.Step(0.02f);
+        Assert.All(Host.SceneObjects.Where(g => g.name == "pieza(Clone)"),
+            g => Assert.Equal(10 * (1 - 5 / 10f) * Time.fixedDeltaTime, g.rigidbody.velocity.magnitude, 3));
+    }
+
     static fog Fog(params Transform[] players)
     {
         var go = Make("fog");

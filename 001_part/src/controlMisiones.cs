@@ -292,6 +292,7 @@ public class controlMisiones : MonoBehaviour {
 	public virtual void verdialogo (Vector2 propi){
 		actual = (int)propi.x;
 		maximo = (int)propi.y;
+		dialogoFile = "Chapter1";
 		pedirDialogos();
 	}
 	

@@ -234,6 +234,7 @@ public class controlMisiones1 : MonoBehaviour
 	{
 		actual= (int) propi.x;
 		maximo= (int) propi.y;
+		dialogoFile="Chapter2";
 		pedirDialogos();
 		
 	}

@@ -396,9 +396,9 @@ public class misionFinal : MonoBehaviour{
 		
 		var anterior= enemigos.Length;
 			
-		// New length is the recounted total plus the wave size; when cantidad is 0 the arrays stay
+		// New length is the current length plus the wave size; when cantidad is 0 the arrays stay
 		// as they are and nothing spawns.
-		var auxEnemitos= new GameObject[totalEnemigos+cantidad];
+		var auxEnemitos= new GameObject[anterior+cantidad];
 			
 		if(enemigos.Length<auxEnemitos.Length)
 		{

@@ -50,8 +50,8 @@ public class teleport : MonoBehaviour
 							crear=(inteligeniaNPC)creac.GetComponent(typeof(inteligeniaNPC));
 							crear.teleportar(destino,coordenadaDestino,retorno.position);
 						}else{
-							// This message is always in Spanish, unlike the language check below.
-							SendMessageUpwards("escribirTexto","Debes completar la misión primero");;
+							if(LanguageControl.language==SystemLanguage.Spanish) SendMessageUpwards("escribirTexto","Debes completar la misión primero");
+							else SendMessageUpwards("escribirTexto","you must complete the mission before");
 						}
 					}else{
 						crear=(inteligeniaNPC)creac.GetComponent(typeof(inteligeniaNPC));

@@ -448,7 +448,7 @@ public class characters : MonoBehaviour  {
 							// changes, using the same change-detection pattern as mensaje.
 							if (animacionMana != animacionMana_)
 							{
-							BroadcastMessage("cambiarVelocidad",velocidad,SendMessageOptions.DontRequireReceiver);					
+							BroadcastMessage("cambiarVelocidad",(float)velocidad,SendMessageOptions.DontRequireReceiver);					
 							animacionMana_ = animacionMana;							
 							}
 						}

@@ -24,6 +24,8 @@ public void colocarDatos()
 	yearAlquiler = areaPropiedades.cargarDatosRentaMercY(id);
 	diaAlquiler = areaPropiedades.cargarDatosRentaMercD(id);
 	horaAlquiler = areaPropiedades.cargarDatosRentaMercH(id);
+	// A contract ending in a later year counts its day past this year's end, 365 days a year.
+	if(yearAlquiler > System.DateTime.Now.Year) diaAlquiler += (yearAlquiler-System.DateTime.Now.Year)*365;
 	
 	// Until mission index passes this requirement, only the requirement text is shown and the
 	// restore object is hidden.
@@ -35,9 +37,7 @@ public void colocarDatos()
 		int day = System.DateTime.Now.DayOfYear;
 		int hour = System.DateTime.Now.Hour;
 		
-		// A later year counts as expired regardless of day; an earlier year falls to the day
-		// checks, so a contract ending next year reads as expired only if day or hour already
-		// passed.
+		// A later year counts as expired regardless of day; otherwise the day checks decide.
 		if(year > yearAlquiler)
 		{
 		restablecimien(true);}

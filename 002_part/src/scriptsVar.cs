@@ -392,7 +392,9 @@ public static class areaPropiedades{
 	/// <summary>
 	/// Returns the whole rental days left, or 0 once it has expired. For example, a stored day of
 	/// 100 and today 90 gives 10. On the stored day itself it counts as expired (0) once the
-	/// current hour is past the stored hour. Any later year than the stored one also gives 0.
+	/// current hour is past the stored hour. Any later year than the stored one also gives 0. A
+	/// stored year ahead of today's counts its day past this year's end, on the 365-day basis of
+	/// grabarDatosRentaMerc, so day 5 of next year is day 370.
 	/// </summary>
 	public static int cargarDatosDiasRenta(int id){//Dias
 		bool vencido = false;
@@ -403,9 +405,9 @@ public static class areaPropiedades{
 		int NoAnio = DateTime.Now.Year;
 		int noDia = DateTime.Now.DayOfYear;
 		int NoHora = DateTime.Now.Hour;
+		if(anioMerc > NoAnio) diaMerc += (anioMerc-NoAnio)*365;
 
-		// Only a strictly later year counts as expired here. A stored year ahead of today falls
-		// through to the day comparisons.
+		// Only a strictly later year counts as expired here.
 		if(NoAnio > anioMerc){
 			vencido = true;
 		}else if(noDia < diaMerc){

@@ -49,7 +49,7 @@ namespace UnityEngine
                 return sharedMaterials;
             }
         }
-        public Material material { get => materials[0]; set { sharedMaterials[0] = value; ownCopies = true; } }
+        public Material material { get => materials[0]; set { sharedMaterials[0] = value; ownCopies = false; } }
     }
 
     public class Mesh : Object
@@ -120,7 +120,7 @@ namespace UnityEngine
             Vector3 d = transform.position - position;
             if (d.magnitude > radius) return;
             Vector3 dir = (d.normalized + Vector3.up * upwards).normalized;
-            velocity += dir * (power * (1 - d.magnitude / radius)) / mass;
+            velocity += dir * (power * (1 - d.magnitude / radius)) / mass * Time.fixedDeltaTime;
         }
     }
 
