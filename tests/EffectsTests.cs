@@ -218,12 +218,6 @@ public class EffectTests : GameTest
         var shift = scroll.AddComponent<ShiftTexture>();
         shift.direction = ScrollDirection.LeftToRightAndDownToUp;
         shift.damping = 2;
-        var rocks = Make("rocas");
-        var random = rocks.AddComponent<texturesRandom>();
-        random.texturas = new Texture[] { new Texture2D(1, 1) { name = "t0" }, new Texture2D(1, 1) { name = "t1" } };
-        random.material = new Material();
-        random.actualizar = true;
-        for (int i = 0; i < 3; i++) WithRenderer(Make("roca" + i, rocks)).transform.localScale = new Vector3(1.8f, 1.8f, 1.8f);
         var pulse = Make("pulse");
         pulse.AddComponent<GUITexture>();
         var ping = pulse.AddComponent<colorPingPong>();
@@ -240,19 +234,13 @@ public class EffectTests : GameTest
         music.posicion = music.transform;
         music.musicas = new[] { new AudioClip { name = "m0", length = 60 }, new AudioClip { name = "m1", length = 60 } };
         music.noDestruir = true;
-        foreach (GameObject g in new[] { scroll, rocks, pulse, fade, music.gameObject }) g.SetActive(true);
+        foreach (GameObject g in new[] { scroll, pulse, fade, music.gameObject }) g.SetActive(true);
 
         Host.Step(0.02f);
         Assert.Equal("m0", GameObject.Find("One shot audio").audio.clip.name);
         text.SendMessage("colocarTexto", "new");
         Host.Run(0.48f);
         Assert.True(scroll.renderer.material.mainTextureOffset == new Vector2(-1, -1));
-        Assert.All(rocks.GetComponentsInChildren(typeof(Renderer)).Cast<Renderer>(), r =>
-        {
-            Assert.Contains(r.material.mainTexture, random.texturas);
-            Assert.InRange(r.transform.localScale.x, 1, 1.5f);
-        });
-        Assert.False(random.actualizar);
         Assert.Equal(0.5f, pulse.guiTexture.color.r, 1);
         ping.activar(false);
         Host.Step(0.02f);
@@ -275,17 +263,23 @@ public class EffectTests : GameTest
     }
 
     [Fact]
-    public void D9_EachRandomRockKeepsItsOwnTextureAndTheBaseMaterialStaysUnchanged()
+    public void D9_EachRandomRockGetsItsOwnTextureAndScaleAndTheBaseMaterialStaysUnchanged()
     {
         var rocks = Make("rocas");
         var random = rocks.AddComponent<texturesRandom>();
         random.texturas = Enumerable.Range(0, 8).Select(i => (Texture)new Texture2D(1, 1) { name = "t" + i }).ToArray();
         random.material = new Material();
         random.actualizar = true;
-        for (int i = 0; i < 3; i++) WithRenderer(Make("roca" + i, rocks));
+        for (int i = 0; i < 3; i++) WithRenderer(Make("roca" + i, rocks)).transform.localScale = new Vector3(1.8f, 1.8f, 1.8f);
         rocks.SetActive(true);
         Host.Step(0.02f);
         Renderer[] renderers = rocks.GetComponentsInChildren(typeof(Renderer)).Cast<Renderer>().ToArray();
+        Assert.All(renderers, r =>
+        {
+            Assert.Contains(r.material.mainTexture, random.texturas);
+            Assert.InRange(r.transform.localScale.x, 1, 1.5f);
+        });
+        Assert.False(random.actualizar);
         Assert.Equal(3, renderers.Select(r => r.material).Distinct().Count());
         Assert.DoesNotContain(random.material, renderers.Select(r => r.material));
         Assert.Null(random.material.mainTexture);

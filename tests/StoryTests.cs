@@ -292,7 +292,7 @@ public class FinalBattleTests : GameTest
     }
 
     [Fact]
-    public void C4_WavesFallTheBossComesAndItsDeathPaysTheReward()
+    public void C4_WavesFallTunnelWavesBringFiveTwoAndTwoTheBossComesAndItsDeathPaysTheReward()
     {
         Final(10, 0);
         Host.Step(0.02f);
@@ -313,11 +313,14 @@ public class FinalBattleTests : GameTest
         Kill(Alive("w0")[0]);
         Host.Run(3.2f);
         Assert.Equal(7, Alive("w0").Length);
-        for (int wave = 1; wave <= 3; wave++)
+        int Enemies() => new[] { "w0", "w1", "w2" }.Sum(kind => Alive(kind).Length);
+        foreach (int due in new[] { 5, 2, 2 })
         {
+            int before = Enemies();
             foreach (characters t in Alive("tunel")) Kill(t);
             Host.Run(4.5f);
             Assert.Equal(5, Alive("tunel").Length);
+            Assert.Equal(before + due, Enemies());
         }
         for (int i = 0; i < 10 && Alive("boss").Length == 0; i++)
         {
@@ -337,23 +340,6 @@ public class FinalBattleTests : GameTest
         Assert.Equal(11, PlayerPrefs.GetInt("0Cmis"));
         Assert.Equal("selector", Host.LoadedLevel);
         Assert.True(!Host.Log.Exists(l => l.StartsWith("Exception")), Host.Log.Find(l => l.StartsWith("Exception")));
-    }
-
-    [Fact]
-    public void C4_TunnelWavesAfterAReinforcementBringFiveThenTwoAndTwo()
-    {
-        Final(10, 0);
-        StartFight();
-        Kill(Alive("w0")[0]);
-        Host.Run(3.2f);
-        int Enemies() => new[] { "w0", "w1", "w2" }.Sum(kind => Alive(kind).Length);
-        foreach (int due in new[] { 5, 2, 2 })
-        {
-            int before = Enemies();
-            foreach (characters t in Alive("tunel")) Kill(t);
-            Host.Run(4.5f);
-            Assert.Equal(before + due, Enemies());
-        }
     }
 
     [Fact]

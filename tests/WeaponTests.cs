@@ -245,7 +245,7 @@ public class PickupAndFogTests : GameTest
     }
 
     [Fact]
-    public void D6_GeneratorScattersTwoToSixPieces()
+    public void D6_GeneratorScattersTwoToSixPiecesAtOneFixedStepOfForce()
     {
         for (int run = 0; run < 5; run++)
         {
@@ -254,26 +254,13 @@ public class PickupAndFogTests : GameTest
             piece.AddComponent<Rigidbody>().useGravity = false;
             var gen = Make("generador");
             gen.AddComponent<cristalesGenerator>().Objeto = piece;
-            for (int i = 0; i < 3; i++) Make("p" + i, gen).transform.localPosition = new Vector3(i - 1, 1, 0);
+            Make("p", gen).transform.localPosition = new Vector3(0, 0, 5);
             gen.SetActive(true);
             Host.Step(0.02f);
             Assert.InRange(Host.Count("pieza(Clone)"), 2, 6);
-            Assert.All(Host.SceneObjects.Where(g => g.name == "pieza(Clone)"), g => Assert.True(g.rigidbody.velocity.magnitude > 0));
+            Assert.All(Host.SceneObjects.Where(g => g.name == "pieza(Clone)"),
+                g => Assert.Equal(10 * (1 - 5 / 10f) * Time.fixedDeltaTime, g.rigidbody.velocity.magnitude, 3));
         }
-    }
-
-    [Fact]
-    public void D6_GeneratorPiecesLeaveAtTheSpeedOfOneFixedStepOfForce()
-    {
-        var piece = Scenes.Blank("pieza");
-        piece.AddComponent<Rigidbody>().useGravity = false;
-        var gen = Make("generador");
-        gen.AddComponent<cristalesGenerator>().Objeto = piece;
-        Make("p", gen).transform.localPosition = new Vector3(0, 0, 5);
-        gen.SetActive(true);
-        Host.Step(0.02f);
-        Assert.All(Host.SceneObjects.Where(g => g.name == "pieza(Clone)"),
-            g => Assert.Equal(10 * (1 - 5 / 10f) * Time.fixedDeltaTime, g.rigidbody.velocity.magnitude, 3));
     }
 
     static fog Fog(params Transform[] players)
