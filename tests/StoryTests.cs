@@ -137,6 +137,8 @@ public class ChapterTests : GameTest
         Request(chapter, 8);
         chapter.SendMessage("OnButton", Button("restablecer"));
         Assert.True(menus[0].activeSelf);
+        chapter.SendMessage("verdialogo", new Vector2(9, 10));
+        Assert.Equal(("Captain:Chapter1 line 9", "Capitan"), (box.text, Portrait(box)));
     }
 
     [Fact]
@@ -152,19 +154,15 @@ public class ChapterTests : GameTest
     }
 
     [Fact]
-    public void C1_C2_VerdialogoAfterACharacterTalkPlaysItsChaptersLine()
+    public void C2_VerdialogoAfterACharacterTalkPlaysChapterTwosLine()
     {
-        void TalkThenRestore(MonoBehaviour chapter, string document)
-        {
-            var irk = new GameObject("Irk").AddComponent<OnMouseEvents>();
-            irk.id = "Irk";
-            chapter.SendMessage("OnButton", irk);
-            Assert.StartsWith("Irk:", box.text);
-            chapter.SendMessage("verdialogo", new Vector2(9, 10));
-            Assert.Equal(("Captain:" + document + " line 9", "Capitan"), (box.text, Portrait(box)));
-        }
-        TalkThenRestore(Chapter<controlMisiones>(1), "Chapter1");
-        TalkThenRestore(Chapter<controlMisiones1>(1), "Chapter2");
+        controlMisiones1 chapter = Chapter<controlMisiones1>(1);
+        var irk = new GameObject("Irk").AddComponent<OnMouseEvents>();
+        irk.id = "Irk";
+        chapter.SendMessage("OnButton", irk);
+        Assert.StartsWith("Irk:", box.text);
+        chapter.SendMessage("verdialogo", new Vector2(9, 10));
+        Assert.Equal(("Captain:Chapter2 line 9", "Capitan"), (box.text, Portrait(box)));
     }
 }
 
