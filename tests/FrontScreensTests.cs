@@ -442,10 +442,33 @@ public class EpisodeMenuAndPopUpTests : GameTest
         Host.Step(0.02f);
         Assert.Equal(new[] { "first False" }, answers);
         Assert.Empty(Host.GuiTexts);
-        PopUpControlGUI.Show("Third?", b => answers.Add("third " + b));
+        PopUpControlGUI.Show("Third?", b => { answers.Add("third " + b); PopUpControlGUI.Show("Sure?", s => answers.Add("sure " + s)); });
         Host.Click("YES");
         Host.Step(0.02f);
         Assert.Equal("third True", answers[1]);
+        Host.Step(0.02f);
+        Assert.Contains("Sure?", Host.GuiTexts);
+        Host.Click("YES");
+        Host.Step(0.02f);
+        Assert.Equal("sure True", answers[2]);
+    }
+
+    [Fact]
+    public void A1_ATouchReleasedOffTheButtonEndsItsPress()
+    {
+        MainCamera();
+        var button = new GameObject("Spanish");
+        button.transform.position = new Vector3(0, 0, 10);
+        button.AddComponent<BoxCollider>();
+        var b = button.AddComponent<OnMouseEvents>();
+        b.scaleDown = true;
+        Assert.True(b.CheckTouch(true, false, Host.ScreenPoint(button.transform.position)));
+        Host.Run(0.5f);
+        Assert.True(b.mouseDown);
+        Assert.False(b.CheckTouch(false, true, new Vector2(5, 5)));
+        Host.Run(0.5f);
+        Assert.False(b.mouseDown);
+        Assert.Equal(1, button.transform.localScale.x, 2);
     }
 }
 
@@ -522,6 +545,9 @@ public class LoadingAndVersionTests : GameTest
         PlayerPrefs.SetString("0versionActual", "1.0.5");
         Start();
         Assert.Equal("40", PlayerPrefs.GetString("02vidaE"));
+        PlayerPrefs.SetInt("0actDey", today + 1);
+        Start();
+        Assert.Equal("nulo", PlayerPrefs.GetString("02vidaE"));
         PlayerPrefs.SetInt("0actDey", 0);
         Start();
         Assert.Equal("nulo", PlayerPrefs.GetString("02vidaE"));

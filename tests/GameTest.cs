@@ -15,6 +15,7 @@ public abstract class GameTest
     protected GameTest()
     {
         Host.Reset();
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
         if (atLoad == null)
         {
             atLoad = new System.Collections.Generic.Dictionary<FieldInfo, object>();

@@ -14,6 +14,7 @@ public class PortraitAndBarTests : GameTest
         var hud = Make("hud");
         var p = hud.AddComponent<portaretratos>();
         p.retratosL = Enumerable.Range(0, 5).Select(i => (Texture)new Texture2D(1, 1) { name = "r" + i }).ToArray();
+        p.retratosR = Enumerable.Range(0, 5).Select(i => (Texture)new Texture2D(1, 1) { name = "R" + i }).ToArray();
         GameObject Pic(string name, float x) { var g = Make(name, hud); g.transform.position = new Vector3(x, 0.5f, 0); g.AddComponent<GUITexture>().pixelInset = new Rect(-20, -20, 40, 40); return g; }
         p.retratoL = Pic("retratoL", 0.1f); p.portaretratoL = Pic("portaL", 0.1f);
         p.retratoR = Pic("retratoR", 0.3f); p.portaretratoR = Pic("portaR", 0.3f);
@@ -26,7 +27,7 @@ public class PortraitAndBarTests : GameTest
         inteligeniaNPC.playerTotal = 2;
         hud.SetActive(true);
         Host.Step(0.02f);
-        Assert.Equal(("r2", "r1"), (p.retratoL.guiTexture.texture.name, p.retratoR.guiTexture.texture.name));
+        Assert.Equal(("r2", "R1"), (p.retratoL.guiTexture.texture.name, p.retratoR.guiTexture.texture.name));
         Assert.Equal((0.5f, 0.25f), (p.retratoL.guiTexture.color.a, p.retratoR.guiTexture.color.a));
         Assert.Equal(("Player", "Co-op"), (p.textos[0].text, p.textos[1].text));
         Assert.False(p.marcadorR.GetComponent<colorPingPong>().activo);
@@ -153,6 +154,12 @@ public class PortraitAndBarTests : GameTest
         Host.Step(0.02f);
         Assert.False(move.arrrows[1].activeSelf);
         Assert.Equal(-4.5f, move.arrrows[0].transform.localPosition.x);
+        areaPropiedades.posicionActual[0] = 0;
+        Host.Step(0.02f);
+        Assert.True(!move.arrrows[0].activeSelf && move.arrrows[1].activeSelf);
+        areaPropiedades.posicionActual[0] = 3;
+        Host.Step(0.02f);
+        Assert.True(move.arrrows[0].activeSelf && !move.arrrows[1].activeSelf);
         Assert.Contains("Name: Guardian", status.meshText);
         areaPropiedades.nombre = "";
         Make("login2").AddComponent<exSpriteFont>().gameObject.AddComponent<nombreLogin>().gameObject.SetActive(true);
@@ -383,6 +390,18 @@ public class RestoreAndMercenaryTests : GameTest
         r.timerG.AddComponent<restablecimientoAuto>().id = 1;
         Host.Run(0.5f);
         Assert.Equal(150, areaPropiedades.vidaPersonajes[1]);
+
+        Host.Reset();
+        areaPropiedades.vidaPersonajes[1] = 0;
+        PlayerPrefs.SetInt("0muertePlH1", now.Hour - 1);
+        PlayerPrefs.SetInt("0muertePlMin1", now.Minute + 2);
+        PlayerPrefs.SetInt("0muertePlD1", now.DayOfYear);
+        r = Restore(out _);
+        timer = r.timerG.AddComponent<exSpriteFont>();
+        r.timerG.AddComponent<restablecimientoAuto>().id = 1;
+        Host.Run(0.5f);
+        Assert.Matches("^(1|2) minutes", timer.meshText);
+        Assert.Equal(0, areaPropiedades.vidaPersonajes[1]);
     }
 
     static GameObject Req(int id, int mision, bool rentable, out exSpriteFont text, out GameObject restore)
@@ -417,8 +436,13 @@ public class RestoreAndMercenaryTests : GameTest
         Assert.Equal(Color.blue, contract.shadowColor);
         PlayerPrefs.SetInt("02MercY", System.DateTime.Now.Year - 1);
         Assert.Equal(0, areaPropiedades.cargarDatosDiasRenta(2));
+        PlayerPrefs.SetInt("02MercD", 360);
+        areaPropiedades.grabarDatosRentaMerc(2, 2);
+        Assert.Equal(2, areaPropiedades.cargarDatosDiasRenta(2));
         areaPropiedades.grabarDatosRentaMerc(3, 400 - System.DateTime.Now.DayOfYear);
         Assert.Equal((System.DateTime.Now.Year + 1, 35), (PlayerPrefs.GetInt("03MercY"), PlayerPrefs.GetInt("03MercD")));
+        areaPropiedades.grabarDatosRentaMerc(3, 5);
+        Assert.Equal((System.DateTime.Now.Year + 1, 40), (PlayerPrefs.GetInt("03MercY"), PlayerPrefs.GetInt("03MercD")));
     }
 
     [Fact]
@@ -493,6 +517,9 @@ public class SaveAndSummonTests : GameTest
     [Fact]
     public void E7_EverySaveLoadsBackUnderItsSlotAndStatTablesFollowUpgrades()
     {
+        var comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+        (comma.NumberFormat.NumberDecimalSeparator, comma.NumberFormat.NumberGroupSeparator) = (",", ".");
+        System.Globalization.CultureInfo.CurrentCulture = comma;
         areaPropiedades.cargarDatosPlayer();
         Assert.Equal(new[] { 200, 0, 150, 0 }, areaPropiedades.vidaPersonajes);
         Assert.Equal(new[] { 1, 1, 0, 1 }, areaPropiedades.bloqueos);
@@ -522,11 +549,11 @@ public class SaveAndSummonTests : GameTest
         Assert.True(areaPropiedades.cargarPosPlayer(9) == new Vector3(-147.3212f, -0.05245178f, 186.0896f));
         Assert.False(PlayerPrefs.HasKey("0Cmis") || PlayerPrefs.HasKey("0gr0"));
 
-        Transform[] points = Enumerable.Range(0, 3).Select(i => { var t = new GameObject("e" + i).transform; t.position = new Vector3(i, 0.5f, -i); return t; }).ToArray();
-        areaPropiedades.grabarPosicionesEnemigas(3, points.Take(2).ToArray(), 2);
+        Transform[] points = Enumerable.Range(0, 3).Select(i => { var t = new GameObject("e" + i).transform; t.position = new Vector3(i + 0.25f, 0.5f, -i); return t; }).ToArray();
+        areaPropiedades.grabarPosicionesEnemigas(3, points, 2);
         foreach (Transform t in points) t.position = Vector3.zero;
         areaPropiedades.cargarPosiciones(3, points.Take(2).ToArray());
-        Assert.True(points[1].position == new Vector3(1, 0.5f, -1));
+        Assert.Equal(new[] { new Vector3(0.25f, 0.5f, 0), new Vector3(1.25f, 0.5f, -1) }, points.Take(2).Select(t => t.position));
         areaPropiedades.areActual = 3;
         areaPropiedades.cargarPosiciones(3, points);
         Assert.Equal(("nulo", "nulo"), (PlayerPrefs.GetString("13posE"), PlayerPrefs.GetString("13vidaE")));

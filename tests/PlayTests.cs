@@ -217,7 +217,7 @@ public class CombatTests : GameTest
         Host.Run(1f);
         Assert.Equal(target.vidaMax - 21, target.vida);
 
-        characters beam = Caster(unidadHabilidades.rayo);
+        characters beam = Caster(unidadHabilidades.rayo, 100);
         beam.alcanceLargo = 10;
         beam.rangoVision = 30;
         beam.modoStandbye = false;
@@ -230,8 +230,21 @@ public class CombatTests : GameTest
         float before = beam.magia;
         Host.Run(0.5f);
         Assert.InRange(before - beam.magia, 5.5f, 6.5f);
-        Host.Run(3f);
+        for (int i = 0; i < 175 && beam.estado == "atacando2"; i++) Host.Step(0.02f);
+        Assert.Equal("standbye", beam.estado);
         Assert.False(beam.laser.activeSelf);
+
+        foreach (var skill in new[] { unidadHabilidades.envestida, unidadHabilidades.rayo, unidadHabilidades.misiles })
+        {
+            characters drained = Caster(skill, 0);
+            drained.modoStandbye = false;
+            drained.rangoVision = 30;
+            for (int i = 0; i < 500 && drained.estado != "atacando2"; i++) Host.Step(0.02f);
+            Assert.Equal("atacando2", drained.estado);
+            for (int i = 0; i < 50 && drained.estado == "atacando2"; i++) Host.Step(0.02f);
+            Assert.NotEqual("atacando2", drained.estado);
+            Object.Destroy(drained.gameObject);
+        }
     }
 
     [Fact]
@@ -349,6 +362,7 @@ public class UserControlTests : GameTest
         }
         pad.boton1 = Button("boton1", 0.8f);
         pad.boton2 = Button("boton2", 0.9f);
+        pad.boton3 = Button("boton3", 0.7f);
         pad.imagenes1 = Enumerable.Range(0, 4).Select(i => new Texture2D(1, 1) { name = "ataque" + i }).ToArray();
         pad.imagenes2 = Enumerable.Range(0, 4).Select(i => new Texture2D(1, 1) { name = "habilidad" + i }).ToArray();
         var stickGo = Make("joystick", root, "controles");
@@ -430,6 +444,9 @@ public class UserControlTests : GameTest
         Host.Touches = new[] { new Touch { position = new Vector2(640, 48) } };
         Host.Step(0.02f);
         Assert.Equal(new[] { true, false }, controles.botones.Take(2));
+        Host.Touches = new[] { new Touch { position = new Vector2(560, 48) } };
+        Host.Step(0.02f);
+        Assert.Equal(new[] { false, false, true }, controles.botones);
     }
 
     static characters Hero(Vector3 at)
@@ -491,6 +508,19 @@ public class UserControlTests : GameTest
         Host.Run(1.5f);
         Assert.True(Vector3.Distance(stand, hero.transform.position) < 0.1f);
         Assert.True(hero.atacando);
+
+        Object.Destroy(hero.gameObject);
+        characters cannon = Unit<characters>("cannon");
+        Object.Destroy(cannon.GetComponent<NavMeshAgent>());
+        Host.Step(0.02f);
+        cannon = ((GameObject)Object.Instantiate(cannon.gameObject, new Vector3(30, 0, 0), Quaternion.identity)).GetComponent<characters>();
+        cannon.SendMessage("tipoIA", control.player);
+        Host.Run(0.5f);
+        Host.Release(KeyCode.LeftControl);
+        Host.Press(KeyCode.W);
+        Host.Run(0.5f);
+        Assert.Equal(new Vector3(30, 0, 0), cannon.transform.position);
+        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
     }
 
     [Fact]

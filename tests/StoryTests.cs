@@ -351,6 +351,9 @@ public class FinalBattleTests : GameTest
         final.healingPoint.position = Hero.transform.position;
         Host.Run(1f);
         Assert.InRange(Hero.vida, 158, 161);
+        Hero.SendMessage("HacerDamage", new Vector2(50, 1));
+        Host.Step(0.02f);
+        Assert.InRange(Hero.vida, 108, 111);
 
         Kill(Hero);
         Host.Step(0.02f);

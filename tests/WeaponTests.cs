@@ -289,6 +289,9 @@ public class PickupAndFogTests : GameTest
         Assert.Equal(Color.clear, Cells(f).GetPixel(0, 0));
         f.SendMessage("cleanFog", new Vector3(10, 0, 10));
         Assert.Equal(Color.clear, Cells(f).GetPixel(8, 8));
+        hero.position = new Vector3(210, 0, -190);
+        Host.Step(0.02f);
+        f.SendMessage("cleanFog", new Vector3(-230, 0, 10));
         f.SendMessage("grabarColores");
         string saved = PlayerPrefs.GetString("1fg1");
         Assert.Equal(256, saved.Length);

@@ -111,7 +111,7 @@ public class animacionInteligencia : MonoBehaviour
         controlMisiones.inicio = true;
         yield return new WaitForSeconds (2f);
 
-        Application.LoadLevel ("selector");
+        Application.LoadLevel (destino);
     }
 
     /// <summary>

@@ -724,7 +724,9 @@ public class misionFinal : MonoBehaviour{
 			if(distancia<5)
 			{
 				// Healing accumulates in a float at 10 points per second and is stored as a whole
-				// number, since per-frame gains are too small for int.
+				// number, since per-frame gains are too small for int. Damage taken since the last
+				// frame, or life on arrival, is taken over first.
+				if((int)vidaTemp!=propiedadesPla[0].vida) vidaTemp=propiedadesPla[0].vida;
 				vidaTemp+=10*Time.deltaTime;
 			
 				propiedadesPla[0].vida= (int) vidaTemp;

@@ -8,15 +8,14 @@ public class resetMonsters : MonoBehaviour
 
 	public virtual void Start()
 	{
-	 // Day-of-year comparison: crossing into a new year makes dia larger than today, so no reset
-	 // happens until the day count catches up.
+	 // Any day other than the saved one is a new day, also across the new year.
 	 int dia=PlayerPrefs.GetInt(areaPropiedades.slot+"actDey",0);
-		// First run only records today without clearing, since 0 is always less than today and the
-		// block below clears anyway.
+		// First run only records today without clearing, since 0 is never today and the block
+		// below clears anyway.
 		if(dia==0){
 			PlayerPrefs.SetInt(areaPropiedades.slot+"actDey",System.DateTime.Now.DayOfYear);
 		}
-		if(dia<System.DateTime.Now.DayOfYear){
+		if(dia!=System.DateTime.Now.DayOfYear){
 			for(int id=0;id<8;id++){
 			PlayerPrefs.SetString(areaPropiedades.slot +string.Empty+ id + "posE", "nulo");
 			PlayerPrefs.SetString(areaPropiedades.slot +string.Empty+ id + "vidaE", "nulo");

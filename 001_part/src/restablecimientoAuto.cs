@@ -39,7 +39,7 @@ public   class restablecimientoAuto : MonoBehaviour
 				minutoActual=System.DateTime.Now.Hour * 60 + System.DateTime.Now.Minute;
 				if(horaRevive<=minutoActual){
 					curar();		
-				}else if(System.DateTime.Now.Hour > horaMuerte){
+				}else if(System.DateTime.Now.Hour > horaMuerte+1){
 					curar();			
 				}else{
 					tiempoRestante();

@@ -112,7 +112,7 @@ public class Ex2D_Dinamico : MonoBehaviour
 				color = ex2DTxT.outlineColor;
 				color.a = color.a + 0.5f * Time.deltaTime;
 				ex2DTxT.outlineColor = color;
-				if (ex2DTxT.topColor.a > 0.9f) {
+				if (ex2DTxT.topColor.a >= 1f) {
 					degradandoestado = "esperando";}
 			}
 		}

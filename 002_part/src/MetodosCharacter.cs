@@ -61,7 +61,7 @@ public class MetodosCharacter
 	}
 	
 	//cuenta los hijos incluyendo hijos complejos, es decir que los hijos de los hijos tambien los guarda en su misma primera capa.
-	public virtual void contarSubOjects(GameObject objeto){
+	public virtual Transform[] contarSubOjects(GameObject objeto){
 		Transform[] subObjectsTransform = null;
 		Component[] subObjects = objeto.GetComponentsInChildren(typeof(Transform));
 		int subCount = subObjects.Length;
@@ -82,6 +82,7 @@ public class MetodosCharacter
 		}
 		subObjectsTransform = new Transform[nnewps];
 		System.Array.Copy(tempObjects, subObjectsTransform, nnewps);
+		return subObjectsTransform;
 	}
 	
 	//comprovar si los joysticks de movimiento estan en algun movimiento
@@ -373,7 +374,7 @@ public class MetodosCharacter
 				}else{
 					enRango =false;
 				}
-				if(nav.enabled)nav.destination = newPos_;
+				if(nav != null && nav.enabled)nav.destination = newPos_;
 				enemigoSeleccionado = false;
 			}
 		}else{
@@ -381,9 +382,9 @@ public class MetodosCharacter
 			enemigoAlcanzado = false;
 			if(movimiento){
 				if(ataquebasico && joy.presionandoTeclas){
-					if(unidad == unidadClase.Artillero && nav.enabled)nav.destination = newPos_;
+					if(unidad == unidadClase.Artillero && nav != null && nav.enabled)nav.destination = newPos_;
 				}else{
-					if(nav.enabled)nav.destination = newPos_;
+					if(nav != null && nav.enabled)nav.destination = newPos_;
 				}
 			}
 		}

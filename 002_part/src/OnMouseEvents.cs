@@ -54,7 +54,7 @@ public class OnMouseEvents : MonoBehaviour
 
 	/// <summary>
 	/// Manual touch check for callers that feed touch input. Returns true only when the ray hits
-	/// this collider, and a release anywhere still restores the normal texture.
+	/// this collider, and a release anywhere still ends the press and restores the normal texture.
 	/// </summary>
 	public virtual bool CheckTouch (bool buttonDown, bool buttonUp, Vector2 position)
 	{
@@ -81,8 +81,11 @@ public class OnMouseEvents : MonoBehaviour
 					OnMouseDown ();
 			}
 			
-			if (buttonUp)
+			if (buttonUp) {
 				SetTexture (normalTexture);
+				mouseDown = false;
+				scale = 1;
+			}
 		}
 		return touched;
 	}

@@ -48,15 +48,17 @@ public class PopUpControlGUI : MonoBehaviour
 			GUILayout.BeginHorizontal ();
 			GUILayout.FlexibleSpace ();
 			if (GUILayout.Button ("NO", GUILayout.Width (64), GUILayout.Height (32))) {
-				// Clearing callback after calling it hides the window and lets the next Show
-				// through.
-				callback (false);
+				// Clearing callback before calling it hides the window and lets the next Show
+				// through, also one made by the answer itself.
+				Action<bool> answer = callback;
 				callback = null;
+				answer (false);
 			}
 			GUILayout.FlexibleSpace ();
 			if (GUILayout.Button ("YES", GUILayout.Width (64), GUILayout.Height (32))) {
-				callback (true);
+				Action<bool> answer = callback;
 				callback = null;
+				answer (true);
 			}
 			GUILayout.FlexibleSpace ();
 			GUILayout.EndHorizontal ();

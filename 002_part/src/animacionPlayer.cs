@@ -408,11 +408,10 @@ public void animar() {
 	break;
 	}
 
-	// Emerging plays the death clip backwards from the end. Its start time is taken from atack3's
-	// length, so both clips must match in length for the reverse to start on the last frame.
+	// Emerging plays the death clip backwards from its last frame.
 	case ("emerger"): {
 		animacioNActual = muerteAnimacion.name;
-		GetComponent<Animation>()[muerteAnimacion.name].time = GetComponent<Animation>()[atack3Animacion.name].length;
+		GetComponent<Animation>()[muerteAnimacion.name].time = GetComponent<Animation>()[muerteAnimacion.name].length;
 		GetComponent<Animation>()[muerteAnimacion.name].wrapMode = WrapMode.ClampForever;
 		GetComponent<Animation>()[muerteAnimacion.name].speed = -0.5f;
 		GetComponent<Animation>().CrossFade(muerteAnimacion.name);

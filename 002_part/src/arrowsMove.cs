@@ -36,6 +36,7 @@ public partial class arrowsMove : MonoBehaviour
 		if (posicion == 0)
 		{
 			arrrows[0].SetActive(false);
+			arrrows[1].SetActive(true);
 			float a = 4.5f;
 			Vector3 t = arrrows[1].transform.localPosition;
 			t.x = a;
@@ -76,6 +77,7 @@ public partial class arrowsMove : MonoBehaviour
 		else if (posicion == 3)
 		{
 			arrrows[1].SetActive(false);
+			arrrows[0].SetActive(true);
 			float a = -4.5f;
 			Vector3 t = arrrows[0].transform.localPosition;
 			t.x = a;

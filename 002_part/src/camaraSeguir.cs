@@ -51,7 +51,7 @@ posicion_ = new Vector3(posicion.x+posicionX, posicion.y+posicionY, posicion.z+p
 transform.position=posicion_;
 }
 }else{
-posicion = target[selc].position;
+if(target[selc]!=null)posicion = target[selc].position;
 posicion_ = new Vector3(posicion.x+posicionX, posicion.y+posicionY, posicion.z+posicionZ);
 transform.position=Vector3.MoveTowards(transform.position, posicion_, 30*Time.deltaTime);
 }

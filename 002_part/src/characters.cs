@@ -240,11 +240,11 @@ public class characters : MonoBehaviour  {
 		if (laser != null)
 		{
 		// The laser turns on after 0.3 seconds, and only if the attack is still running by then.
-		// Turning it off is immediate.
+		// Turning it off is immediate, whether or not the attack still runs.
 		if (activar)
 			yield return new WaitForSeconds(0.3f);
 		
-		if (atacando)
+		if (atacando || !activar)
 		{
 			laser.SetActive(activar);
 		
@@ -1369,7 +1369,7 @@ public class characters : MonoBehaviour  {
 			case "moverse":
 			mensaje = "Run";
 			
-			if (nav.desiredVelocity.z == 0)
+			if (nav.desiredVelocity == Vector3.zero)
 				estado = "standbye";
 			 break;	
 			
@@ -1805,7 +1805,8 @@ public class characters : MonoBehaviour  {
 			
 			// Moving while holding an attack runs at a quarter of the normal speed. The division
 			// is integer, so velocidad 7 gives 1.
-			nav.speed = (int)(velocidad/4);
+			if (nav != null)
+				nav.speed = (int)(velocidad/4);
 		}
 		
 		if (!atacando)
@@ -1815,7 +1816,8 @@ public class characters : MonoBehaviour  {
 			
 			if (laser != null)
 					laser.SetActive(false);
-			nav.speed = velocidad;
+			if (nav != null)
+				nav.speed = velocidad;
 		
 		}
 		else
@@ -1991,9 +1993,12 @@ public class characters : MonoBehaviour  {
     				{
     				// The charge needs at least 10 mana and must not start on top of another
     				// attack. The mana is spent inside envestidaHabilidad, only when the path
-    				// check passes.
+    				// check passes. An NPC short of mana goes to its cooldown, as for the beam and
+    				// the missiles, so that it attacks again.
     				if (!(magia < 10 ) && !atacando)
     					envestidaHabilidad();		
+    				else if (IA != control.player && magia < 10)
+    					StartCoroutine(esperarDespuesUsarHabilidad(0));
     					}
     				
     			else
@@ -2040,6 +2045,8 @@ public class characters : MonoBehaviour  {
     					missiles = false;
     					StartCoroutine(esperarDespuesUsarHabilidad(0));
     				}
+    				else if (IA != control.player)
+    					StartCoroutine(esperarDespuesUsarHabilidad(0));
     		}
     }
     
@@ -2083,6 +2090,8 @@ public class characters : MonoBehaviour  {
     		if (IA != control.player)
 				StartCoroutine(esperarDespuesUsarHabilidad(3));
 		}
+		else if (IA != control.player)
+			StartCoroutine(esperarDespuesUsarHabilidad(0));
 		
     	
     }

@@ -90,12 +90,10 @@ public class controles : MonoBehaviour
 			// The else-if chain means one touch sets at most one button.
 			if(boton1.HitTest(Input.GetTouch(i).position)){
 				botones_[4] = true;
-			}else if(!botones_[4]){
-				if(boton2.HitTest(Input.GetTouch(i).position) ){
-					botones_[5] = true;
-				}
+			}else if(!botones_[4] && boton2.HitTest(Input.GetTouch(i).position)){
+				botones_[5] = true;
 			}else if(!botones_[4] && !botones_[5]){
-				if(boton2.HitTest(Input.GetTouch(i).position) ){
+				if(boton3.HitTest(Input.GetTouch(i).position) ){
 					botones_[6] = true;
 				}
 			}

@@ -93,10 +93,10 @@ public partial class fog : MonoBehaviour
 		int y;
 		
 		// World position to cell: for a 400-wide mesh starting at -200, x = 0 gives (200/400)*16 =
-		// cell 8. Positions outside the mesh go out of range.
+		// cell 8. Positions outside the mesh clear nothing.
 		x = (int)((pos.x - origX) / sizeX * 16);
 		y = (int)((pos.z - origZ) / sizeZ * 16);
-		if (colores[y * 16 + x] == 1) {
+		if (x >= 0 && x < 16 && y >= 0 && y < 16 && colores[y * 16 + x] == 1) {
 			colores[y * 16 + x] = 0;
 			texture.SetPixel (x, y, Color.clear);
 			texture.Apply ();
@@ -117,9 +117,9 @@ public partial class fog : MonoBehaviour
 			pos = players[i].position;
 			x = (int)((pos.x - origX) / sizeX * 16);
 			y = (int)((pos.z - origZ) / sizeZ * 16);
-			// Only fogged cells are written, and Apply runs at most once per frame for all players
-			// together.
-			if (colores[y * 16 + x] == 1) {
+			// Only fogged cells under the mesh are written, and Apply runs at most once per frame
+			// for all players together.
+			if (x >= 0 && x < 16 && y >= 0 && y < 16 && colores[y * 16 + x] == 1) {
 				colores[y * 16 + x] = 0;
 				texture.SetPixel (x, y, Color.clear);
 				up = true;

@@ -659,7 +659,7 @@ public class inteligeniaNPC : MonoBehaviour
 				// With two heroes, the level exits only when both are dead; with one hero, its
 				// death is enough. The game saves after a three-second delay, then the selector
 				// scene loads.
-				if (areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[0]] <= 0 && areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[1]] <= 0)
+				if (!saliendo && areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[0]] <= 0 && areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[1]] <= 0)
 				{
 					saliendo = true;
 					cambiadoPormuerte = true;
@@ -669,7 +669,7 @@ public class inteligeniaNPC : MonoBehaviour
 					Application.LoadLevel("selector");
 				}
 			}
-			else if (areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[0]] <= 0)
+			else if (!saliendo && areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[0]] <= 0)
 			{
 				saliendo = true;
 				cambiadoPormuerte = true;
@@ -790,7 +790,7 @@ public class inteligeniaNPC : MonoBehaviour
 			}
 			colocarMagia();
 			// A new coroutine is started every frame; each one checks deaths immediately and only
-			// waits once a death condition holds.
+			// waits once a death condition holds, until one of them starts leaving.
 			StartCoroutine(playersMuertes());
 		}
 		if (!cambiadoPormuerte)

@@ -140,7 +140,7 @@ public class portaretratos : MonoBehaviour {
 			retratoR.guiTexture.texture = retratosL[4];
 		}
 	       else
-		retratoR.guiTexture.texture = retratosL[areaPropiedades.posicionActual[1]];
+		retratoR.guiTexture.texture = retratosR[areaPropiedades.posicionActual[1]];
 		selectorCharacter();
 		// Reapplies opacity when the selector changed elsewhere, such as a switch made during
 		// gameplay.

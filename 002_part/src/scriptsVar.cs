@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 
 [Serializable]
@@ -209,16 +210,16 @@ public static class areaPropiedades{
 		}
 	}
 	/// <summary>
-	/// Parses the "x,y,z" string written by grabarPosPlayer. Without a saved value, the built-in
-	/// start position is used.
+	/// Parses the "x,y,z" string written by grabarPosPlayer, with "." for decimals whatever the
+	/// device's language. Without a saved value, the built-in start position is used.
 	/// </summary>
 	public static Vector3 cargarPosPlayer(int id){
 		string posicion;
 		posicion = PlayerPrefs.GetString(slot+"posP"+id,"-147.3212,-0.05245178,186.0896");
 		string[] posSepara1 = posicion.Split(","[0]);
-		posicionesPlayer.x = float.Parse(posSepara1[0]);
-		posicionesPlayer.y = float.Parse(posSepara1[1]);
-		posicionesPlayer.z = float.Parse(posSepara1[2]);
+		posicionesPlayer.x = float.Parse(posSepara1[0], CultureInfo.InvariantCulture);
+		posicionesPlayer.y = float.Parse(posSepara1[1], CultureInfo.InvariantCulture);
+		posicionesPlayer.z = float.Parse(posSepara1[2], CultureInfo.InvariantCulture);
 		return posicionesPlayer;
 	}
 	public static void saveFullData(){
@@ -265,7 +266,7 @@ public static class areaPropiedades{
 	/// </summary>
 	public static void grabarPosPlayer(int id,Vector3 pos){
 		string posicion;
-		posicion = ""+pos.x+","+pos.y+","+pos.z;
+		posicion = ""+pos.x.ToString(CultureInfo.InvariantCulture)+","+pos.y.ToString(CultureInfo.InvariantCulture)+","+pos.z.ToString(CultureInfo.InvariantCulture);
 		PlayerPrefs.SetString(slot+"posP"+id,posicion);
 		for(int i = 0; i < vidaPersonajes.Length;i++){
 			PlayerPrefs.SetInt(slot+"hpP"+i,vidaPersonajes[i]);
@@ -436,7 +437,8 @@ public static class areaPropiedades{
 	}
 	/// <summary>
 	/// Extends a rental by dias. If the stored end day is still ahead of today, the days are added
-	/// to it; otherwise counting starts from today. The hour is stamped so the same-day check in
+	/// to it; otherwise counting starts from today. A stored day of another year is first counted
+	/// from this year's start, 365 days a year. The hour is stamped so the same-day check in
 	/// cargarDatosDiasRenta has a cutoff.
 	/// </summary>
 	public static void grabarDatosRentaMerc(int id,int dias){//Dias
@@ -444,6 +446,7 @@ public static class areaPropiedades{
 		int NoAnio;
 		NoDiasCar = PlayerPrefs.GetInt(slot+""+id+"MercD",0);
 		NoAnio = System.DateTime.Now.Year;
+		NoDiasCar += (cargarDatosRentaMercY(id)-NoAnio)*365;
 		if(NoDiasCar > DateTime.Now.DayOfYear){
 			NoDiasCar = NoDiasCar+dias;
 		}else{
@@ -584,15 +587,15 @@ public static class areaPropiedades{
 			if(posSepara1.Length >= posiciones.Length){
 				for(int i = 0; i < posiciones.Length;i++){
 					string[] posSepara2 = posSepara1[i].Split(","[0]);
-					float posX = float.Parse(posSepara2[0]);
+					float posX = float.Parse(posSepara2[0], CultureInfo.InvariantCulture);
 					Vector3 pos = posiciones[i].position;
 					pos.x = posX;
 					posiciones[i].position = pos;
-					float posY = float.Parse(posSepara2[1]);
+					float posY = float.Parse(posSepara2[1], CultureInfo.InvariantCulture);
 					pos = posiciones[i].position;
 					pos.y = posY;
 					posiciones[i].position = pos;
-					float posZ = float.Parse(posSepara2[2]);
+					float posZ = float.Parse(posSepara2[2], CultureInfo.InvariantCulture);
 					pos = posiciones[i].position;
 					pos.z = posZ;
 					posiciones[i].position = pos;
@@ -611,16 +614,15 @@ public static class areaPropiedades{
 	public static void grabarPosicionesEnemigas(int id, Transform[] posiciones,int maximo){
 		string posiciones_ = null;
 		for(int i = 0; i < maximo; i++){
-			// The trailing "T" is left off only for the entry at posiciones.Length-1, not for the
-			// entry at maximo-1.
-			if(i != posiciones.Length-1){
-				posiciones_ = posiciones_ + posiciones[i].position.x + ",";
-				posiciones_ = posiciones_ + posiciones[i].position.y + ",";
-				posiciones_ = posiciones_ + posiciones[i].position.z + "T";
+			// The trailing "T" is left off for the last entry written, at maximo-1.
+			if(i != maximo-1){
+				posiciones_ = posiciones_ + posiciones[i].position.x.ToString(CultureInfo.InvariantCulture) + ",";
+				posiciones_ = posiciones_ + posiciones[i].position.y.ToString(CultureInfo.InvariantCulture) + ",";
+				posiciones_ = posiciones_ + posiciones[i].position.z.ToString(CultureInfo.InvariantCulture) + "T";
 			}else{
-				posiciones_ = posiciones_ + posiciones[i].position.x + ",";
-				posiciones_ = posiciones_ + posiciones[i].position.y + ",";
-				posiciones_ = posiciones_ + posiciones[i].position.z;
+				posiciones_ = posiciones_ + posiciones[i].position.x.ToString(CultureInfo.InvariantCulture) + ",";
+				posiciones_ = posiciones_ + posiciones[i].position.y.ToString(CultureInfo.InvariantCulture) + ",";
+				posiciones_ = posiciones_ + posiciones[i].position.z.ToString(CultureInfo.InvariantCulture);
 			}
 		}
 		PlayerPrefs.SetString(slot+""+id+"posE",posiciones_);

@@ -56,7 +56,9 @@ public class SidePanelControl : MonoBehaviour {
 				// reaches 0; with three objects that is -0.6.
 				float limit = length * -0.2f;
 				for (int i=0; i<length; i++) {
-					if (objects[i]==null) {
+					// Objects already at their open position, as the middle one that never closes,
+					// stay there.
+					if (objects[i]==null || objects[i].localPosition==openPos[i]) {
 						continue;
 					}
 					objects[i].localPosition = Vector3.Lerp(openPos[i], closePos[i],lerp + i * 0.2f);
