@@ -24,5 +24,4 @@ public class PlayParticles : MonoBehaviour
             enabled = false;
         }
     }
-    public virtual void Main (){}
 }

@@ -122,5 +122,4 @@ public class RevMobSampleAppJavaScript : MonoBehaviour
     public virtual void UserClosedTheAd ( object adUnitType){
         Debug.Log ( "[RevMob Sample App - JavaScript] Ad closed");
     }
-    public virtual void Main (){}
 }

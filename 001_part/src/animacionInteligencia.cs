@@ -152,5 +152,4 @@ public class animacionInteligencia : MonoBehaviour
 
 
     }
-    public virtual void Main (){}
 }

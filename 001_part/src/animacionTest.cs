@@ -27,5 +27,4 @@ public class animacionTest : MonoBehaviour
             rotacion.transform.rotation = correccion.rotation;
 
     }
-    public virtual void Main (){}
 }

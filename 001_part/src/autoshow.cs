@@ -13,5 +13,4 @@ public class autoshow : MonoBehaviour
     }
     public virtual void Update (){
     }
-    public virtual void Main (){}
 }

@@ -45,5 +45,4 @@ public class collisionLaser : MonoBehaviour
         }
 
     }
-    public virtual void Main (){}
 }

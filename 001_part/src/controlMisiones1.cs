@@ -641,6 +641,4 @@ public class controlMisiones1 : MonoBehaviour
 			inicio=false;
 		}
 	}
-	
-	public virtual void Main(){}
 }

@@ -16,5 +16,4 @@ public class convocar : MonoBehaviour
 	
 	public  virtual  void Update ()
 	{}
-	public virtual void Main(){}
 }

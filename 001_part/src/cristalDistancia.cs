@@ -109,6 +109,4 @@ public class cristalDistancia : MonoBehaviour
 		// collected first.
 		Destroy(this.gameObject,5);	
 	}
-	
-	public virtual void Main(){}
 }

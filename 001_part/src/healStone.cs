@@ -31,5 +31,4 @@ public class healStone : MonoBehaviour
 			timer= Time.time+intervalo;
 		}
 	}
-	public virtual void Main(){}
 }

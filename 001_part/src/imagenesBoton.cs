@@ -18,5 +18,4 @@ public class imagenesBoton : MonoBehaviour
 		
 		
 	}
-	public virtual void Main(){}
 }

@@ -121,5 +121,4 @@ public class intro : MonoBehaviour
 	{
 		Application.LoadLevel("plugin");
 	}
-	public virtual void Main(){}
 }

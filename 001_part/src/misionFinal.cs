@@ -867,7 +867,4 @@ public class misionFinal : MonoBehaviour{
 		colocarMagia();
 		
 	}
-	
-	public virtual   void Main(){
-	}
 }

@@ -420,8 +420,4 @@ public class misionMapa : UnityEngine.MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -102,5 +102,4 @@ public class PopUp : MonoBehaviour
             break;
         }
     }
-    public virtual void Main (){}
 }

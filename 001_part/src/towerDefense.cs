@@ -53,5 +53,4 @@ public class TowerDefense : MonoBehaviour
     }
     public virtual void Update (){
     }
-    public virtual void Main (){}
 }

@@ -12,5 +12,4 @@ public class VersionControl : MonoBehaviour
             areaPropiedades.addGold ( 100);
         }
     }
-    public virtual void Main (){}
 }
