@@ -16,20 +16,18 @@ public class FadeControl : UnityEngine.MonoBehaviour
     public void Awake()
     {
         // The material is read once here; render.material returns a per-renderer instance.
-        render = (UnityEngine.Renderer)this.GetComponentInChildren(typeof(UnityEngine.Renderer)) as UnityEngine.Renderer;
+        render = (UnityEngine.Renderer)this.GetComponentInChildren(typeof(UnityEngine.Renderer));
         if (render != null) mat = render.material;
     }
     public void Update()
     {
-		float num = default(float);
-        UnityEngine.Color color = default(UnityEngine.Color);
         if (fading && mat != null)
         {
             // The exponential approach never reaches alpha exactly, so values within 0.1 snap to
             // it, then FadeEnd is sent to this object and its parents.
             lerp = UnityEngine.Mathf.Lerp(lerp, alpha, 5 * damping * UnityEngine.Time.deltaTime);
-            num = lerp - alpha;
-            if (num > -0.1f && num < 0.1f)
+            float diferencia = lerp - alpha;
+            if (diferencia > -0.1f && diferencia < 0.1f)
             {
                 lerp = alpha;
                 fading = false;
@@ -37,7 +35,7 @@ public class FadeControl : UnityEngine.MonoBehaviour
                 if (alpha == 0 && render != null) render.enabled = false;
                 SendMessageUpwards("FadeEnd", UnityEngine.SendMessageOptions.DontRequireReceiver);
             }
-            color = fadeColor;
+            UnityEngine.Color color = fadeColor;
             color.a = lerp;
             mat.SetColor("_TintColor", color);
         }

@@ -15,10 +15,10 @@ public class MenuControl : UnityEngine.MonoBehaviour
     {
         BannerControl.Show();
         UnityEngine.GameObject Revmob = UnityEngine.GameObject.Find("Revmob");
-        if (Revmob != null) RevMobSampleAppJavaScript.RevMovControl.showFullscreen();
+        if (Revmob != null) RevMobSampleAppJavaScript.RevMobControl.showFullscreen();
         if (menuSelect) {
             // The short wait lets other Start methods set up before portraits and buttons refresh.
-            yield return new UnityEngine.WaitForSeconds((0.01f));
+            yield return new UnityEngine.WaitForSeconds(0.01f);
             actualizar();
         }
         if (webplayer.navegadorWeb) webplayer.web.grabarTotal();
@@ -74,30 +74,17 @@ public class MenuControl : UnityEngine.MonoBehaviour
     }
     public void OnButton(OnMouseEvents mouseEvent)
     {
-        string type = null;
-        int num=0;
-        int num2=0;
-        int num3=0;
-        string text2 = null;
-        string text3 = null;
-        string text4 = null;
         UnityEngine.AudioSource.PlayClipAtPoint(touchSound, posicion.position);
         // Ids are lowercased, so case labels must be lowercase.
-        type = mouseEvent.id.ToLower();
+        string type = mouseEvent.id.ToLower();
         switch (type)
         {
             case "rate":
-                num = 0;
-                num2 = 0;
-                num3 = 0;
-                text2 = "REVIEW";
-                text3 = "Like?";
                 UnityEngine.Application.OpenURL("http://play.google.com/store/apps/details?id=com.Valdavia.Capelord");
 
                 break;
             case "more":
-                text4 = "https://play.google.com/store/apps/details?id=com.valdavia.angrywolves";
-                UnityEngine.Application.OpenURL(text4);
+                UnityEngine.Application.OpenURL("https://play.google.com/store/apps/details?id=com.valdavia.angrywolves");
                 break;
             case "exitgame":
                 PopUpControlGUI.Show("Exit?", exitSuccess);

@@ -14,7 +14,7 @@ public class RevMobSampleAppJavaScript : MonoBehaviour
     public string escena;
 
     [System.NonSerialized]
-    public static RevMobSampleAppJavaScript RevMovControl;
+    public static RevMobSampleAppJavaScript RevMobControl;
 
     public virtual void Awake ()
     {
@@ -27,7 +27,7 @@ public class RevMobSampleAppJavaScript : MonoBehaviour
 
     public virtual IEnumerator  Start (){
         // Static handle used by other scripts, such as autoshow, to request ads.
-        RevMovControl = (RevMobSampleAppJavaScript) gameObject.GetComponent ( typeof(RevMobSampleAppJavaScript));
+        RevMobControl = (RevMobSampleAppJavaScript) gameObject.GetComponent ( typeof(RevMobSampleAppJavaScript));
 
         Debug.Log( "[RevMob Sample App - JavaScript] Starting Session");
         revmob = RevMob.Start ( APP_IDS, "GameObject");

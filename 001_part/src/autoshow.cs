@@ -5,10 +5,10 @@ using System.Collections;
 public class autoshow : MonoBehaviour
 {
     public virtual IEnumerator  Start (){
-        // A three-second delay before the request; RevMovControl must have been set by then or
+        // A three-second delay before the request; RevMobControl must have been set by then or
         // this call fails.
         yield return new WaitForSeconds (3);
-        RevMobSampleAppJavaScript.RevMovControl.showFullscreen();
+        RevMobSampleAppJavaScript.RevMobControl.showFullscreen();
 
     }
     public virtual void Update (){

@@ -59,25 +59,25 @@ public class controlMisiones : MonoBehaviour {
 		
 		Debug.Log(areaPropiedades.mision);
 		
-		MenuControl mausu;
+		MenuControl menuControl;
 		
 		switch(areaPropiedades.mision)
 		{
 			case 0:
 				actual = 1;
 				maximo = 7;
-				mausu = (MenuControl)menus[1].GetComponent("MenuControl");
-				mausu.cambiarPersonajesActivo = false;
+				menuControl = (MenuControl)menus[1].GetComponent("MenuControl");
+				menuControl.cambiarPersonajesActivo = false;
 				if(!ini)pedirDialogos();
 				else
 				{
 					// The empty string makes this string concatenation, not addition. Slot 2 gives
 					// the key "21minT", not "3minT".
-					int misions = PlayerPrefs.GetInt(areaPropiedades.slot+""+1+"minT",0);
+					int cristalesArea = PlayerPrefs.GetInt(areaPropiedades.slot+""+1+"minT",0);
 					// Three or more skips the first dialogue. The mission advances, 100 crystals
 					// are added and saved, and the next block (7 to 10) plays at once. The break
 					// leaves before the shared break below.
-					if(misions>=3)
+					if(cristalesArea>=3)
 					{
 						actual = 7;
 						maximo = 10;
@@ -108,8 +108,8 @@ public class controlMisiones : MonoBehaviour {
 				menus[1].BroadcastMessage("activar",false);
 				areaPropiedades.posicionActual[areaPropiedades.selector] = 1;
 				areaPropiedades.grabarMision(areaPropiedades.mision);
-				mausu = (MenuControl)menus[1].GetComponent("MenuControl");
-				mausu.cambiarPersonajesActivo = false;
+				menuControl = (MenuControl)menus[1].GetComponent("MenuControl");
+				menuControl.cambiarPersonajesActivo = false;
 					
 				if(!ini)pedirDialogos();
 				else
@@ -344,9 +344,9 @@ public class controlMisiones : MonoBehaviour {
 		}
 	}
 	
-	public virtual void dialoosDesgal (int actualDialogo, string personaje){
+	public virtual void dialogosDesgal (int actualDialogo, string personaje){
 		
-		int f;
+		int siguienteDialogo;
 		// A saved "Nextdialogo" value defaults to 1. When it does not exceed the current mission
 		// it replaces the passed index, so a conversation cannot run ahead of the story.
 		int ndialogo =PlayerPrefs.GetInt(areaPropiedades.slot+"Nextdialogo"+personaje,1);
@@ -360,116 +360,116 @@ public class controlMisiones : MonoBehaviour {
 			case 0:
 				actual = 1;
 				maximo = 10;
-				f= 4;
+				siguienteDialogo= 4;
 			break;
 			
 			case 1:
 				actual = 1;
 				maximo = 10;
-				f= 4;
+				siguienteDialogo= 4;
 			break;
 			
 			case 2:
 				actual = 5;
 				maximo = 10;
-				f = 4;
+				siguienteDialogo = 4;
 			break;
 			
 			case 3:
 				actual = 1;
 				maximo = 10;
-				f = 4;
+				siguienteDialogo = 4;
 			break;
 			
 			case 4:
 				actual = 10;
 				maximo = 12;
-				f = 8;
+				siguienteDialogo = 8;
 			break;
 			
 			case 5:
 				actual = 10;
 				maximo = 12;
-				f = 8;
+				siguienteDialogo = 8;
 			break;
 			
 			case 6:
 				actual = 10;
 				maximo = 12;
-				f = 8;
+				siguienteDialogo = 8;
 			break;
 			
 			case 7:
 				actual = 10;
 				maximo = 12;
-				f = 8;
+				siguienteDialogo = 8;
 			break;
 			
 			case 8:
 				actual = 10;
 				maximo = 12;
-				f = 9;
+				siguienteDialogo = 9;
 			break;
 			
 			case 9:
 				actual = 12;
 				maximo = 13;
-				f = 12;
+				siguienteDialogo = 12;
 			break;
 			
 			case 10:
 				actual = 12;
 				maximo = 13;
-				f = 12;
+				siguienteDialogo = 12;
 			break;
 			
 			case 11:
 				actual = 14;
 				maximo = 17;
-				f = 13;
+				siguienteDialogo = 13;
 			break;
 			
 			case 12:
 				actual = 14;
 				maximo = 17;
-				f = 13;
+				siguienteDialogo = 13;
 			break;
 			
 			
 			case 13:
 				actual = 17;
 				maximo = 21;
-				f = 14;
+				siguienteDialogo = 14;
 			break;
 			
 			case 14:
 				actual = 17;
 				maximo = 21;
-				f = 15;
+				siguienteDialogo = 15;
 			break;
 			
 			case 15:
 				actual = 21;
 				maximo = 24;
-				f = 16;
+				siguienteDialogo = 16;
 			break;
 			
 			// For indexes above 15 no range is set, so actual and maximo keep their previous
 			// values, and the stored index is written back unchanged.
 			default:
-				f = ndialogo;
+				siguienteDialogo = ndialogo;
 			break;
 		}
-		// f is the index this character starts from next time. The plain "dialogo" key is only
-		// updated while f is still below the current mission.
-		PlayerPrefs.SetInt(areaPropiedades.slot+"Nextdialogo"+personaje,f);
-		if(f<areaPropiedades.mision)
-		PlayerPrefs.SetInt(areaPropiedades.slot+"dialogo"+personaje,f);
+		// siguienteDialogo is the index this character starts from next time. The plain "dialogo"
+		// key is only updated while siguienteDialogo is still below the current mission.
+		PlayerPrefs.SetInt(areaPropiedades.slot+"Nextdialogo"+personaje,siguienteDialogo);
+		if(siguienteDialogo<areaPropiedades.mision)
+		PlayerPrefs.SetInt(areaPropiedades.slot+"dialogo"+personaje,siguienteDialogo);
 	}
 	
-	public virtual void dialoosIRK (int actualDialogo, string personaje){
+	public virtual void dialogosIRK (int actualDialogo, string personaje){
 		
-		int f;
+		int siguienteDialogo;
 		int ndialogo =PlayerPrefs.GetInt(areaPropiedades.slot+"Nextdialogo"+personaje,1);
 		
 		if(ndialogo<=areaPropiedades.mision)
@@ -482,113 +482,113 @@ public class controlMisiones : MonoBehaviour {
 			case 0:
 				actual = 1;
 				maximo = 5;
-				f = 1;
+				siguienteDialogo = 1;
 			break;
 			
 			case 1:
 				actual = 5;
 				maximo = 7;
-				f = 4;
+				siguienteDialogo = 4;
 			break;
 			
 			case 2:
 				actual = 5;
 				maximo = 7;
-				f = 4;
+				siguienteDialogo = 4;
 			break;
 			
 			case 3:
 				actual = 5;
 				maximo = 7;
-				f = 4;
+				siguienteDialogo = 4;
 			break;
 			
 			case 4:
 				actual = 5;
 				maximo = 7;
-				f = 5;
+				siguienteDialogo = 5;
 			break;
 			
 			case 5:
 				actual = 7;
 				maximo = 9;
-				f = 6;
+				siguienteDialogo = 6;
 			break;
 			
 			case 6:
 				actual = 9;
 				maximo = 11;
-				f = 9;
+				siguienteDialogo = 9;
 			break;
 			
 			case 7:
 				actual = 9;
 				maximo = 11;
-				f = 9;
+				siguienteDialogo = 9;
 			break;
 			
 			case 8:
 				actual = 9;
 				maximo = 11;
-				f = 9;
+				siguienteDialogo = 9;
 			break;
 			
 			case 9:
 				actual = 9;
 				maximo = 11;
-				f = 10;
+				siguienteDialogo = 10;
 			break;
 			
 			case 10:
 				actual = 11;
 				maximo = 14;
-				f = 12;
+				siguienteDialogo = 12;
 			break;
 			
 			case 11:
 				actual = 11;
 				maximo = 14;
-				f = 13;
+				siguienteDialogo = 13;
 			break;
 			
 			case 12:
 				actual = 11;
 				maximo = 14;
-				f = 13;
+				siguienteDialogo = 13;
 			break;
 			
 			case 13:
 				actual = 14;
 				maximo = 16;
-				f = 14;
+				siguienteDialogo = 14;
 			break;
 			
 			case 14:
 				actual =14;
 				maximo = 16;
-				f = 15;
+				siguienteDialogo = 15;
 			break;
 			
 			
 			case 15:
 				actual = 16;
 				maximo = 22;
-				f = 16;
+				siguienteDialogo = 16;
 			break;
 			
 			default:
-				f = ndialogo;
+				siguienteDialogo = ndialogo;
 			break;
 		}
-		PlayerPrefs.SetInt(areaPropiedades.slot+"Nextdialogo"+personaje,f);
+		PlayerPrefs.SetInt(areaPropiedades.slot+"Nextdialogo"+personaje,siguienteDialogo);
 		
-		if(f<areaPropiedades.mision)
-		PlayerPrefs.SetInt(areaPropiedades.slot+"dialogo"+personaje,f);
+		if(siguienteDialogo<areaPropiedades.mision)
+		PlayerPrefs.SetInt(areaPropiedades.slot+"dialogo"+personaje,siguienteDialogo);
 	}
 
-	public virtual void dialoosCendala (int actualDialogo, string personaje){
+	public virtual void dialogosCendala (int actualDialogo, string personaje){
 		
-		int f;
+		int siguienteDialogo;
 		
 		int ndialogo =PlayerPrefs.GetInt(areaPropiedades.slot+"Nextdialogo"+personaje,1);
 		
@@ -605,69 +605,69 @@ public class controlMisiones : MonoBehaviour {
 			case 0:
 				actual = 1;
 				maximo = 9;
-				f= 4;
+				siguienteDialogo= 4;
 			break;
 			
 			case 1:
 				actual = 9;
 				maximo = 17;
 				
-				f= 4;
+				siguienteDialogo= 4;
 			break;
 			
 			case 2:
 				actual = 9;
 				maximo = 17;
 				
-				f= 4;
+				siguienteDialogo= 4;
 			break;
 			
 			case 3:
 				actual = 9;
 				maximo = 17;
-				f = 4;
+				siguienteDialogo = 4;
 			break;
 			
 			case 4:
 				actual = 17;
 				maximo = 20;
 				
-				f = 8;
+				siguienteDialogo = 8;
 			break;
 			
 			case 5:
 				actual = 17;
 				maximo = 20;
 				
-				f = 8;
+				siguienteDialogo = 8;
 			break;
 			
 			case 6:
 				actual = 17;
 				maximo = 20;
 				
-				f = 8;
+				siguienteDialogo = 8;
 			break;
 			
 			case 7:
 				actual = 17;
 				maximo = 20;
 				
-				f = 8;
+				siguienteDialogo = 8;
 			break;
 			
 			case 8:
 				actual = 20;
 				maximo = 23;
 				
-				f = 9;
+				siguienteDialogo = 9;
 			break;
 			
 			case 9:
 				actual = 20;
 				maximo = 23;
 				
-				f = 12;
+				siguienteDialogo = 12;
 			break;
 			
 			
@@ -675,21 +675,21 @@ public class controlMisiones : MonoBehaviour {
 				actual = 20;
 				maximo = 23;
 				
-				f = 12;
+				siguienteDialogo = 12;
 			break;
 			
 			case 11:
 				actual = 20;
 				maximo = 23;
 				
-				f = 12;
+				siguienteDialogo = 12;
 			break;
 			
 			case 12:
 				actual = 23;
 				maximo = 29;
 				
-				f = 13;
+				siguienteDialogo = 13;
 			break;
 			
 			
@@ -697,31 +697,31 @@ public class controlMisiones : MonoBehaviour {
 				actual = 29;
 				maximo = 32;
 				
-				f = 15;
+				siguienteDialogo = 15;
 			break;
 			
 			case 14:
 				actual = 29;
 				maximo = 32;
 				
-				f = 15;
+				siguienteDialogo = 15;
 			break;
 			
 			case 15:
 				actual = 32;
 				maximo = 34;
 				
-				f = 15;
+				siguienteDialogo = 15;
 			break;
 			
 			default:
-				f = ndialogo;
+				siguienteDialogo = ndialogo;
 			break;
 		}
-		PlayerPrefs.SetInt(areaPropiedades.slot+"Nextdialogo"+personaje,f);
+		PlayerPrefs.SetInt(areaPropiedades.slot+"Nextdialogo"+personaje,siguienteDialogo);
 		
-			if(f<areaPropiedades.mision)
-			PlayerPrefs.SetInt(areaPropiedades.slot+"dialogo"+personaje,f);
+			if(siguienteDialogo<areaPropiedades.mision)
+			PlayerPrefs.SetInt(areaPropiedades.slot+"dialogo"+personaje,siguienteDialogo);
 		
 	}
 
@@ -731,19 +731,19 @@ public class controlMisiones : MonoBehaviour {
 	/// </summary>
 	public virtual void personajeTexto (string personaje)
 	{
-		int dia = PlayerPrefs.GetInt(areaPropiedades.slot+"dialogo"+personaje,0);
+		int dialogo = PlayerPrefs.GetInt(areaPropiedades.slot+"dialogo"+personaje,0);
 		switch(personaje)
 		{ 
 			case "Irk":
-				dialoosIRK(dia,personaje);
+				dialogosIRK(dialogo,personaje);
 			break;
 			
 			case "Desgal":
-				dialoosDesgal(dia,personaje);
+				dialogosDesgal(dialogo,personaje);
 			break;
 			
 			case "Cendala":
-				dialoosCendala(dia,personaje);
+				dialogosCendala(dialogo,personaje);
 			break;
 		}
 	}
@@ -754,10 +754,10 @@ public class controlMisiones : MonoBehaviour {
 	/// personajeTexto chooses the range. "restablecer" triggers no dialogue.
 	/// </summary>
 	public virtual void OnButton (OnMouseEvents mouseEvent){
-		string proident = mouseEvent.id;
-		if(proident == "restablecer")return;
-		personajeTexto(proident);
-		dialogoFile = proident;
+		string id = mouseEvent.id;
+		if(id == "restablecer")return;
+		personajeTexto(id);
+		dialogoFile = id;
 		pedirDialogos();
 	}
 	

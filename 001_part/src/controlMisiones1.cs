@@ -80,8 +80,8 @@ public class controlMisiones1 : MonoBehaviour
 			if(!ini)pedirDialogos();else { 
 				// The key is slot + "1" + "minT"; a value of 3 or more on the first mission
 				// advances to mission 1 with 100 crystals and saves both.
-				int s= PlayerPrefs.GetInt(areaPropiedades.slot + "" + 1 + "minT",0);
-				if(s>=3){actual=7; maximo=10;
+				int cristalesArea= PlayerPrefs.GetInt(areaPropiedades.slot + "" + 1 + "minT",0);
+				if(cristalesArea>=3){actual=7; maximo=10;
 					areaPropiedades.mision++;
 					areaPropiedades.cristales+=100;
 					areaPropiedades.grabarMision(areaPropiedades.mision);
@@ -106,8 +106,8 @@ public class controlMisiones1 : MonoBehaviour
 			menus[1].BroadcastMessage("activar",false);
 			areaPropiedades.posicionActual[areaPropiedades.selector]=1;
 			areaPropiedades.grabarMision(areaPropiedades.mision);
-			MenuControl MC = menus[1].GetComponent<MenuControl>();
-			MC.cambiarPersonajesActivo=false;
+			MenuControl menuControl = menus[1].GetComponent<MenuControl>();
+			menuControl.cambiarPersonajesActivo=false;
 			
 			if(!ini)pedirDialogos();else if(inicio) pedirDialogos();else
 			iniciarNormal();
@@ -278,196 +278,196 @@ public class controlMisiones1 : MonoBehaviour
 	/// <summary>
 	/// Picks a character's dialogue range from their saved progress. The stored "Nextdialogo" value
 	/// replaces the passed step once the mission reaches it; each case then sets the range and the
-	/// next step h.
+	/// next step, siguienteDialogo.
 	/// </summary>
-	public  virtual  void dialoosDesgal(int actualDialogo, string personaje)
+	public  virtual  void dialogosDesgal(int actualDialogo, string personaje)
 	{
-		int h= PlayerPrefs.GetInt(areaPropiedades.slot + "Nextdialogo" + personaje,1);
+		int siguienteDialogo= PlayerPrefs.GetInt(areaPropiedades.slot + "Nextdialogo" + personaje,1);
 		
-		if(h<=areaPropiedades.mision){
-			actualDialogo=h;
-			PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo"+personaje,h);
+		if(siguienteDialogo<=areaPropiedades.mision){
+			actualDialogo=siguienteDialogo;
+			PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo"+personaje,siguienteDialogo);
 		}
 		
 		// Values outside 0..15 match no case, so the previous range stays in place.
 		switch(actualDialogo){
 			
 			case 0:
-			actual=1; maximo=10; h=4;
+			actual=1; maximo=10; siguienteDialogo=4;
 			break;
 			
 			case 1:
-			actual=1; maximo=10; h=4; 
+			actual=1; maximo=10; siguienteDialogo=4; 
 			break;
 			
 			case 2:
-			actual=5; maximo=10; h=4;
+			actual=5; maximo=10; siguienteDialogo=4;
 			
 			break;
 			
 			case 3:
-			actual=1; maximo=10; h=4;
+			actual=1; maximo=10; siguienteDialogo=4;
 			
 			break;
 			
 			case 4:
-			actual=10; maximo=12; h=8;
+			actual=10; maximo=12; siguienteDialogo=8;
 			break;
 			
 			case 5:
-			actual=10; maximo=12; h=8;
+			actual=10; maximo=12; siguienteDialogo=8;
 			break;
 			
 			case 6:
-			actual=10; maximo=12; h=8;
+			actual=10; maximo=12; siguienteDialogo=8;
 			break;
 			
 			case 7:
-			actual=10; maximo=12; h=8;
+			actual=10; maximo=12; siguienteDialogo=8;
 			break;
 			
 			case 8:
-			actual=10; maximo=12; h=9;
+			actual=10; maximo=12; siguienteDialogo=9;
 			break;
 			
 			case 9:
-			actual=12; maximo=13; h=12;
+			actual=12; maximo=13; siguienteDialogo=12;
 			break;
 			
 			case 10:
-			actual=12; maximo=13; h=12;
+			actual=12; maximo=13; siguienteDialogo=12;
 			break;
 			
 			case 11:
-			actual=14; maximo=17; h=13;
+			actual=14; maximo=17; siguienteDialogo=13;
 			break;
 			
 			case 12:
-			actual=14; maximo=17; h=13;
+			actual=14; maximo=17; siguienteDialogo=13;
 			break;
 			
 			case 13:
-			actual=17; maximo=21; h=14;
+			actual=17; maximo=21; siguienteDialogo=14;
 			break;
 			
 			case 14:
-			actual=17; maximo=21; h=15;
+			actual=17; maximo=21; siguienteDialogo=15;
 			break;
 			
 			case 15:
-			actual=21; maximo=24; h=16;
+			actual=21; maximo=24; siguienteDialogo=16;
 			break;
 			
 		}
 		
-		PlayerPrefs.SetInt(areaPropiedades.slot + "Nextdialogo"+personaje,h);
+		PlayerPrefs.SetInt(areaPropiedades.slot + "Nextdialogo"+personaje,siguienteDialogo);
 		// Only a step below the current mission is stored as the next starting dialogue.
-		if(h<areaPropiedades.mision)PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo" + personaje, h);
+		if(siguienteDialogo<areaPropiedades.mision)PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo" + personaje, siguienteDialogo);
 	}
 	
 	
 	/// <summary>
-	/// Same scheme as dialoosDesgal with different ranges for this character.
+	/// Same scheme as dialogosDesgal with different ranges for this character.
 	/// </summary>
-	public  virtual  void dialoosIRK(int actualDialogo, string personaje)
+	public  virtual  void dialogosIRK(int actualDialogo, string personaje)
 	{
-		int h= PlayerPrefs.GetInt(areaPropiedades.slot + "Nextdialogo"+personaje,1);
+		int siguienteDialogo= PlayerPrefs.GetInt(areaPropiedades.slot + "Nextdialogo"+personaje,1);
 		
-		if(h<=areaPropiedades.mision){
-			actualDialogo=h;
-			PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo"+personaje,h);
+		if(siguienteDialogo<=areaPropiedades.mision){
+			actualDialogo=siguienteDialogo;
+			PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo"+personaje,siguienteDialogo);
 		}
 		
 		switch(actualDialogo){
 			
 			case 0:
-			actual=1; maximo=5; h=1;
+			actual=1; maximo=5; siguienteDialogo=1;
 			
 			break;
 			
 			case 1:
-			actual=5; maximo=7; h=4;
+			actual=5; maximo=7; siguienteDialogo=4;
 			break;
 			
 			case 2:
-			actual=5; maximo=7; h=4;
+			actual=5; maximo=7; siguienteDialogo=4;
 			break;
 			
 			case 3:
-			actual=5; maximo=7; h=4;
+			actual=5; maximo=7; siguienteDialogo=4;
 			break;
 			
 			
 			case 4:
-			actual=5; maximo=7; h=5;
+			actual=5; maximo=7; siguienteDialogo=5;
 			
 			break;
 			
 			
 			case 5:
-			actual=7; maximo=9; h=6;
+			actual=7; maximo=9; siguienteDialogo=6;
 			break;
 			
 			
 			case 6:
-			actual=9; maximo=11; h=9;
+			actual=9; maximo=11; siguienteDialogo=9;
 			break;
 			
 			case 7:
-			actual=9; maximo=11; h=9;
+			actual=9; maximo=11; siguienteDialogo=9;
 			break;
 			
 			case 8:
-			actual=9; maximo=11; h=9;
+			actual=9; maximo=11; siguienteDialogo=9;
 			break;
 			
 			case 9:
-			actual=9; maximo=11; h=10;
+			actual=9; maximo=11; siguienteDialogo=10;
 			break;
 			
 			
 			case 10:
-			actual=11; maximo=14; h=12;
+			actual=11; maximo=14; siguienteDialogo=12;
 			break;
 			
 			case 11:
-			actual=11; maximo=14; h=13;
+			actual=11; maximo=14; siguienteDialogo=13;
 			break;
 			
 			case 12:
-			actual=11; maximo=14; h=13;
+			actual=11; maximo=14; siguienteDialogo=13;
 			break;
 			
 			case 13:
-			actual=14; maximo=16; h=14;
+			actual=14; maximo=16; siguienteDialogo=14;
 			break;
 			
 			case 14:
-			actual=14; maximo=16; h=15;
+			actual=14; maximo=16; siguienteDialogo=15;
 			break;
 			
 			case 15:
-			actual=16; maximo=22; h=16;
+			actual=16; maximo=22; siguienteDialogo=16;
 			break;
 			
 			
 		}
 		
-		PlayerPrefs.SetInt(areaPropiedades.slot + "Nextdialogo"+personaje,h);
-		if(h<areaPropiedades.mision)PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo" + personaje, h);
+		PlayerPrefs.SetInt(areaPropiedades.slot + "Nextdialogo"+personaje,siguienteDialogo);
+		if(siguienteDialogo<areaPropiedades.mision)PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo" + personaje, siguienteDialogo);
 	}
 	
 	
 	/// <summary>
-	/// Same scheme as dialoosDesgal with different ranges for this character.
+	/// Same scheme as dialogosDesgal with different ranges for this character.
 	/// </summary>
-	public  virtual  void dialoosCendala(int actualDialogo, string personaje)
+	public  virtual  void dialogosCendala(int actualDialogo, string personaje)
 	{
-		int h= PlayerPrefs.GetInt(areaPropiedades.slot + "Nextdialogo"+personaje,1);
+		int siguienteDialogo= PlayerPrefs.GetInt(areaPropiedades.slot + "Nextdialogo"+personaje,1);
 		
-		if(h<=areaPropiedades.mision){
-			actualDialogo=h;
-			PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo"+personaje,h);
+		if(siguienteDialogo<=areaPropiedades.mision){
+			actualDialogo=siguienteDialogo;
+			PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo"+personaje,siguienteDialogo);
 		}
 		
 		Debug.Log(areaPropiedades.mision+" , "+actualDialogo);
@@ -475,81 +475,81 @@ public class controlMisiones1 : MonoBehaviour
 		switch(actualDialogo){
 			
 			case 0:
-			actual=1; maximo=9; h=4;
+			actual=1; maximo=9; siguienteDialogo=4;
 			
 			break;
 			
 			case 1:
-			actual=9; maximo=17; h=4;
+			actual=9; maximo=17; siguienteDialogo=4;
 			break;
 			
 			case 2:
-			actual=9; maximo=17; h=4;
+			actual=9; maximo=17; siguienteDialogo=4;
 			
 			break;
 			
 			case 3:
-			actual=9; maximo=17; h=4;
+			actual=9; maximo=17; siguienteDialogo=4;
 			
 			break;
 			
 			
 			case 4:
-			actual=17; maximo=20; h=8;
+			actual=17; maximo=20; siguienteDialogo=8;
 			
 			break;
 			
 			
 			case 5:
-			actual=17; maximo=20; h=8;
+			actual=17; maximo=20; siguienteDialogo=8;
 			break;
 			
 			
 			case 6:
-			actual=17; maximo=20; h=8;
+			actual=17; maximo=20; siguienteDialogo=8;
 			break;
 			
 			case 7:
-			actual=17; maximo=20; h=8;
+			actual=17; maximo=20; siguienteDialogo=8;
 			break;
 			
 			case 8:
-			actual=20; maximo=23; h=9;
+			actual=20; maximo=23; siguienteDialogo=9;
 			break;
 			
 			case 9:
-			actual=20; maximo=23; h=12;
+			actual=20; maximo=23; siguienteDialogo=12;
 			break;
 			
 			case 10:
-			actual=20; maximo=23; h=12;
+			actual=20; maximo=23; siguienteDialogo=12;
 			break;
 			
 			case 11:
-			actual=20; maximo=23; h=12;
+			actual=20; maximo=23; siguienteDialogo=12;
 			break;
 			
 			
 			case 12:
-			actual=23; maximo=29; h=13;
+			actual=23; maximo=29; siguienteDialogo=13;
 			break;
 			
 			case 13:
-			actual=29; maximo=32; h=15;
+			actual=29; maximo=32; siguienteDialogo=15;
 			break;
 			
 			case 14:
-			actual=29; maximo=32; h=15;
+			actual=29; maximo=32; siguienteDialogo=15;
 			break;
 			
 			case 15:
-			actual=32; maximo=34; h=15;
+			actual=32; maximo=34; siguienteDialogo=15;
 			break;
 			
 		}
 		
-		PlayerPrefs.SetInt(areaPropiedades.slot + "Nextdialogo"+personaje,h);
-		if(h<areaPropiedades.mision)PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo" + personaje, h);
+		PlayerPrefs.SetInt(areaPropiedades.slot + "Nextdialogo"+personaje,siguienteDialogo);
+		if(siguienteDialogo<areaPropiedades.mision)PlayerPrefs.SetInt(areaPropiedades.slot + "dialogo" + personaje, siguienteDialogo);
 	}
 	
 	public  virtual  void personajeTexto(string personaje)
@@ -560,15 +560,15 @@ public class controlMisiones1 : MonoBehaviour
 		switch(personaje){
 			
 			case "Irk":
-			dialoosIRK(actualDialogo, personaje);
+			dialogosIRK(actualDialogo, personaje);
 			break;
 			
 			case "Desgal":
-			dialoosDesgal(actualDialogo, personaje);
+			dialogosDesgal(actualDialogo, personaje);
 			break;
 			
 			case "Cendala":
-			dialoosCendala(actualDialogo, personaje);
+			dialogosCendala(actualDialogo, personaje);
 			break;
 		}
 		
@@ -629,8 +629,8 @@ public class controlMisiones1 : MonoBehaviour
 			
 			// The text is sent as "actor:dialog", and the actor name is also used to pick the
 			// portrait.
-			string a= dial.actor+":"+dial.dialog;
-			dialogos.BroadcastMessage("colocarTexto",a);
+			string texto= dial.actor+":"+dial.dialog;
+			dialogos.BroadcastMessage("colocarTexto",texto);
 			dialogos.BroadcastMessage("colocarImagen",dial.actor);
 			
 			actual++;

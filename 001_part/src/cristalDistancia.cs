@@ -50,28 +50,28 @@ public class cristalDistancia : MonoBehaviour
 	public  virtual  void Update ()
 	{
 		
-		int posDune=0;
+		int posJugador=0;
 		
 		// The player list depends on recogerInstantaneo, and the same list must be used for the
 		// index lookup below.
 		if(!areaPropiedades.recogerInstantaneo)
-			posDune= distanciasPlayer(inteligeniaNPC.jugadores,this.transform);
-		else posDune= distanciasPlayer(misionFinal.jugadores,this.transform);
-		if(posDune!= 10000){
+			posJugador= distanciasPlayer(inteligeniaNPC.jugadores,this.transform);
+		else posJugador= distanciasPlayer(misionFinal.jugadores,this.transform);
+		if(posJugador!= 10000){
 			
 			float distanciasL=0;
 			
 			if(!areaPropiedades.recogerInstantaneo)
-				distanciasL=Vector3.Distance(this.transform.position,inteligeniaNPC.jugadores[posDune].transform.position);
-			else distanciasL= Vector3.Distance(this.transform.position,misionFinal.jugadores[posDune].transform.position);
+				distanciasL=Vector3.Distance(this.transform.position,inteligeniaNPC.jugadores[posJugador].transform.position);
+			else distanciasL= Vector3.Distance(this.transform.position,misionFinal.jugadores[posJugador].transform.position);
 			
 			
 			// Within 7 units, the pickup moves toward the player at 15 units per second, and it is
 			// collected once closer than 1.
 			if(distanciasL < 7){
 				if(!areaPropiedades.recogerInstantaneo)
-					transform.position= Vector3.MoveTowards(transform.position,inteligeniaNPC.jugadores[posDune].transform.position,15*Time.deltaTime);
-				else transform.position= Vector3.MoveTowards(transform.position,misionFinal.jugadores[posDune].transform.position,15*Time.deltaTime);
+					transform.position= Vector3.MoveTowards(transform.position,inteligeniaNPC.jugadores[posJugador].transform.position,15*Time.deltaTime);
+				else transform.position= Vector3.MoveTowards(transform.position,misionFinal.jugadores[posJugador].transform.position,15*Time.deltaTime);
 				
 				if(distanciasL<1){
 					

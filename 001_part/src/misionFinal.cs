@@ -40,7 +40,7 @@ public class misionFinal : MonoBehaviour{
 	
 	private float vidaTemp;
 	
-	private bool descativarEmision;
+	private bool desactivarEmision;
 	
 	//** boss
 	private int mandados=2;
@@ -84,7 +84,7 @@ public class misionFinal : MonoBehaviour{
 		
 		//*players
 		
-		StartCoroutine( juagodrPropiedades(0, areaPropiedades.posicionActual[areaPropiedades.selector], 0, true) );
+		StartCoroutine( jugadorPropiedades(0, areaPropiedades.posicionActual[areaPropiedades.selector], 0, true) );
 		
 		// Both arrays match the number of enemy spawn points found in contarSubOjects, so that
 		// call has to run first.
@@ -92,13 +92,13 @@ public class misionFinal : MonoBehaviour{
 		tunelesMuertos = new bool[posicionesEnemigos.Length];//<= tuneles destruidos
 		
 		ColocarEnemigos(true);//** colocar enemigos
-		StartCoroutine(juagodrPropiedades(1,0,1, true));
-		StartCoroutine(juagodrPropiedades(2,0,2, true));
-		StartCoroutine(juagodrPropiedades(3,0,3, true));
+		StartCoroutine(jugadorPropiedades(1,0,1, true));
+		StartCoroutine(jugadorPropiedades(2,0,2, true));
+		StartCoroutine(jugadorPropiedades(3,0,3, true));
 		
 		//** totales
 		totalPlayers= jugadores.Length;
-		// The camera follows slot 0, which the first juagodrPropiedades call has already filled.
+		// The camera follows slot 0, which the first jugadorPropiedades call has already filled.
 		camaraSeguir.target[0]=jugadores[0].transform;
 		
 		
@@ -211,7 +211,7 @@ public class misionFinal : MonoBehaviour{
 	
 	public virtual IEnumerator conteoSumarMuertes(int id){
 		muertes[id]=true;
-		var contar =contarMuerteEnmigo();
+		var contar =contarMuerteEnemigo();
 		// Recounted here because mandarOleada, crearBoss and tentaculosBoss grow the enemigos
 		// array; the wave thresholds below are measured against its current length.
 		totalEnemigos=enemigos.Length;
@@ -229,7 +229,7 @@ public class misionFinal : MonoBehaviour{
 		// Boss appears only after emission is switched off on wave 3 and every spawned enemy
 		// except the 5 tunnel bodies is dead; oleadaNum then moves past 3 so this cannot fire
 		// twice.
-		if(descativarEmision && oleadaNum==3 && contar== totalEnemigos-5)
+		if(desactivarEmision && oleadaNum==3 && contar== totalEnemigos-5)
 		{
 			crearBoss();
 			oleadaNum+=1;
@@ -246,18 +246,18 @@ public class misionFinal : MonoBehaviour{
 		// enemies means the boss sits at index 12.
 		bossID=anterior;
 		
-		var auxEnemitos= new GameObject[anterior+1];//** el nuevo enemigo se coloca primero 
+		var auxEnemigos= new GameObject[anterior+1];//** el nuevo enemigo se coloca primero 
 			
-		if(enemigos.Length<auxEnemitos.Length)
+		if(enemigos.Length<auxEnemigos.Length)
 		{
-			Array.Copy(enemigos, auxEnemitos, enemigos.Length);
-			enemigos= new GameObject[auxEnemitos.Length]; 
-			enemigos=auxEnemitos;
+			Array.Copy(enemigos, auxEnemigos, enemigos.Length);
+			enemigos= new GameObject[auxEnemigos.Length]; 
+			enemigos=auxEnemigos;
 			
 			//** para las propiedades
-			var auxPropiedad= new characters[auxEnemitos.Length];
+			var auxPropiedad= new characters[auxEnemigos.Length];
 			Array.Copy(propiedadesEne, auxPropiedad,propiedadesEne.Length);
-			propiedadesEne=new characters[auxEnemitos.Length];
+			propiedadesEne=new characters[auxEnemigos.Length];
 			propiedadesEne=auxPropiedad;
 			
 			//** cambiar la posicion de los enemigos
@@ -291,13 +291,13 @@ public class misionFinal : MonoBehaviour{
 		
 		var anterior= enemigos.Length;
 		
-		var auxEnemitos= new GameObject[enemigos.Length+3];//** el nuevo enemigo se coloca primero 
+		var auxEnemigos= new GameObject[enemigos.Length+3];//** el nuevo enemigo se coloca primero 
 			
-		if(enemigos.Length<auxEnemitos.Length)
+		if(enemigos.Length<auxEnemigos.Length)
 		{
-			Array.Copy(enemigos, auxEnemitos, enemigos.Length);
-			enemigos= new GameObject[auxEnemitos.Length]; 
-			enemigos=auxEnemitos;
+			Array.Copy(enemigos, auxEnemigos, enemigos.Length);
+			enemigos= new GameObject[auxEnemigos.Length]; 
+			enemigos=auxEnemigos;
 			
 			//** para las propiedades
 			var auxPropiedad= new characters[enemigos.Length];
@@ -323,12 +323,12 @@ public class misionFinal : MonoBehaviour{
 	//
 	/////////////////////
 	
-	public virtual int contarMuerteEnmigo(){
-		var ii_ = 0;
+	public virtual int contarMuerteEnemigo(){
+		var muertos = 0;
 		// muertes holds one flag per enemy slot and is pushed in step with each spawn in
 		// mandarOleada; the slots added by crearBoss and tentaculosBoss get no flag here.
-		for(int i=0; i<muertes.length; i++) if (RuntimeServices.ToBool(muertes[i])) ii_++;
-		return ii_;
+		for(int i=0; i<muertes.length; i++) if (RuntimeServices.ToBool(muertes[i])) muertos++;
+		return muertos;
 	}
 	
 	///////////////////////
@@ -342,13 +342,13 @@ public class misionFinal : MonoBehaviour{
 		tunelesDestruidos+=1;//** pone true que hay 1 mas destruido
 		// A new wave comes only when all 5 tunnels are destroyed and emission is still on; the
 		// counter drops by 5 afterwards so the next wave again needs 5.
-		if(descativarEmision==false && tunelesDestruidos==5)//** si son 5 destruidos mandar una nueva oleada
+		if(desactivarEmision==false && tunelesDestruidos==5)//** si son 5 destruidos mandar una nueva oleada
 		{
 			yield return new WaitForSeconds(1);
 			
 			oleadaNum+=1;//** cuando mueren, la cantidad crece, mas 2 enemigos
 			
-			// Clears the destroyed flags so every tunnel can be picked again by escogrPosAzar for
+			// Clears the destroyed flags so every tunnel can be picked again by escogerPosAzar for
 			// the next wave.
 			for(int i=0;i<posicionesID.Length;i++)tunelesMuertos[i]=false;//** para volver a usarlos
 			
@@ -363,7 +363,7 @@ public class misionFinal : MonoBehaviour{
 			yield return new WaitForSeconds(3);
 			mandarOleada(0,5, false);
 			tunelesDestruidos-=5;
-			if(oleadaNum==3) descativarEmision=true;//** descativa el emisor de energia
+			if(oleadaNum==3) desactivarEmision=true;//** descativa el emisor de energia
 		}
 	}
 	
@@ -374,7 +374,7 @@ public class misionFinal : MonoBehaviour{
 	
 	public virtual void mandarOleada(int tipo, int cantidad, bool stand){
 		var tuneles=0;
-		// Free tunnels get posicionesID false so escogrPosAzar may pick them; destroyed ones are
+		// Free tunnels get posicionesID false so escogerPosAzar may pick them; destroyed ones are
 		// marked as taken.
 		for(int i=0; i<posicionesID.Length; i++)//*revisa los tuneles si estan destruidos 
 			if(!tunelesMuertos[i])
@@ -388,7 +388,7 @@ public class misionFinal : MonoBehaviour{
 		if(oleadaNum==2)cantidad=2;
 		if(oleadaNum==3)cantidad=2;
 		
-		// Limits the wave to the number of free tunnels; without this escogrPosAzar would loop
+		// Limits the wave to the number of free tunnels; without this escogerPosAzar would loop
 		// forever once every posicionesID is true.
 		if(tuneles<cantidad)cantidad=tuneles; //** si hay menos tuneles libres que los que se quieren mandar cambia la cantidad a mandar
 		// mandados feeds the threshold in conteoSumarMuertes, e.g. a wave of 2 sets it to 1.
@@ -398,24 +398,24 @@ public class misionFinal : MonoBehaviour{
 			
 		// New length is the current length plus the wave size; when cantidad is 0 the arrays stay
 		// as they are and nothing spawns.
-		var auxEnemitos= new GameObject[anterior+cantidad];
+		var auxEnemigos= new GameObject[anterior+cantidad];
 			
-		if(enemigos.Length<auxEnemitos.Length)
+		if(enemigos.Length<auxEnemigos.Length)
 		{
-			Array.Copy(enemigos, auxEnemitos, enemigos.Length);
-			enemigos= new GameObject[auxEnemitos.Length]; 
-			enemigos=auxEnemitos;
+			Array.Copy(enemigos, auxEnemigos, enemigos.Length);
+			enemigos= new GameObject[auxEnemigos.Length]; 
+			enemigos=auxEnemigos;
 			
 			//** para las propiedades
-			var auxPropiedad= new characters[auxEnemitos.Length];
+			var auxPropiedad= new characters[auxEnemigos.Length];
 			Array.Copy(propiedadesEne, auxPropiedad,propiedadesEne.Length);
-			propiedadesEne=new characters[auxEnemitos.Length];
+			propiedadesEne=new characters[auxEnemigos.Length];
 			propiedadesEne=auxPropiedad;
 			
 			//****///
 			for(int i=anterior; i<propiedadesEne.Length; i++)
 			{
-				var posicion = escogrPosAzar();
+				var posicion = escogerPosAzar();
 				var oleadaRazaID=oleadasID();//** id de oleadas
 				// Triggers particles on the object already in the slot at the tunnel's index
 				// before that slot's new enemy is placed.
@@ -430,25 +430,25 @@ public class misionFinal : MonoBehaviour{
 	}
 	
 	public virtual int oleadasID(){
-		var rasa=0;
-		if(oleadaNum==0) rasa=0;
+		var raza=0;
+		if(oleadaNum==0) raza=0;
 		else if(oleadaNum==1)//** oleada 2
 			{ 	
 				// On the second wave 0 to 6 of 10 gives race 0, so about 70% race 0 and 30% race
 				// 1.
-				rasa=UnityEngine.Random.Range(0, 10);
-				if(rasa<7)rasa=0;// 70%
-				else rasa=1;
+				raza=UnityEngine.Random.Range(0, 10);
+				if(raza<7)raza=0;// 70%
+				else raza=1;
 			}
 			
-		else if(oleadaNum==2) rasa=UnityEngine.Random.Range(0, 2);//**
+		else if(oleadaNum==2) raza=UnityEngine.Random.Range(0, 2);//**
 			
-		else if(oleadaNum==3) rasa=2;
+		else if(oleadaNum==3) raza=2;
 			
-		return rasa;
+		return raza;
 	}
 	
-	public virtual int escogrPosAzar(){
+	public virtual int escogerPosAzar(){
 		var posicion=0;
 		do//*revisa los tuneles si estan destruidos
 			{
@@ -487,7 +487,7 @@ public class misionFinal : MonoBehaviour{
 		{
 			// Spawn points wrap around when there are more new players than player positions.
 			if(pos>=posicionPlayers.Length)pos=0;
-			StartCoroutine( juagodrPropiedades(i,tipo, pos, false));
+			StartCoroutine( jugadorPropiedades(i,tipo, pos, false));
 			pos+=1;
 		}
 		
@@ -552,7 +552,7 @@ public class misionFinal : MonoBehaviour{
 	/// desde el area hasta el ultimo	 
 	/////////////////////
 	
-	public virtual IEnumerator juagodrPropiedades(int i, int id, int pos, bool stand){
+	public virtual IEnumerator jugadorPropiedades(int i, int id, int pos, bool stand){
 		
 		jugadores[i] = (GameObject) Instantiate(players[ id ], posicionPlayers[ pos ].position, posicionPlayers[ pos ].rotation);
 		propiedadesPla[i]=(characters) jugadores[i].GetComponent(typeof(characters));

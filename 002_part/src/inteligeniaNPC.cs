@@ -177,11 +177,11 @@ public class inteligeniaNPC : MonoBehaviour
 			jugadores = new GameObject[2];
 			if (areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[0]] > 0)
 			{
-				StartCoroutine(juagodrPropiedades(0, lider: true, control.player));
+				StartCoroutine(jugadorPropiedades(0, lider: true, control.player));
 			}
 			if (areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[1]] > 0)
 			{
-				StartCoroutine(juagodrPropiedades(1, lider: true, control.NPC));
+				StartCoroutine(jugadorPropiedades(1, lider: true, control.NPC));
 				if (jugadores[0] != null)
 				{
 					propiedadesPla[0].lider = jugadores[1].transform;
@@ -194,14 +194,14 @@ public class inteligeniaNPC : MonoBehaviour
 			{
 				propiedadesPla = new characters[1];
 				jugadores = new GameObject[2];
-				StartCoroutine(juagodrPropiedades(0, lider: true, control.player));
+				StartCoroutine(jugadorPropiedades(0, lider: true, control.player));
 			}
 			else
 			{
 				propiedadesPla = new characters[2];
 				jugadores = new GameObject[2];
-				StartCoroutine(juagodrPropiedades(0, lider: true, control.NPC));
-				StartCoroutine(juagodrPropiedades(1, lider: false, control.NPC));
+				StartCoroutine(jugadorPropiedades(0, lider: true, control.NPC));
+				StartCoroutine(jugadorPropiedades(1, lider: false, control.NPC));
 			}
 			posicionPlayers[1].SendMessage("desaparecer", SendMessageOptions.DontRequireReceiver);
 		}
@@ -361,7 +361,7 @@ public class inteligeniaNPC : MonoBehaviour
 		}
 	}
 
-	public IEnumerator juagodrPropiedades(int i, bool lider, control control_)
+	public IEnumerator jugadorPropiedades(int i, bool lider, control control_)
 	{
 		if (tutorial)
 		{
