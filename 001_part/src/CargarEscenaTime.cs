@@ -23,7 +23,7 @@ public class CargarEscenaTime : UnityEngine.MonoBehaviour
         // once.
         if (time < UnityEngine.Time.time)
         {
-            areaPropiedades.mision = areaPropiedades.mision += 1;
+            areaPropiedades.mision += 1;
             areaPropiedades.grabarMision(areaPropiedades.mision);
             BannerControl.Show();
             UnityEngine.Application.LoadLevel(cargar);
@@ -31,7 +31,7 @@ public class CargarEscenaTime : UnityEngine.MonoBehaviour
     }
     public void OnButton(OnMouseEvents mouseEvent)
     {
-        areaPropiedades.mision = areaPropiedades.mision += 1;
+        areaPropiedades.mision += 1;
         areaPropiedades.grabarMision(areaPropiedades.mision);
         BannerControl.Show();
         UnityEngine.Application.LoadLevel(cargar);

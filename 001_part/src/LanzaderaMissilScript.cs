@@ -29,15 +29,13 @@ public class LanzaderaMissilScript : UnityEngine.MonoBehaviour
     /// </summary>
     public UnityEngine.Transform[] contarSubOjects(UnityEngine.GameObject objeto)
     {
-		UnityEngine.Transform[] gos = null;
         UnityEngine.Component[] trans = objeto.GetComponentsInChildren(typeof(UnityEngine.Transform));
 		var j = trans.Length;
         UnityEngine.Transform t = null;
         UnityEngine.Transform me = objeto.transform;
 		UnityEngine.Transform[] temp = new UnityEngine.Transform[j];
         var tempSize = 0;
-		var i = 0;
-		for (; i < j; i++)
+		for (int i = 0; i < j; i++)
         {
             t = trans[i] as UnityEngine.Transform;
             // GetComponentsInChildren includes the root's own Transform, so it is skipped.

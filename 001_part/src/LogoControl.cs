@@ -27,13 +27,13 @@ public class LogoControl : UnityEngine.MonoBehaviour
         {
             case 1:
                 yield return new UnityEngine.WaitForSeconds(1);
-                fade.SendMessage("FadeOFF", true, UnityEngine.SendMessageOptions.DontRequireReceiver); ;
+                fade.SendMessage("FadeOFF", true, UnityEngine.SendMessageOptions.DontRequireReceiver);
                 yield return new UnityEngine.WaitForSeconds(1);
                 audio.Play();
                 break;
             case 2:
                 yield return new UnityEngine.WaitForSeconds(2);
-                logo.SendMessage("FadeON", true, UnityEngine.SendMessageOptions.DontRequireReceiver); ;
+                logo.SendMessage("FadeON", true, UnityEngine.SendMessageOptions.DontRequireReceiver);
                 break;
             case 3:
 				yield return new UnityEngine.WaitForSeconds(0.5f);

@@ -12,19 +12,17 @@ public class ShiftTexture : UnityEngine.MonoBehaviour
     }
     public void Start()
     {
-        UnityEngine.Renderer render = null;
-        render = (UnityEngine.Renderer)GetComponent(typeof(UnityEngine.Renderer));
+        UnityEngine.Renderer render = (UnityEngine.Renderer)GetComponent(typeof(UnityEngine.Renderer));
         mat = render.material;
     }
     public void Update()
     {
-		float value = default(float);
-        UnityEngine.Vector2 offset = default(UnityEngine.Vector2);
         if (mat != null)
         {
             // The offset moves damping units per second. Both directions subtract, and reverse is
             // never read.
-            value = damping * UnityEngine.Time.deltaTime;
+            float value = damping * UnityEngine.Time.deltaTime;
+            UnityEngine.Vector2 offset;
             switch (direction)
             {
 

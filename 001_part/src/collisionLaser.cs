@@ -24,9 +24,9 @@ public class collisionLaser : MonoBehaviour
             {
                 // entrando stops repeat triggers while something stays in the beam; it is cleared
                 // once neither segment hits.
-                if ( !entrando && (hit.collider).tag == "jugador")
+                if ( !entrando && hit.collider.tag == "jugador")
                 {
-                    characters hitcharacter = ( characters) (hit.collider as Collider).gameObject.GetComponent( typeof(characters));
+                    characters hitcharacter = ( characters) hit.collider.gameObject.GetComponent( typeof(characters));
                     // Only characters controlled by the user trigger llegarAPunto; other units
                     // crossing the beam are ignored.
                     if ( hitcharacter.IA == control.player)

@@ -775,8 +775,7 @@ public class controlMisiones : MonoBehaviour {
 	if ( maximo != actual){
 		element.SetActive(false);
 		cambiarPersonaje.comenzar = false;
-		DialogData data = null;
-		data = DialogControl.GetDialog(dialogoFile,actual);
+		DialogData data = DialogControl.GetDialog(dialogoFile,actual);
 		
 		int i;
 		

@@ -22,9 +22,9 @@ public class controlMisiones1 : MonoBehaviour
 	string dialogoFile;
 	
 	[System.NonSerialized]
-	public static System.Int32 count= 0;
+	public static int count= 0;
 	[System.NonSerialized]
-	public static System.Boolean inicio= true;
+	public static bool inicio= true;
 	
 	
 	public  virtual void Awake ()
@@ -62,7 +62,7 @@ public class controlMisiones1 : MonoBehaviour
 	/// ini is true for the initial call from Awake and false when a dialogue range is requested
 	/// later; it decides between playing dialogue and opening the hub.
 	/// </summary>
-	public  virtual  void verdialogos (System.Boolean ini)
+	public  virtual  void verdialogos (bool ini)
 	{
 		// Every mission branch reads from the same dialogue file; OnButton swaps it for a
 		// character's file.
@@ -601,7 +601,7 @@ public class controlMisiones1 : MonoBehaviour
 	}
 	
 	
-	public  virtual  void apagarObjetos(System.Boolean activar)
+	public  virtual  void apagarObjetos(bool activar)
 	{
 		foreach(GameObject obj in menus){
 			obj.SetActive(activar);
@@ -619,8 +619,7 @@ public class controlMisiones1 : MonoBehaviour
 			element.SetActive(false);
 			cambiarPersonaje.comenzar=false;
 			
-			DialogData dial= null;
-			dial= DialogControl.GetDialog(dialogoFile,actual);
+			DialogData dial= DialogControl.GetDialog(dialogoFile,actual);
 			
 			
 			for(int i=0; i<menus.Length; i++)

@@ -4,11 +4,11 @@ public class cristalDistancia : MonoBehaviour
 {
 	
 	public tipe tipo;
-	public System.Int32 valor= 10; 
+	public int valor= 10; 
 	
-	public System.Boolean instantaneo= false;
+	public bool instantaneo= false;
 	
-	public  virtual  void ponerValor(System.Int32 valor_)
+	public  virtual  void ponerValor(int valor_)
 {
 		valor= valor_;
 }

@@ -4,7 +4,7 @@ public class healStone : MonoBehaviour
 {
 	public float radius = 5.0f; 
 	public float power = 10.0f; 
-	public  System.Int32 intervalo=2;
+	public  int intervalo=2;
 	private float timer;
 	
 	

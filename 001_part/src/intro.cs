@@ -108,7 +108,7 @@ public class intro : MonoBehaviour
 	}
 	
 	
-	public  virtual  void ponerdialogo(System.Int32 id)
+	public  virtual  void ponerdialogo(int id)
 	{
 		dialogo= DialogControl.GetDialog("Intro" , id);
 		dialogos.BroadcastMessage("colocarTexto",dialogo.dialog);

@@ -105,7 +105,7 @@ public class misionFinal : MonoBehaviour{
 		totalEnemigos=enemigos.Length;
 		
 		//** lista de muerte
-		muertes=(UnityScript.Lang.Array)(System.Array) new bool[enemigos.Length];
+		muertes=(UnityScript.Lang.Array) new bool[enemigos.Length];
 		
 		mandarOleada(0,5, true);//** modo standbye //* mandar la primera oleada
 	}

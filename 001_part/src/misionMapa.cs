@@ -251,7 +251,7 @@ public class misionMapa : UnityEngine.MonoBehaviour
 	public virtual void muerteEnemigo(UnityEngine.Vector2 vidas)
 	{
 		// vidas packs an enemy index in x and its remaining HP in y; both are truncated to int.
-		inteligeniaNPC.enemiHP[((int)vidas.x)] = ((int)vidas.y);
+		inteligeniaNPC.enemiHP[(int)vidas.x] = (int)vidas.y;
 	}
 
 	public virtual void bossEliminado()

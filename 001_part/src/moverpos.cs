@@ -15,9 +15,8 @@ public class moverpos : UnityEngine.MonoBehaviour
 		// excludes its top value.
 		animacion.Play("murcielagoAni", UnityEngine.Random.Range(0,4));
 		ex2DProp = (exSprite)gameObject.GetComponent(typeof(exSprite));
-		var color = 0;
 		UnityEngine.Color c = ex2DProp.color;
-		c.a = color;
+		c.a = 0;
 		ex2DProp.color = c;
 		// Scales the speed by a random factor from 0.5 to 1.3.
 		velocidad *= UnityEngine.Random.Range(0.5f,1.3f);
@@ -30,9 +29,8 @@ public class moverpos : UnityEngine.MonoBehaviour
         {
 			if (ex2DProp.color.a < 1)
 			{
-				var color = ex2DProp.color.a + 0.8f * UnityEngine.Time.deltaTime;
 				UnityEngine.Color c = ex2DProp.color;
-				c.a = color;
+				c.a += 0.8f * UnityEngine.Time.deltaTime;
 				ex2DProp.color = c;
 			}
 			transform.localPosition += velocidad * UnityEngine.Time.deltaTime;

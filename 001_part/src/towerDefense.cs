@@ -17,7 +17,6 @@ public class TowerDefense : MonoBehaviour
     /// Returns only the direct children of objeto, excluding itself and deeper descendants.
     /// </summary>
     public virtual Transform[] contarSubOjects ( GameObject objeto){
-        Transform[] hijos=null;
         Component[] children = objeto.GetComponentsInChildren(typeof(Transform));
         int numChildren = children.Length;
 

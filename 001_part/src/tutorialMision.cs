@@ -70,8 +70,7 @@ public class tutorialMision : MonoBehaviour
 						SendMessageUpwards("moverPoint",posiciones[1].position,SendMessageOptions.DontRequireReceiver);
 					// The point is destroyed once it has been sent, so the same marker cannot be
 					// reached twice.
-					GameObject temp=posiciones[1].gameObject;
-					Destroy(temp);
+					Destroy(posiciones[1].gameObject);
 					yield return new WaitForSeconds(3);
 					verdialogos();
 				misionActual++;
@@ -87,8 +86,7 @@ public class tutorialMision : MonoBehaviour
 				if(muertes==4){
 						actual=10;
 						maximo=11;
-						GameObject temp1=posiciones[2].gameObject;
-						Destroy(temp1);
+						Destroy(posiciones[2].gameObject);
 						SendMessageUpwards("cambiarControl",control.nulo,SendMessageOptions.DontRequireReceiver);
 						SendMessageUpwards("seguir",1,SendMessageOptions.DontRequireReceiver);
 						yield return new WaitForSeconds(2);
@@ -153,8 +151,7 @@ public class tutorialMision : MonoBehaviour
 				if(maximo!=actual){
 					BroadcastMessage ("cambiarControl", control.nulo, SendMessageOptions.DontRequireReceiver);
 					var  dialog = DialogControl.GetDialog(documento,actual);
-					var  i = 0;
-					for (;i < menus.Length; i ++){
+					for (int i = 0; i < menus.Length; i ++){
 						menus[i].SetActive(false);
 					}
 
@@ -166,8 +163,7 @@ public class tutorialMision : MonoBehaviour
 				}
 				else {
 
-					var  i = 0;
-					for (;i < menus.Length; i ++){
+					for (int i = 0; i < menus.Length; i ++){
 						menus[i].SetActive(true);
 					}					
 					mensaje.SetActive(false);

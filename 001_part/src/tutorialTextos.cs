@@ -17,7 +17,7 @@ public class tutorialTextos : MonoBehaviour
 
 		dialogo=DialogControl.GetDialog(Documento,id);
 		if(actor)
-		dialogos.BroadcastMessage("colocarTexto",dialogo.actor+string.Empty+dialogo.dialog);
+		dialogos.BroadcastMessage("colocarTexto",dialogo.actor+dialogo.dialog);
 		else 
 		dialogos.BroadcastMessage("colocarTexto",dialogo.dialog);
 		
