@@ -6,9 +6,7 @@ namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        public static bool EqualityOperator(object lhs, object rhs) => Equals(lhs, rhs);
         public static bool ToBool(object value) => value is bool b ? b : value != null;
-        public static string op_Addition(object lhs, object rhs) => string.Concat(lhs, rhs);
     }
 }
 

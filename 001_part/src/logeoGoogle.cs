@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class logeoGoogle : MonoBehaviour {
@@ -18,7 +17,7 @@ public class logeoGoogle : MonoBehaviour {
 	/// </summary>
 	public virtual void logeo(string data)
 	{
-		if (!RuntimeServices.EqualityOperator(data, "desconected12131353452344314342") && !RuntimeServices.EqualityOperator(data, "waiting23131232321312342"))
+		if (data != "desconected12131353452344314342" && data != "waiting23131232321312342")
 		{
 			areaPropiedades.nombre = data;
 			// Name is stored before the logo scene loads so later scenes can read it.
@@ -27,11 +26,11 @@ public class logeoGoogle : MonoBehaviour {
 			webplayer.web.comenzar = true;
 			Application.LoadLevel("logo");
 		}
-		else if (RuntimeServices.EqualityOperator(data, "desconected12131353452344314342"))
+		else if (data == "desconected12131353452344314342")
 		{
 			Application.LoadLevel("desconected");
 		}
-		else if (RuntimeServices.EqualityOperator(data, "waiting23131232321312342"))
+		else if (data == "waiting23131232321312342")
 		{
 			fondo.renderer.material.mainTexture = textura;
 			textoEx2D.text = "Bienvenido a Capelord RPG\npara registrarte presiona\nen el boton de              \ndebajo de la flecha";

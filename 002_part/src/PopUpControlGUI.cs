@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Yes/no popup. Only one question shows at a time; the callback runs once with the answer, then
 /// the popup hides.
@@ -31,7 +30,7 @@ public class PopUpControlGUI : MonoBehaviour
 	{
 		msgStyle = new GUIStyle ();
 		msgStyle.alignment = TextAnchor.MiddleCenter;
-		textureWindow = (Texture2D)Resources.Load ("window", typeof(Texture2D)) as Texture2D;
+		textureWindow = (Texture2D)Resources.Load ("window", typeof(Texture2D));
 		// Centred 256x128 window from the screen size at Awake; a later resolution change does not
 		// move it.
 		rect = new Rect ((Screen.width - 256) / 2, (Screen.height - 128) / 2, 256, 128);
@@ -39,7 +38,7 @@ public class PopUpControlGUI : MonoBehaviour
 
 	public virtual void OnGUI ()
 	{
-		if (!(callback == null) && !RuntimeServices.EqualityOperator (rect, null)) {
+		if (callback != null) {
 			GUILayout.BeginArea (rect, textureWindow);
 			GUILayout.BeginVertical ();
 			GUILayout.FlexibleSpace ();

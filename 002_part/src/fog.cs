@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 [System.Serializable]
 public partial class fog : MonoBehaviour
 {
@@ -74,12 +73,10 @@ public partial class fog : MonoBehaviour
 	}
 	public virtual void grabarColores ()
 	{
-		if (RuntimeServices.EqualityOperator (colores, null))
+		if (colores == null)
 			cargarColores ();
-		string cadena;
-		cadena = string.Empty;
-		int i;
-		i = 0;
+		string cadena = string.Empty;
+		int i = 0;
 		while (i < colores.Length) {
 			// The 256 cell values are joined with no separator, so each value must be one digit.
 			cadena = cadena + colores[i];

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class inteligeniaNPC : MonoBehaviour
@@ -73,13 +71,13 @@ public class inteligeniaNPC : MonoBehaviour
 
 	private int magia_ = 1000;
 
-	private bool cagando;
+	private bool cargando;
 
 	private int posicionesReales;
 
 	private int sumons;
 
-	private Vector3 poscionPlayer;
+	private Vector3 ultimaPosicionPlayer;
 
 	public GameObject posicionMonstruos;
 
@@ -151,7 +149,7 @@ public class inteligeniaNPC : MonoBehaviour
 		}
 		// A saved value of "nulo" means this area has no enemy health on record yet, so every
 		// enemy spawns fresh at full health.
-		string grabacion = areaPropiedades.cargarData(RuntimeServices.op_Addition(areaId, "vidaE"), "nulo");
+		string grabacion = areaPropiedades.cargarData(areaId + "vidaE", "nulo");
 		if (tutorial)
 		{
 			grabacion = "nulo";
@@ -168,7 +166,7 @@ public class inteligeniaNPC : MonoBehaviour
 		ColocarEnemigos();
 		// Heroes spawn two seconds after the enemies; Update does nothing until esperar is cleared
 		// below.
-		yield return (object)new WaitForSeconds(2f);
+		yield return new WaitForSeconds(2f);
 		// A second hero is added only when the unlock flag in bloqueos[1] is set and the party
 		// holds two distinct heroes.
 		if (areaPropiedades.bloqueos[1] != 0 && areaPropiedades.posicionActual[1] != areaPropiedades.posicionActual[0] && areaPropiedades.posicionActual[1] != 100)
@@ -216,17 +214,17 @@ public class inteligeniaNPC : MonoBehaviour
 
 	public int verificarSumonsVivos()
 	{
-		int b = default(int);
+		int vivos = 0;
 		// Indices below posicionesReales belong to the level's placed enemies; only the slots
 		// appended after them count as summons.
-		for (int num = posicionesReales; num < enemiHP.Length; num++)
+		for (int i = posicionesReales; i < enemiHP.Length; i++)
 		{
-			if (enemiHP[num] > 0)
+			if (enemiHP[i] > 0)
 			{
-				b++;
+				vivos++;
 			}
 		}
-		return b;
+		return vivos;
 	}
 
 	public void pushMonster(GameObject newMonster)
@@ -236,48 +234,42 @@ public class inteligeniaNPC : MonoBehaviour
 
 	public void pushMonster2(GameObject newMonster, bool standby)
 	{
-		bool flag = true;
-		int num;
+		bool agregar = true;
 		if (!tutorial)
 		{
-			num = verificarSumonsVivos();
-			if (num > 7)
+			int sumonsVivos = verificarSumonsVivos();
+			if (sumonsVivos > 7)
 			{
-				flag = false;
+				agregar = false;
 			}
 		}
-		int num2 = enemigos.Length;
-		int num3 = contarSubOjects(newMonster).Length + num2;
-		if (flag)
+		int anterior = enemigos.Length;
+		int total = contarSubOjects(newMonster).Length + anterior;
+		if (agregar)
 		{
 			// Summons stop being added once more than seven spawned after the level's own
 			// positions are still alive; the tutorial has no such cap.
-			Transform[] array = new Transform[contarSubOjects(newMonster).Length];
-			array = contarSubOjects(newMonster);
-			GameObject[] sourceArray = new GameObject[num3];
-			characters[] array2 = new characters[num3];
+			Transform[] nuevos = contarSubOjects(newMonster);
+			GameObject[] auxEnemigos = new GameObject[total];
+			characters[] auxPropiedad = new characters[total];
 			// The old arrays are copied into larger ones so existing enemies keep their slots; new
 			// monsters take indices from the old length upward, e.g. 12 enemies plus 3 summons
 			// fill slots 12, 13 and 14.
-			Array.Copy(enemigos, sourceArray, enemigos.Length);
-			Array.Copy(propiedadesEne, array2, enemigos.Length);
-			enemigos = new GameObject[num3];
-			enemigos = (GameObject[])sourceArray;
-			propiedadesEne = new characters[num3];
-			propiedadesEne = (characters[])array2;
-			int[] sourceArray3 = areaPropiedades.tipoUniRand;
-			areaPropiedades.tipoUniRand = new int[num3];
-			Array.Copy(sourceArray3, areaPropiedades.tipoUniRand, sourceArray3.Length);
-			int[] sourceArray2 = new int[num2];
-			// This takes a reference to the current health array rather than the newly allocated
-			// one, so the copy below reads the previous values before enemiHP is replaced.
-			sourceArray2 = enemiHP;
-			enemiHP = new int[num3];
-			Array.Copy(sourceArray2, enemiHP, sourceArray2.Length);
-			for (int i = 0; i < array.Length; i++)
+			Array.Copy(enemigos, auxEnemigos, enemigos.Length);
+			Array.Copy(propiedadesEne, auxPropiedad, enemigos.Length);
+			enemigos = auxEnemigos;
+			propiedadesEne = auxPropiedad;
+			int[] tiposAnteriores = areaPropiedades.tipoUniRand;
+			areaPropiedades.tipoUniRand = new int[total];
+			Array.Copy(tiposAnteriores, areaPropiedades.tipoUniRand, tiposAnteriores.Length);
+			// The previous health values are copied before enemiHP is replaced.
+			int[] vidasAnteriores = enemiHP;
+			enemiHP = new int[total];
+			Array.Copy(vidasAnteriores, enemiHP, vidasAnteriores.Length);
+			for (int i = 0; i < nuevos.Length; i++)
 			{
-				ColocarEnemigos2(num2, copiarVida: false, array[i], standby);
-				num2++;
+				ColocarEnemigos2(anterior, copiarVida: false, nuevos[i], standby);
+				anterior++;
 			}
 		}
 	}
@@ -317,24 +309,24 @@ public class inteligeniaNPC : MonoBehaviour
 	{
 		// Only direct children of the object are kept, so nested transforms and the object itself
 		// are skipped.
-		Component[] componentsInChildren = objeto.GetComponentsInChildren(typeof(Transform));
-		int num = componentsInChildren.Length;
-		Transform transform = null;
-		Transform transform2 = objeto.transform;
-		Transform[] array = new Transform[num];
-		int num2 = 0;
-		for (int i = 0; i < num; i++)
+		Component[] subOjectos = objeto.GetComponentsInChildren(typeof(Transform));
+		int totalHijos = subOjectos.Length;
+		Transform nuevoSubObjeto = null;
+		Transform objetoPadre = objeto.transform;
+		Transform[] auxiliarGrupo = new Transform[totalHijos];
+		int numeroAuxGrupo = 0;
+		for (int i = 0; i < totalHijos; i++)
 		{
-			transform = (componentsInChildren[i] as Transform);
-			if (transform == transform2 || transform.parent != transform2)
+			nuevoSubObjeto = subOjectos[i] as Transform;
+			if (nuevoSubObjeto == objetoPadre || nuevoSubObjeto.parent != objetoPadre)
 			{
 				continue;
 			}
-			array[num2] = transform;
-			num2++;
+			auxiliarGrupo[numeroAuxGrupo] = nuevoSubObjeto;
+			numeroAuxGrupo++;
 		}
-		posHuidas = new Transform[num2];
-		Array.Copy(array, posHuidas, num2);
+		posHuidas = new Transform[numeroAuxGrupo];
+		Array.Copy(auxiliarGrupo, posHuidas, numeroAuxGrupo);
 	}
 
 	public void teleportar(int destino, Vector3 posD, Vector3 posR)
@@ -350,7 +342,7 @@ public class inteligeniaNPC : MonoBehaviour
 		areaPropiedades.grabarPosicionesEnemigas(areaId, posiciones, posicionesReales);
 		areaPropiedades.grabarVidasEne(areaId, enemiHP, posicionesReales);
 		areaPropiedades.saveFullData();
-		Application.LoadLevel(RuntimeServices.op_Addition("mapa", destino));
+		Application.LoadLevel("mapa" + destino);
 	}
 
 	public void volverIncvisibles()
@@ -415,31 +407,31 @@ public class inteligeniaNPC : MonoBehaviour
 		// The teleport effect is destroyed after two seconds.
 		GameObject teleport_ = (GameObject)UnityEngine.Object.Instantiate(teleport, jugadores[i].transform.position, posicionPlayers[i].rotation);
 		UnityEngine.Object.Destroy(teleport_, 2f);
-		yield return (object)new WaitForSeconds(0.5f);
+		yield return new WaitForSeconds(0.5f);
 		posicionPlayers[i].localPosition = Vector3.zero;
 	}
 
 	public Transform[] contarSubOjects(GameObject objeto)
 	{
-		Component[] componentsInChildren = objeto.GetComponentsInChildren(typeof(Transform));
-		int num = componentsInChildren.Length;
-		Transform transform = null;
-		Transform transform2 = objeto.transform;
-		Transform[] array = new Transform[num];
-		int num2 = 0;
-		for (int i = 0; i < num; i++)
+		Component[] subOjectos = objeto.GetComponentsInChildren(typeof(Transform));
+		int totalHijos = subOjectos.Length;
+		Transform nuevoSubObjeto = null;
+		Transform objetoPadre = objeto.transform;
+		Transform[] auxiliarGrupo = new Transform[totalHijos];
+		int numeroAuxGrupo = 0;
+		for (int i = 0; i < totalHijos; i++)
 		{
-			transform = (componentsInChildren[i] as Transform);
-			if (transform == transform2 || transform.parent != transform2)
+			nuevoSubObjeto = subOjectos[i] as Transform;
+			if (nuevoSubObjeto == objetoPadre || nuevoSubObjeto.parent != objetoPadre)
 			{
 				continue;
 			}
-			array[num2] = transform;
-			num2++;
+			auxiliarGrupo[numeroAuxGrupo] = nuevoSubObjeto;
+			numeroAuxGrupo++;
 		}
-		Transform[] array2 = new Transform[num2];
-		Array.Copy(array, array2, num2);
-		return array2;
+		Transform[] hijos = new Transform[numeroAuxGrupo];
+		Array.Copy(auxiliarGrupo, hijos, numeroAuxGrupo);
+		return hijos;
 	}
 
 	public void ColocarEnemigos2(int i, bool copiarVida, Transform pos, bool standby)
@@ -551,45 +543,42 @@ public class inteligeniaNPC : MonoBehaviour
 	{
 		// Squared distances are compared to avoid a square root. The return value 10000 means no
 		// living target was found.
-		float num = 1000000f;
-		float num2 = default(float);
-		int result = 10000;
-		Vector3 vector = default(Vector3);
+		float menorDistancia = 1000000f;
+		int posicion = 10000;
 		for (int i = 0; i < presas.Length; i++)
 		{
-			if (!(presas[i] == null) && propiedadesPresa[i].vida > 0)
+			if (presas[i] != null && propiedadesPresa[i].vida > 0)
 			{
-				vector = presas[i].transform.position - cazador.position;
-				num2 = vector.sqrMagnitude;
-				if (!(num <= num2))
+				float distancia = (presas[i].transform.position - cazador.position).sqrMagnitude;
+				if (distancia < menorDistancia)
 				{
-					num = num2;
-					result = i;
+					menorDistancia = distancia;
+					posicion = i;
 				}
 			}
 		}
-		return result;
+		return posicion;
 	}
 
 	public void distanciasEnemigos(GameObject[] cazador, GameObject[] objetivo, characters[] propiedades, characters[] propiedadesPresa)
 	{
 		for (int i = 0; i < cazador.Length; i++)
 		{
-			if (!(cazador[i] != null))
+			if (cazador[i] == null)
 			{
 				continue;
 			}
-			int num = distanciasPlayer(objetivo, propiedades[i].posicionDisparo[0], propiedadesPresa);
+			int posicion = distanciasPlayer(objetivo, propiedades[i].posicionDisparo[0], propiedadesPresa);
 			// A new target is sent only when the nearest living foe has changed, so the message is
 			// not repeated every frame.
-			if (num != 10000 && propiedades[i].objetivo != objetivo[num].transform)
+			if (posicion != 10000 && propiedades[i].objetivo != objetivo[posicion].transform)
 			{
 				if (propiedades[i].IA != control.player)
 				{
-					cazador[i].SendMessage("ColocarObjetivo", objetivo[num].transform, SendMessageOptions.DontRequireReceiver);
+					cazador[i].SendMessage("ColocarObjetivo", objetivo[posicion].transform, SendMessageOptions.DontRequireReceiver);
 					continue;
 				}
-				cazador[i].SendMessage("ColocarObjetivo", objetivo[num].transform, SendMessageOptions.DontRequireReceiver);
+				cazador[i].SendMessage("ColocarObjetivo", objetivo[posicion].transform, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -624,7 +613,7 @@ public class inteligeniaNPC : MonoBehaviour
 
 	public void grabarJuego()
 	{
-		areaPropiedades.grabarPosPlayer(areaId, poscionPlayer);
+		areaPropiedades.grabarPosPlayer(areaId, ultimaPosicionPlayer);
 		areaPropiedades.grabarPosicionesEnemigas(areaId, posiciones, posicionesReales);
 		areaPropiedades.grabarVidasEne(areaId, enemiHP, posicionesReales);
 		if (fog != null)
@@ -663,9 +652,9 @@ public class inteligeniaNPC : MonoBehaviour
 				{
 					saliendo = true;
 					cambiadoPormuerte = true;
-					yield return (object)new WaitForSeconds(3f);
+					yield return new WaitForSeconds(3f);
 					grabarJuego();
-					yield return (object)new WaitForSeconds(0.5f);
+					yield return new WaitForSeconds(0.5f);
 					Application.LoadLevel("selector");
 				}
 			}
@@ -673,15 +662,15 @@ public class inteligeniaNPC : MonoBehaviour
 			{
 				saliendo = true;
 				cambiadoPormuerte = true;
-				yield return (object)new WaitForSeconds(3f);
+				yield return new WaitForSeconds(3f);
 				grabarJuego();
-				yield return (object)new WaitForSeconds(0.5f);
+				yield return new WaitForSeconds(0.5f);
 				Application.LoadLevel("selector");
 			}
 		}
-		else if (!cagando && propiedadesPla[0].vida <= 0)
+		else if (!cargando && propiedadesPla[0].vida <= 0)
 		{
-			cagando = true;
+			cargando = true;
 			StartCoroutine(saveAndExitTutorial());
 		}
 	}
@@ -689,7 +678,7 @@ public class inteligeniaNPC : MonoBehaviour
 	public IEnumerator saveAndExitTutorial()
 	{
 		EfectosEspeciales.efectosE.crearEfecto(posicionPlayers[areaPropiedades.selector].position, transform, 3f, atach: false, efectoXF.teleport);
-		yield return (object)new WaitForSeconds(0.1f);
+		yield return new WaitForSeconds(0.1f);
 		if (jugadores[0] != null)
 		{
 			jugadores[0].SetActive(false);
@@ -698,7 +687,7 @@ public class inteligeniaNPC : MonoBehaviour
 		{
 			jugadores[1].SetActive(false);
 		}
-		yield return (object)new WaitForSeconds(0.5f);
+		yield return new WaitForSeconds(0.5f);
 		Application.LoadLevel("tutorial");
 	}
 
@@ -711,14 +700,14 @@ public class inteligeniaNPC : MonoBehaviour
 			if (areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[1]] > 0)
 			{
 				cambiadoPormuerte = true;
-				yield return (object)new WaitForSeconds(2f);
+				yield return new WaitForSeconds(2f);
 				escogerPlayer(1);
 			}
 		}
 		if (areaPropiedades.selector == 1 && areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[1]] <= 0 && areaPropiedades.vidaPersonajes[areaPropiedades.posicionActual[0]] > 0)
 		{
 			cambiadoPormuerte = true;
-			yield return (object)new WaitForSeconds(2f);
+			yield return new WaitForSeconds(2f);
 			escogerPlayer(0);
 		}
 	}
@@ -726,7 +715,7 @@ public class inteligeniaNPC : MonoBehaviour
 	public IEnumerator saveAndExit()
 	{
 		EfectosEspeciales.efectosE.crearEfecto(posicionPlayers[areaPropiedades.selector].position, transform, 3f, atach: false, efectoXF.teleport);
-		yield return (object)new WaitForSeconds(0.1f);
+		yield return new WaitForSeconds(0.1f);
 		if (jugadores[0] != null)
 		{
 			jugadores[0].SetActive(false);
@@ -736,7 +725,7 @@ public class inteligeniaNPC : MonoBehaviour
 			jugadores[1].SetActive(false);
 		}
 		grabarJuego();
-		yield return (object)new WaitForSeconds(0.5f);
+		yield return new WaitForSeconds(0.5f);
 		Application.LoadLevel("selector");
 	}
 
@@ -758,22 +747,19 @@ public class inteligeniaNPC : MonoBehaviour
 
 	public void esperarParaSalir()
 	{
-		PopUpControlGUI.Show("Exit?", ((Action<bool>)((bool b) =>
-		{
-            salir(b);
-		})));
+		PopUpControlGUI.Show("Exit?", salir);
 		Time.timeScale = 0f;
 	}
 
 	public void colocarMagia()
 	{
-		int num = (int)propiedadesPla[areaPropiedades.selector].magia;
-		if (magia_ != num)
+		int magia = (int)propiedadesPla[areaPropiedades.selector].magia;
+		if (magia_ != magia)
 		{
 			// The controls receive magic divided by ten, and only when the integer value changes.
 			// The starting value of 1000 forces the first update.
-			controles.BroadcastMessage("ponerMagia", num / 10);
-			magia_ = num;
+			controles.BroadcastMessage("ponerMagia", magia / 10);
+			magia_ = magia;
 		}
 	}
 
@@ -805,7 +791,7 @@ public class inteligeniaNPC : MonoBehaviour
 		// known position even after the hero is gone.
 		if (posicionPlayers[areaPropiedades.selector] != null)
 		{
-			poscionPlayer = posicionPlayers[areaPropiedades.selector].position;
+			ultimaPosicionPlayer = posicionPlayers[areaPropiedades.selector].position;
 		}
 	}
 }
