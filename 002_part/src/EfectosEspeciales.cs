@@ -129,7 +129,6 @@ public class EfectosEspeciales : MonoBehaviour
 	//con esto los sonidos seran mas dinamicos, lo que me facilita las cosas,ideal
 	public virtual void crearSonido(efectoSoud xf, Vector3 posicion){
 		int id = switchingIDsSound(xf);
-		GameObject currect =null;
 		if(id !=100){
 			//comprovando que no este en -
 			if(efect_ != xf){

@@ -65,7 +65,7 @@ public class Ex2D_Dinamico : MonoBehaviour
 		if (tipo == ex2DTipo.imagen) {
 			// The sprite is looked up as "Capitan", so both spellings map to that atlas entry.
 			if (id.Equals ("Capitán") || id.Equals ("Captain"))
-				id = ("Capitan");
+				id = "Capitan";
 			ex2D = (exSprite)gameObject.GetComponent (typeof(exSprite));
 			int i = ex2D.atlas.GetIndexByName (id);
 			ex2D.SetSprite (ex2D.atlas, i, false);
@@ -74,9 +74,8 @@ public class Ex2D_Dinamico : MonoBehaviour
 	public virtual void Update ()
 	{
 		if (degradado) {
-			string estado = degradandoestado;
 			Color color;
-			if (estado == "transparente") {
+			if (degradandoestado == "transparente") {
 				color = ex2DTxT.topColor;
 				// At 0.5 alpha per second, going from 1 to the 0.1 threshold takes about 1.8
 				// seconds.
@@ -100,7 +99,7 @@ public class Ex2D_Dinamico : MonoBehaviour
 					ex2DTxT.ForceUpdateMesh (ex2DTxT.meshFilter.mesh);
 					degradandoestado = "aclarar";
 				}
-			} else if (estado == "aclarar") {
+			} else if (degradandoestado == "aclarar") {
 				color = ex2DTxT.topColor;
 				color.a = color.a + 0.5f * Time.deltaTime;
 				ex2DTxT.topColor = color;

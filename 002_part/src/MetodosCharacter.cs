@@ -62,13 +62,12 @@ public class MetodosCharacter
 	
 	//cuenta los hijos incluyendo hijos complejos, es decir que los hijos de los hijos tambien los guarda en su misma primera capa.
 	public virtual Transform[] contarSubOjects(GameObject objeto){
-		Transform[] subObjectsTransform = null;
 		Component[] subObjects = objeto.GetComponentsInChildren(typeof(Transform));
 		int subCount = subObjects.Length;
 		Transform temp = null;
 		Transform parent = objeto.transform;
 		Transform[] tempObjects = new Transform[subCount];
-		int nnewps = 0;
+		int numHijos = 0;
 		for(int i = 0; i < subCount; i++) {
 			temp = subObjects[i] as Transform;
 			if(temp == parent) {
@@ -77,11 +76,11 @@ public class MetodosCharacter
 			if(temp.parent != parent) {
 				continue;
 			}
-			tempObjects[nnewps] = temp;
-			nnewps += 1;
+			tempObjects[numHijos] = temp;
+			numHijos += 1;
 		}
-		subObjectsTransform = new Transform[nnewps];
-		System.Array.Copy(tempObjects, subObjectsTransform, nnewps);
+		Transform[] subObjectsTransform = new Transform[numHijos];
+		System.Array.Copy(tempObjects, subObjectsTransform, numHijos);
 		return subObjectsTransform;
 	}
 	

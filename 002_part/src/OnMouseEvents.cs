@@ -37,8 +37,6 @@ public class OnMouseEvents : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		float scalec;
-		
 		touchPosition = Input.mousePosition;
 		// While held, OnPush is sent again every frame, not only on the first press.
 		if (mouseDown)
@@ -47,7 +45,7 @@ public class OnMouseEvents : MonoBehaviour
 		
 		if (scaleDown) {
 			// HACK: directly accessing Transform.localScale.x,y,z only change x which is tinted boo's limitation
-			scalec = Mathf.Lerp (trans.localScale.x, scale, 15 * Time.deltaTime);
+			float scalec = Mathf.Lerp (trans.localScale.x, scale, 15 * Time.deltaTime);
 			trans.localScale = new Vector3 (scalec, scalec, 1);
 		}
 	}
@@ -58,18 +56,14 @@ public class OnMouseEvents : MonoBehaviour
 	/// </summary>
 	public virtual bool CheckTouch (bool buttonDown, bool buttonUp, Vector2 position)
 	{
-		Camera camera = null;
-		Ray ray;
-		RaycastHit hit;
-		bool touched;
-		
-		touched = false;
+		bool touched = false;
 		
 		if (buttonDown || buttonUp) {
 			// Rays come from the sprite's own render camera when it has one, since a UI camera can
 			// differ from the main camera.
-			camera = sprite == null ? Camera.main : sprite.renderCamera;				
-			ray = camera.ScreenPointToRay (position);
+			Camera camera = sprite == null ? Camera.main : sprite.renderCamera;				
+			Ray ray = camera.ScreenPointToRay (position);
+			RaycastHit hit;
 			// Hits farther than 1100 units are ignored.
 			if (collider.Raycast (ray, out hit, 1100)) {
 				touched = true;
@@ -130,11 +124,9 @@ public class OnMouseEvents : MonoBehaviour
 	
 	public virtual void SetTexture (string texture)
 	{
-		exSprite sprite2D = null;
-		
 		// A null or empty name leaves the current sprite as it is.
 		if (texture != null && texture.Length > 0) {
-			sprite2D = sprite as exSprite;
+			exSprite sprite2D = sprite as exSprite;
 			if (sprite2D != null)
 				sprite2D.SetSprite (sprite2D.atlas, sprite2D.atlas.GetIndexByName (texture), false);
 		}

@@ -13,8 +13,7 @@ public class acidoEmiter : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator prenderParticulas ()
 	{
-		ParticleSystem particulas=null;
-		particulas = (ParticleSystem)this.GetComponent(typeof(ParticleSystem));
+		ParticleSystem particulas = (ParticleSystem)this.GetComponent(typeof(ParticleSystem));
 		particulas.enableEmission = true;
 		yield return new WaitForSeconds(1);
 		particulas.enableEmission = false;

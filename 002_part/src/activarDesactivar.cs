@@ -37,50 +37,42 @@ public partial class activarDesactivar : MonoBehaviour
 			if (activado)
 				if (tipo == ex2Dtipo.imagen)
 				{
-					int a = 1;
-					Color t = ex2D.color;
-					t.a = a;
-					ex2D.color = t;
+					Color color = ex2D.color;
+					color.a = 1;
+					ex2D.color = color;
 				}
 				else
 				{
-					int a = 1;
-					Color t = ex2DF.topColor;
-					t.a = a;
-					ex2DF.topColor = t;
-					int b = 1;
-					Color o = ex2DF.botColor;
-					o.a = b;
-					ex2DF.botColor = o;
-					int c = 1;
-					Color k = ex2DF.shadowColor;
-					k.a = c;
-					ex2DF.shadowColor = k;
-					ex2DF.ForceUpdateMesh(((exPlane) ex2DF).meshFilter.mesh);
+					Color colorTop = ex2DF.topColor;
+					colorTop.a = 1;
+					ex2DF.topColor = colorTop;
+					Color colorBot = ex2DF.botColor;
+					colorBot.a = 1;
+					ex2DF.botColor = colorBot;
+					Color colorShadow = ex2DF.shadowColor;
+					colorShadow.a = 1;
+					ex2DF.shadowColor = colorShadow;
+					ex2DF.ForceUpdateMesh(ex2DF.meshFilter.mesh);
 				}
 			else
 				if (tipo == ex2Dtipo.imagen)
 				{
-					float a = 0.25f;
-					Color t = ex2D.color;
-					t.a = a;
-					ex2D.color = t;
+					Color color = ex2D.color;
+					color.a = 0.25f;
+					ex2D.color = color;
 				}
 				else
 				{
-					float a = 0.25f;
-					Color t = ex2DF.topColor;
-					t.a = a;
-					ex2DF.topColor = t;
-					float b = 0.25f;
-					Color o = ex2DF.botColor;
-					o.a = b;
-					ex2DF.botColor = o;
-					float c = 0.25f;
-					Color k = ex2DF.shadowColor;
-					k.a = c;
-					ex2DF.shadowColor = k;
-					ex2DF.ForceUpdateMesh(((exPlane) ex2DF).meshFilter.mesh);
+					Color colorTop = ex2DF.topColor;
+					colorTop.a = 0.25f;
+					ex2DF.topColor = colorTop;
+					Color colorBot = ex2DF.botColor;
+					colorBot.a = 0.25f;
+					ex2DF.botColor = colorBot;
+					Color colorShadow = ex2DF.shadowColor;
+					colorShadow.a = 0.25f;
+					ex2DF.shadowColor = colorShadow;
+					ex2DF.ForceUpdateMesh(ex2DF.meshFilter.mesh);
 				}
 			// Only image buttons toggle their collider, so a disabled image cannot be clicked.
 			if (tipo == ex2Dtipo.imagen)
@@ -102,50 +94,42 @@ public partial class activarDesactivar : MonoBehaviour
 			if (activado)
 				if (tipo == ex2Dtipo.imagen)
 				{
-					int a = 1;
-					Color t = ex2D.color;
-					t.a = a;
-					ex2D.color = t;
+					Color color = ex2D.color;
+					color.a = 1;
+					ex2D.color = color;
 				}
 				else
 				{
-					int a = 1;
-					Color t = ex2DF.topColor;
-					t.a = a;
-					ex2DF.topColor = t;
-					int b = 1;
-					Color o = ex2DF.botColor;
-					o.a = b;
-					ex2DF.botColor = o;
-					int c = 1;
-					Color k = ex2DF.shadowColor;
-					k.a = c;
-					ex2DF.shadowColor = k;
-					ex2DF.ForceUpdateMesh(((exPlane) ex2DF).meshFilter.mesh);
+					Color colorTop = ex2DF.topColor;
+					colorTop.a = 1;
+					ex2DF.topColor = colorTop;
+					Color colorBot = ex2DF.botColor;
+					colorBot.a = 1;
+					ex2DF.botColor = colorBot;
+					Color colorShadow = ex2DF.shadowColor;
+					colorShadow.a = 1;
+					ex2DF.shadowColor = colorShadow;
+					ex2DF.ForceUpdateMesh(ex2DF.meshFilter.mesh);
 				}
 			else
 				if (tipo == ex2Dtipo.imagen)
 				{
-					float a = 0.25f;
-					Color t = ex2D.color;
-					t.a = a;
-					ex2D.color = t;
+					Color color = ex2D.color;
+					color.a = 0.25f;
+					ex2D.color = color;
 				}
 				else
 				{
-					float a = 0.25f;
-					Color t = ex2DF.topColor;
-					t.a = a;
-					ex2DF.topColor = t;
-					float b = 0.25f;
-					Color o = ex2DF.botColor;
-					o.a = b;
-					ex2DF.botColor = o;
-					float c = 0.25f;
-					Color k = ex2DF.shadowColor;
-					k.a = c;
-					ex2DF.shadowColor = k;
-					ex2DF.ForceUpdateMesh(((exPlane) ex2DF).meshFilter.mesh);
+					Color colorTop = ex2DF.topColor;
+					colorTop.a = 0.25f;
+					ex2DF.topColor = colorTop;
+					Color colorBot = ex2DF.botColor;
+					colorBot.a = 0.25f;
+					ex2DF.botColor = colorBot;
+					Color colorShadow = ex2DF.shadowColor;
+					colorShadow.a = 0.25f;
+					ex2DF.shadowColor = colorShadow;
+					ex2DF.ForceUpdateMesh(ex2DF.meshFilter.mesh);
 				}
 			if (tipo == ex2Dtipo.imagen)
 				this.gameObject.collider.enabled = activado;
@@ -166,50 +150,42 @@ public partial class activarDesactivar : MonoBehaviour
 			if (activado)
 				if (tipo == ex2Dtipo.imagen)
 				{
-					int a = 1;
-					Color t = ex2D.color;
-					t.a = a;
-					ex2D.color = t;
+					Color color = ex2D.color;
+					color.a = 1;
+					ex2D.color = color;
 				}
 				else
 				{
-					int a = 1;
-					Color t = ex2DF.topColor;
-					t.a = a;
-					ex2DF.topColor = t;
-					int b = 1;
-					Color o = ex2DF.botColor;
-					o.a = b;
-					ex2DF.botColor = o;
-					int c = 1;
-					Color k = ex2DF.shadowColor;
-					k.a = c;
-					ex2DF.shadowColor = k;
-					ex2DF.ForceUpdateMesh(((exPlane) ex2DF).meshFilter.mesh);
+					Color colorTop = ex2DF.topColor;
+					colorTop.a = 1;
+					ex2DF.topColor = colorTop;
+					Color colorBot = ex2DF.botColor;
+					colorBot.a = 1;
+					ex2DF.botColor = colorBot;
+					Color colorShadow = ex2DF.shadowColor;
+					colorShadow.a = 1;
+					ex2DF.shadowColor = colorShadow;
+					ex2DF.ForceUpdateMesh(ex2DF.meshFilter.mesh);
 				}
 			else
 				if (tipo == ex2Dtipo.imagen)
 				{
-					float a = 0.25f;
-					Color t = ex2D.color;
-					t.a = a;
-					ex2D.color = t;
+					Color color = ex2D.color;
+					color.a = 0.25f;
+					ex2D.color = color;
 				}
 				else
 				{
-					float a = 0.25f;
-					Color t = ex2DF.topColor;
-					t.a = a;
-					ex2DF.topColor = t;
-					float b = 0.25f;
-					Color o = ex2DF.botColor;
-					o.a = b;
-					ex2DF.botColor = o;
-					float c = 0.25f;
-					Color k = ex2DF.shadowColor;
-					k.a = c;
-					ex2DF.shadowColor = k;
-					ex2DF.ForceUpdateMesh(((exPlane) ex2DF).meshFilter.mesh);
+					Color colorTop = ex2DF.topColor;
+					colorTop.a = 0.25f;
+					ex2DF.topColor = colorTop;
+					Color colorBot = ex2DF.botColor;
+					colorBot.a = 0.25f;
+					ex2DF.botColor = colorBot;
+					Color colorShadow = ex2DF.shadowColor;
+					colorShadow.a = 0.25f;
+					ex2DF.shadowColor = colorShadow;
+					ex2DF.ForceUpdateMesh(ex2DF.meshFilter.mesh);
 				}
 			if (tipo == ex2Dtipo.imagen)
 				this.gameObject.collider.enabled = activado;

@@ -39,7 +39,7 @@ private bool muriendo=false;
 public string estados = "Standbye";
 public string subAnimacion="walking";
 private string subAnimacion_ = "";
-private string animacioNActual = "";
+private string animacionActual = "";
 private bool isEnabled=false;
 public Transform shoulder;
 public Transform rotacion;
@@ -52,7 +52,7 @@ if(shoulder!=null)isEnabled=true;
 if(isEnabled)separandoAnimaciones();
 
 muriendo=false;
-animacioNActual = idleAnimacion.name;
+animacionActual = idleAnimacion.name;
 // Starts the idle clip at a random point so several characters sharing this controller do not idle
 // in lockstep.
 GetComponent<Animation>()[idleAnimacion.name].time = UnityEngine.Random.Range(0f, GetComponent<Animation>()[idleAnimacion.name].length);
@@ -83,11 +83,9 @@ public void cambiarVelocidad(float speed_) {
 /// lookups fail.
 /// </summary>
 public void separandoAnimaciones() {
-    int totaltransform=0;
-    Component[] transforms=null;
+    Component[] transforms = GetComponentsInChildren(typeof(Transform));
+    int totaltransform = transforms.Length;
     Transform hijo;
-    transforms = GetComponentsInChildren(typeof(Transform));
-    totaltransform = transforms.Length;
     for (int x = 0; x < totaltransform; x++) {
         hijo = transforms[x] as Transform;
 		  // The rotacion transform is left out of the walking masks so the walk clips never drive
@@ -143,7 +141,7 @@ public void animar() {
 		GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 		}
 		muriendo=false;
-		animacioNActual = mareado1Animacion.name;
+		animacionActual = mareado1Animacion.name;
 		GetComponent<Animation>()[mareado1Animacion.name].wrapMode = WrapMode.Loop;
 		GetComponent<Animation>()[mareado1Animacion.name].speed = (float)(velocidadAnimacionStandbye*1.5f);
 		GetComponent<Animation>().CrossFade(mareado1Animacion.name);
@@ -156,7 +154,7 @@ public void animar() {
 		GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 		}
 		muriendo=false;
-		animacioNActual = mareado2Animacion.name;
+		animacionActual = mareado2Animacion.name;
 		GetComponent<Animation>()[mareado2Animacion.name].wrapMode = WrapMode.Loop;
 		GetComponent<Animation>()[mareado2Animacion.name].speed = (float)(velocidadAnimacionStandbye*1.5f);
 		GetComponent<Animation>().CrossFade(mareado2Animacion.name);
@@ -169,7 +167,7 @@ public void animar() {
 		GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 		}
 		muriendo=false;
-		animacioNActual = idleAnimacion.name;
+		animacionActual = idleAnimacion.name;
 		GetComponent<Animation>()[idleAnimacion.name].time = UnityEngine.Random.Range(0f, GetComponent<Animation>()[idleAnimacion.name].length);
 		GetComponent<Animation>()[idleAnimacion.name].wrapMode = WrapMode.Loop;
 		GetComponent<Animation>()[idleAnimacion.name].speed = (float)velocidadAnimacionStandbye;
@@ -184,7 +182,7 @@ public void animar() {
 		GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 		}
 		muriendo=false;
-		animacioNActual = idleAnimacion2.name;
+		animacionActual = idleAnimacion2.name;
 		GetComponent<Animation>()[idleAnimacion2.name].time = UnityEngine.Random.Range(0f, GetComponent<Animation>()[idleAnimacion2.name].length);
 		GetComponent<Animation>()[idleAnimacion2.name].wrapMode = WrapMode.Loop;
 		GetComponent<Animation>()[idleAnimacion2.name].speed = (float)velocidadAnimacionStandbye;
@@ -199,7 +197,7 @@ public void animar() {
 		GetComponent<Animation>()[AtackWalkingAnimacion.name].enabled=false;
 		GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 		}
-		animacioNActual = runAnimacion.name;
+		animacionActual = runAnimacion.name;
 		GetComponent<Animation>()[runAnimacion.name].time = UnityEngine.Random.Range(0f, GetComponent<Animation>()[runAnimacion.name].length);
 		GetComponent<Animation>()[runAnimacion.name].wrapMode = WrapMode.Loop;
 		GetComponent<Animation>()[runAnimacion.name].speed = (float)velocidadAnimacionrun;
@@ -212,7 +210,7 @@ public void animar() {
 	case ("Walk"): {
 	if(isEnabled)GetComponent<Animation>()[AtackWalkingAnimacion.name].enabled=false;
 
-		animacioNActual = idleAnimacion.name;
+		animacionActual = idleAnimacion.name;
 	break;
 	}
 	
@@ -220,7 +218,7 @@ public void animar() {
 	if(isEnabled)
 	GetComponent<Animation>()[AtackWalkingAnimacion.name].enabled=false;
 
-		animacioNActual = atack1Animacion.name;
+		animacionActual = atack1Animacion.name;
 		GetComponent<Animation>()[atack1Animacion.name].time = 0;
 		GetComponent<Animation>()[atack1Animacion.name].wrapMode = WrapMode.Loop;
 		GetComponent<Animation>()[atack1Animacion.name].speed = (float)velocidadAnimacionAtaque;
@@ -233,7 +231,7 @@ public void animar() {
 	if(isEnabled)
 	GetComponent<Animation>()[AtackWalkingAnimacion.name].enabled=false;
 
-		animacioNActual = atack1Animacion.name;
+		animacionActual = atack1Animacion.name;
 		GetComponent<Animation>()[atack1Animacion.name].time = 0;
 		GetComponent<Animation>()[atack1Animacion.name].wrapMode = WrapMode.Once;
 		GetComponent<Animation>()[atack1Animacion.name].speed = (float)velocidadAnimacionAtaque4;
@@ -260,7 +258,7 @@ public void animar() {
 		GetComponent<Animation>().CrossFade(AtackWalkingAnimacion.name);
 	
 	}else{
-		animacioNActual = atack2Animacion.name;
+		animacionActual = atack2Animacion.name;
 		GetComponent<Animation>()[atack2Animacion.name].time = 0;
 		GetComponent<Animation>()[atack2Animacion.name].wrapMode = WrapMode.Loop;
 		GetComponent<Animation>()[atack2Animacion.name].speed = (float)velocidadAnimacionAtaque2;
@@ -276,7 +274,7 @@ public void animar() {
 	GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 
 	}
-		animacioNActual = atack2Animacion.name;
+		animacionActual = atack2Animacion.name;
 		GetComponent<Animation>()[atack2Animacion.name].time = 0;
 		GetComponent<Animation>()[atack2Animacion.name].wrapMode = WrapMode.Loop;
 		GetComponent<Animation>()[atack2Animacion.name].speed = (float)velocidadAnimacionAtaque4;
@@ -289,7 +287,7 @@ public void animar() {
 	GetComponent<Animation>()[AtackWalkingAnimacion.name].enabled=false;
 	GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 }
-		animacioNActual = atack3Animacion.name;
+		animacionActual = atack3Animacion.name;
 		GetComponent<Animation>()[atack3Animacion.name].time = 0;
 		GetComponent<Animation>()[atack3Animacion.name].wrapMode = WrapMode.Loop;
 		GetComponent<Animation>()[atack3Animacion.name].speed = (float)velocidadAnimacionAtaque3;
@@ -302,7 +300,7 @@ public void animar() {
 	GetComponent<Animation>()[AtackWalkingAnimacion.name].enabled=false;
 	GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 	}
-		animacioNActual = magiaAnimacion.name;
+		animacionActual = magiaAnimacion.name;
 		GetComponent<Animation>()[magiaAnimacion.name].time = 0;
 		GetComponent<Animation>()[magiaAnimacion.name].wrapMode = WrapMode.Once;
 		GetComponent<Animation>()[magiaAnimacion.name].speed = (float)velocidadAnimacionMagia;
@@ -320,7 +318,7 @@ public void animar() {
 	GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 	}
 		GetComponent<Animation>()[muerteAnimacion.name].time = 0;
-		animacioNActual = muerteAnimacion.name;
+		animacionActual = muerteAnimacion.name;
 		// ClampForever holds the last death frame; muriendo marks the character as dying until an
 		// idle or dizzy state clears it.
 		GetComponent<Animation>()[muerteAnimacion.name].wrapMode = WrapMode.ClampForever;
@@ -336,7 +334,7 @@ public void animar() {
 		GetComponent<Animation>()[AtackWalkingAnimacion.name].enabled=false;
 		GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 		}
-		animacioNActual = danado.name;
+		animacionActual = danado.name;
 		GetComponent<Animation>()[danado.name].wrapMode = WrapMode.Once;
 		GetComponent<Animation>()[danado.name].speed = 0.6f;
 		GetComponent<Animation>().CrossFade(danado.name);
@@ -347,7 +345,7 @@ public void animar() {
 		GetComponent<Animation>()[AtackWalkingAnimacion.name].enabled=false;
 		GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 		}
-		animacioNActual = magiaAnimacion.name;
+		animacionActual = magiaAnimacion.name;
 		GetComponent<Animation>()[magiaAnimacion.name].wrapMode = WrapMode.Once;
 		GetComponent<Animation>()[magiaAnimacion.name].speed = (float)velocidadAnimacionMagia;
 		GetComponent<Animation>().CrossFade(magiaAnimacion.name);
@@ -358,7 +356,7 @@ public void animar() {
 		GetComponent<Animation>()[AtackWalkingAnimacion.name].enabled=false;
 		GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 		}
-		animacioNActual = saltoAnimacion.name;
+		animacionActual = saltoAnimacion.name;
 		GetComponent<Animation>()[saltoAnimacion.name].wrapMode = WrapMode.ClampForever;
 		GetComponent<Animation>()[saltoAnimacion.name].speed = (float)velocidadSalto;
 		GetComponent<Animation>().CrossFade(saltoAnimacion.name);
@@ -371,7 +369,7 @@ public void animar() {
 	GetComponent<Animation>()[walkingAnimacion.name].enabled=false;
 	}
 		muriendo=false;
-		animacioNActual = atrapadoAnimacion.name;
+		animacionActual = atrapadoAnimacion.name;
 		GetComponent<Animation>()[atrapadoAnimacion.name].wrapMode = WrapMode.Default;
 		GetComponent<Animation>()[atrapadoAnimacion.name].speed = (float)(velocidadAnimacionStandbye*2);
 		GetComponent<Animation>().CrossFade(atrapadoAnimacion.name);
@@ -382,7 +380,7 @@ public void animar() {
 	// Boss attacks clamp on their last frame and hold until the boss sends another state, such as
 	// Standbye after reloading.
 	case ("BossAtack0"): {
-		animacioNActual = atack1Animacion.name;
+		animacionActual = atack1Animacion.name;
 		GetComponent<Animation>()[atack1Animacion.name].time = 0;
 		GetComponent<Animation>()[atack1Animacion.name].wrapMode = WrapMode.ClampForever;
 		GetComponent<Animation>()[atack1Animacion.name].speed = (float)velocidadAnimacionAtaque;
@@ -391,7 +389,7 @@ public void animar() {
 	}
 
 	case ("BossAtack1"): {
-		animacioNActual = atack2Animacion.name;
+		animacionActual = atack2Animacion.name;
 		GetComponent<Animation>()[atack2Animacion.name].time = 0;
 		GetComponent<Animation>()[atack2Animacion.name].wrapMode = WrapMode.ClampForever;
 		GetComponent<Animation>()[atack2Animacion.name].speed = (float)velocidadAnimacionAtaque2;
@@ -400,7 +398,7 @@ public void animar() {
 	}
 
 	case ("BossAtack2"): {
-		animacioNActual = atack3Animacion.name;
+		animacionActual = atack3Animacion.name;
 		GetComponent<Animation>()[atack3Animacion.name].time = 0;
 		GetComponent<Animation>()[atack3Animacion.name].wrapMode = WrapMode.ClampForever;
 		GetComponent<Animation>()[atack3Animacion.name].speed = (float)velocidadAnimacionAtaque3;
@@ -410,7 +408,7 @@ public void animar() {
 
 	// Emerging plays the death clip backwards from its last frame.
 	case ("emerger"): {
-		animacioNActual = muerteAnimacion.name;
+		animacionActual = muerteAnimacion.name;
 		GetComponent<Animation>()[muerteAnimacion.name].time = GetComponent<Animation>()[muerteAnimacion.name].length;
 		GetComponent<Animation>()[muerteAnimacion.name].wrapMode = WrapMode.ClampForever;
 		GetComponent<Animation>()[muerteAnimacion.name].speed = -0.5f;
@@ -419,8 +417,8 @@ public void animar() {
 	}
 
 	}
-	// animacioNActual ends up holding the state name, not the clip name set in the cases above.
-	animacioNActual=estados;
+	// animacionActual ends up holding the state name, not the clip name set in the cases above.
+	animacionActual=estados;
 	subAnimacion_=subAnimacion;
 }
 	}

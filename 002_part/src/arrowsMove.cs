@@ -37,10 +37,9 @@ public partial class arrowsMove : MonoBehaviour
 		{
 			arrrows[0].SetActive(false);
 			arrrows[1].SetActive(true);
-			float a = 4.5f;
-			Vector3 t = arrrows[1].transform.localPosition;
-			t.x = a;
-			arrrows[1].transform.localPosition = t;
+			Vector3 flechaDerecha = arrrows[1].transform.localPosition;
+			flechaDerecha.x = 4.5f;
+			arrrows[1].transform.localPosition = flechaDerecha;
 			iflecha1.enableEmission = false;
 			iflecha2.enableEmission = true;
 		}
@@ -48,14 +47,12 @@ public partial class arrowsMove : MonoBehaviour
 		{
 			arrrows[0].SetActive(true);
 			arrrows[1].SetActive(true);
-			int a = 0;
-			Vector3 t = arrrows[0].transform.localPosition;
-			t.x = a;
-			arrrows[0].transform.localPosition = t;
-			int k = 0;
-			Vector3 c = arrrows[1].transform.localPosition;
-			c.x = k;
-			arrrows[1].transform.localPosition = c;
+			Vector3 flechaIzquierda = arrrows[0].transform.localPosition;
+			flechaIzquierda.x = 0;
+			arrrows[0].transform.localPosition = flechaIzquierda;
+			Vector3 flechaDerecha = arrrows[1].transform.localPosition;
+			flechaDerecha.x = 0;
+			arrrows[1].transform.localPosition = flechaDerecha;
 			iflecha1.enableEmission = true;
 			iflecha2.enableEmission = true;
 		}
@@ -63,14 +60,12 @@ public partial class arrowsMove : MonoBehaviour
 		{
 			arrrows[0].SetActive(true);
 			arrrows[1].SetActive(true);
-			int a = 0;
-			Vector3 t = arrrows[0].transform.localPosition;
-			t.x = a;
-			arrrows[0].transform.localPosition = t;
-			int k = 0;
-			Vector3 c = arrrows[1].transform.localPosition;
-			c.x = k;
-			arrrows[1].transform.localPosition = c;
+			Vector3 flechaIzquierda = arrrows[0].transform.localPosition;
+			flechaIzquierda.x = 0;
+			arrrows[0].transform.localPosition = flechaIzquierda;
+			Vector3 flechaDerecha = arrrows[1].transform.localPosition;
+			flechaDerecha.x = 0;
+			arrrows[1].transform.localPosition = flechaDerecha;
 			iflecha1.enableEmission = true;
 			iflecha2.enableEmission = true;
 		}
@@ -78,10 +73,9 @@ public partial class arrowsMove : MonoBehaviour
 		{
 			arrrows[1].SetActive(false);
 			arrrows[0].SetActive(true);
-			float a = -4.5f;
-			Vector3 t = arrrows[0].transform.localPosition;
-			t.x = a;
-			arrrows[0].transform.localPosition = t;
+			Vector3 flechaIzquierda = arrrows[0].transform.localPosition;
+			flechaIzquierda.x = -4.5f;
+			arrrows[0].transform.localPosition = flechaIzquierda;
 			iflecha1.enableEmission = true;
 			iflecha2.enableEmission = false;
 		}

@@ -23,11 +23,10 @@ public partial class barraVidaPorcentaje : MonoBehaviour
 			size = false;
 		}
 		Color color;
-		color = default(Color);
 		int max = (int) valor.x;
-		int vide = (int) valor.y;
+		int vida = (int) valor.y;
 		// Integer percentage, for example 45 of 120 gives 37, which is red. A max of 0 throws.
-		int por = (vide * 100) / max;
+		int por = (vida * 100) / max;
 		if (por >= 99)
 			color = Color.green;
 		else if (por > 40)
@@ -39,17 +38,15 @@ public partial class barraVidaPorcentaje : MonoBehaviour
 		material_.renderer.material.SetColor("_TintColor", color);
 		if (por > 0)
 		{
-			float a = sizeTotal * por / 100;
-			Vector3 k = transform.localScale;
-			k.x = a;
-			transform.localScale = k;
+			Vector3 escala = transform.localScale;
+			escala.x = sizeTotal * por / 100;
+			transform.localScale = escala;
 		}
 		else
 		{
-			int a = 0;
-			Vector3 k = transform.localScale;
-			k.x = a;
-			transform.localScale = k;
+			Vector3 escala = transform.localScale;
+			escala.x = 0;
+			transform.localScale = escala;
 		}
 	}
 }

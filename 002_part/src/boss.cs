@@ -34,16 +34,16 @@ break;
 case "atacando":
 
 	bool emergeR = false;
-	int ramdomEmerge = UnityEngine.Random.Range (0, 10);
+	int randomEmerge = UnityEngine.Random.Range (0, 10);
 	// Range(0,10) yields 0..9, so values 0 and 1 give a 20% chance to submerge.
-	if(ramdomEmerge<2)emergeR=true;
+	if(randomEmerge<2)emergeR=true;
 
 	// Integer Range excludes its max: this picks atack0 or atack1 only; atack2 is reserved for the
 	// submerge branch.
-	int ramdomATack = UnityEngine.Random.Range (0, 2);
+	int randomAtack = UnityEngine.Random.Range (0, 2);
 	if(!emergeR){
-	gameObject.BroadcastMessage("atack"+ramdomATack,transform,SendMessageOptions.DontRequireReceiver);
-	gameObject.BroadcastMessage("cambiaranimacion","BossAtack"+ramdomATack,SendMessageOptions.DontRequireReceiver);
+	gameObject.BroadcastMessage("atack"+randomAtack,transform,SendMessageOptions.DontRequireReceiver);
+	gameObject.BroadcastMessage("cambiaranimacion","BossAtack"+randomAtack,SendMessageOptions.DontRequireReceiver);
 	TimeActuar = 3+Time.time;
 	estado="recargando";
 	}else{

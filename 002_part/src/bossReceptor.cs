@@ -28,8 +28,8 @@ yield return new WaitForSeconds(0.5f);
 // Seven acid balls, 0.3 s apart, each thrown forward 350..700 with random sideways spread
 // -180..180 and an upward push of 150.
 for(int x = 0;x< 7; x++){
-GameObject Instancia1 = (GameObject)Instantiate(acidoBola, transform.position, transform.rotation);
-Instancia1.rigidbody.AddRelativeForce(UnityEngine.Random.Range(-180,180), 150, UnityEngine.Random.Range(350,700));
+GameObject bola = (GameObject)Instantiate(acidoBola, transform.position, transform.rotation);
+bola.rigidbody.AddRelativeForce(UnityEngine.Random.Range(-180,180), 150, UnityEngine.Random.Range(350,700));
 yield return new WaitForSeconds(0.3f);
 }
 }

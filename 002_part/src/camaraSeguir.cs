@@ -17,7 +17,7 @@ public static Transform[] target = new  Transform[2];
 public Transform posicionPlayer1;
 private Vector3 posicion;
 public static bool cambiandoCamaras;
-private bool descativar;
+private bool desactivar;
 private int selc;
 public void Start() {
 	cambiandoCamaras=false;
@@ -29,11 +29,11 @@ yield return new WaitForSeconds(0.5f);
 cambiandoCamaras=false;
 }
 public void desactivarCamara(bool act) {
-descativar=act;
+desactivar=act;
 }
 
 public void Update() {
-if(!descativar){
+if(!desactivar){
 
 	Vector3 posicion_;
 

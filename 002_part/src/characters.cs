@@ -168,11 +168,10 @@ public class characters : MonoBehaviour  {
 		if(animacion == false)
 			propiedadesClase.propiedadesUnidad(gameObject);
 		
-		GameObject temp1 = null;
-		temp1 = GameObject.FindWithTag("controles");
+		GameObject objetoControles = GameObject.FindWithTag("controles");
 		
-		if(temp1!=null)
-			joyLeft = (Joystick)temp1.GetComponent(typeof(Joystick));
+		if(objetoControles!=null)
+			joyLeft = (Joystick)objetoControles.GetComponent(typeof(Joystick));
 		
 		// count = 0 lets the first cambiarAtaque call re-roll right away, since Time.time is
 		// already past 5 once the game has run for 5 seconds.
@@ -1005,8 +1004,7 @@ public class characters : MonoBehaviour  {
 			Vector3 dir = objetivo.position;
 			dir.y = dir.y + 1;
 			
-			GameObject obj;
-			obj = (GameObject)Instantiate(proyectil,posicionDisparo[i].position,transform.rotation);
+			GameObject obj = (GameObject)Instantiate(proyectil,posicionDisparo[i].position,transform.rotation);
 			obj.layer = (int)layerMaskPoder;
 			obj.SendMessage("ponerDamage",damageMagic);
 			crearEfectoGolpe(100,posicionDisparo[i].position, true);

@@ -6,7 +6,7 @@ public class collisionPinchos : MonoBehaviour
 	public int estados=0;
 	int damage;
 	float puntoOriginal;
-	int timeCoun =0;
+	int timeCount =0;
 	Vector3 posicionVista;
 	
 	public collisionPinchos()
@@ -43,13 +43,13 @@ public class collisionPinchos : MonoBehaviour
 				newPosition.y = 0;
 				this.transform.position = Vector3.MoveTowards(this.transform.position,newPosition,7* Time.deltaTime);
 				if(this.transform.position == newPosition){
-					timeCoun = (int)(Time.time+1);
+					timeCount = (int)(Time.time+1);
 					estados++;
 				}
 			break;
 			}
 			case 1:{
-				if(Time.time > timeCoun) estados++;
+				if(Time.time > timeCount) estados++;
 			break;
 			}
 			case 2:{

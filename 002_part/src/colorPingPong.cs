@@ -19,10 +19,8 @@ public class colorPingPong : MonoBehaviour
 		// colour.
 		if(activar)activo=true;
 		else{
-			float alfa = 0;
 			Color color = this.guiTexture.color;
-			alfa=0;
-			color.a = alfa;
+			color.a = 0;
 			this.guiTexture.color = color;
 			activo = false;
 		}

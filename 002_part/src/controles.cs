@@ -67,12 +67,12 @@ public class controles : MonoBehaviour
 		if(id == 0)boton1.texture = nullTxture;
 		if(id ==1)boton2.texture = nullTxture;
 	}
-	int temp1 = 1000;
+	int idImagenes = 1000;
 	public virtual void activar (int id)
 	{
 		desactivado[id] = false;
-		// Resetting temp1 forces Update to reapply the button textures.
-		temp1 = 1000;
+		// Resetting idImagenes forces Update to reapply the button textures.
+		idImagenes = 1000;
 	}
 	public virtual void presionandoPantalla(){
 		presionandoDireccionales = false;
@@ -83,7 +83,6 @@ public class controles : MonoBehaviour
 		botones_[4] =false;
 		botones_[5] =false;
 		botones_[6] =false;
-		int a = 0;
 		//presionando pantalla en los botones
 		if(!teclado){
 		for(int i=0; i<Input.touchCount; i++){
@@ -97,7 +96,6 @@ public class controles : MonoBehaviour
 					botones_[6] = true;
 				}
 			}
-			a++;
 		}
 		}else{
 			bloqueo = false;
@@ -124,7 +122,7 @@ public class controles : MonoBehaviour
 			}
 
 			bool eje = false;
-			Vector2 dir = new Vector2(Input.GetAxis("Horizontal") * 1, Input.GetAxis("Vertical") * 1);
+			Vector2 dir = new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"));
 			if(dir == Vector2.zero) eje = false; else eje= true;
 
 			//con el eje no aparece como presionando las teclas si no con axis simplemente
@@ -161,10 +159,10 @@ public class controles : MonoBehaviour
 		presionandoPantalla();
 		// Button images follow the selected slot; they are only updated when the id changes.
 		int id = areaPropiedades.posicionActual[areaPropiedades.selector];
-		if(temp1 !=id){
+		if(idImagenes !=id){
 			if(!desactivado[0])boton1.texture = imagenes1[id];
 			if(!desactivado[1])boton2.texture = imagenes2[id];
-			temp1 = id;
+			idImagenes = id;
 		}
 	}
 }

@@ -19,14 +19,12 @@ public class cristalesGenerator : MonoBehaviour
 		int random = UnityEngine.Random.Range(0,250);
 		Vector3 rotationAngle =this.transform.localEulerAngles;
 		// Random yaw from 0 to 249 degrees, so the debris scatter differs each time.
-		rotationAngle.y = (float)random;
+		rotationAngle.y = random;
 		this.transform.localEulerAngles = rotationAngle;
 		contarSubOjects(this.gameObject);
-		GameObject[] objetos = null;
 		// The int overload excludes the maximum: with 7, between 2 and 6 objects.
-		int random2 = (int)UnityEngine.Random.Range(maximosGenerados/3,maximosGenerados);
-		objetos = new GameObject[random2];
-		crearObjetos(random2);
+		int cantidad = UnityEngine.Random.Range(maximosGenerados/3,maximosGenerados);
+		crearObjetos(cantidad);
 	}
 	
 		
@@ -34,13 +32,12 @@ public class cristalesGenerator : MonoBehaviour
 	
 	//cuenta los hijos incluyendo hijos complejos, es decir que los hijos de los hijos tambien los guarda en su misma primera capa.
 	public virtual void contarSubOjects(GameObject objeto){
-		Transform[] subObjectsTransform = null;
 		Component[] subObjects = objeto.GetComponentsInChildren(typeof(Transform));
 		int subCount = subObjects.Length;
 		Transform temp = null;
 		Transform parent = objeto.transform;
 		Transform[] tempObjects = new Transform[subCount];
-		int nnewps = 0;
+		int numHijos = 0;
 		for(int i = 0; i < subCount; i++) {
 			temp = subObjects[i] as Transform;
 			if(temp == parent) {
@@ -49,12 +46,12 @@ public class cristalesGenerator : MonoBehaviour
 			if(temp.parent != parent) {
 				continue;
 			}
-			tempObjects[nnewps] = temp;
-			nnewps += 1;
+			tempObjects[numHijos] = temp;
+			numHijos += 1;
 		}
 		// Needs at least one direct child, or crearObjetos indexes an empty array.
-		posiciones = new Transform[nnewps];
-		System.Array.Copy(tempObjects, posiciones, nnewps);
+		posiciones = new Transform[numHijos];
+		System.Array.Copy(tempObjects, posiciones, numHijos);
 	}
 	
 	
@@ -62,11 +59,10 @@ public class cristalesGenerator : MonoBehaviour
 	public virtual void crearObjetos (int random)
 	{
 		//cogemos aleatoriamente las posiciones donde apareceran los objetos y lo multiplicamos mientras
-		GameObject[] ob=null;
-		ob = new GameObject[random];
+		GameObject[] ob = new GameObject[random];
 		for(int i =0;i<random;i++){
 			// Position and rotation come from independently picked children.
-			ob[i] = (GameObject)Instantiate(Objeto,posiciones[(int)UnityEngine.Random.Range(0,posiciones.Length)].position,posiciones[(int)UnityEngine.Random.Range(0,posiciones.Length)].rotation);
+			ob[i] = (GameObject)Instantiate(Objeto,posiciones[UnityEngine.Random.Range(0,posiciones.Length)].position,posiciones[UnityEngine.Random.Range(0,posiciones.Length)].rotation);
 			ob[i].rigidbody.AddExplosionForce(power,this.transform.position,radius,0.5f);
 		}
 	}

@@ -19,7 +19,7 @@ public class escalarGUI : MonoBehaviour {
 	double porcentaje1Y;
 	double y1;
 	
-	private Vector2 posiciomtext;
+	private Vector2 posicionTexto;
 	private float sizeText;
 	void Start () {
 		if(!texto){
@@ -29,8 +29,8 @@ public class escalarGUI : MonoBehaviour {
 		guiTexture.pixelInset = screenRect(guiTexture.pixelInset.x,guiTexture.pixelInset.y,guiTexture.pixelInset.width,guiTexture.pixelInset.height);
 		}else {
 			sizeText = guiText.fontSize;
-			posiciomtext = guiText.pixelOffset;
-			guiText.pixelOffset = screenTExt(posiciomtext.x,posiciomtext.y);	
+			posicionTexto = guiText.pixelOffset;
+			guiText.pixelOffset = screenTExt(posicionTexto.x,posicionTexto.y);	
 		}
 		if (soloMobiles && !inteligeniaNPC.controlesWeb)guiTexture.enabled = false;
 	}
@@ -39,16 +39,14 @@ public class escalarGUI : MonoBehaviour {
 		guiTexture.pixelInset = screenRect(medidas.x,medidas.y,medidas.width,medidas.height);
 	}
 	public void posicionarTexto(){
-		guiText.pixelOffset = screenTExt(posiciomtext.x,posiciomtext.y);
+		guiText.pixelOffset = screenTExt(posicionTexto.x,posicionTexto.y);
 		guiText.fontSize = (int)escalarTexto();
 	}
 	public float escalarTexto()
 	{
-		float fin = 0;
 		// Font size follows screen height only. Size 20 at design height 480 becomes 45 on a
 		// 1080-pixel screen.
-		fin = Screen.height * (sizeText * 100 / size.y) / 100;
-		return fin;
+		return Screen.height * (sizeText * 100 / size.y) / 100;
 	}
 	void Update () {
 		if(siempreEscalar)

@@ -26,14 +26,13 @@ public partial class estatus : MonoBehaviour
 
 	public virtual void colcarTexto()
 	{
-		int ens = areaPropiedades.posicionActual[areaPropiedades.selector];
-		int dmgFis = areaPropiedades.pedirDMGFiscio(ens);
-		int dmgMag = areaPropiedades.pedirDMGMagico(ens);
-		string hab1 = areaPropiedades.pedirHabilidad1(ens);
-		string hab2 = areaPropiedades.pedirHabilidad2(ens);
-		string hab3 = areaPropiedades.pedirHabilidad3(ens);
+		int personaje = areaPropiedades.posicionActual[areaPropiedades.selector];
+		int dmgFis = areaPropiedades.pedirDMGFiscio(personaje);
+		int dmgMag = areaPropiedades.pedirDMGMagico(personaje);
+		string hab1 = areaPropiedades.pedirHabilidad1(personaje);
+		string hab2 = areaPropiedades.pedirHabilidad2(personaje);
+		string hab3 = areaPropiedades.pedirHabilidad3(personaje);
 		string nombre = null;
-		int personaje = ens;
 		if (personaje == 0)
 			nombre = "Irk";
 		else if (personaje == 1)
@@ -44,7 +43,7 @@ public partial class estatus : MonoBehaviour
 			nombre = "Guardian";
 		// Level is shown one-based. Damage is shown as a range from half the value to the value,
 		// for example 30 gives 15-30.
-		texto = "Level:" + (areaPropiedades.mejoras[ens] + 1) + "\n" + "Name: " + nombre + "\n" + "HP: " + areaPropiedades.vidaPersonajes[ens] + "-" + areaPropiedades.pedirVitalidades(ens) + "\n" + "F.Damage: " + (dmgFis / 2) + "-" + dmgFis + "\n" + "M.Damage: " + (dmgMag / 2) + "-" + dmgMag + "\n" + "H.1: " + traduc(hab1) + "\n" + "H.2: " + traduc(hab2) + "\n" + "H.3: " + traduc(hab3);
+		texto = "Level:" + (areaPropiedades.mejoras[personaje] + 1) + "\n" + "Name: " + nombre + "\n" + "HP: " + areaPropiedades.vidaPersonajes[personaje] + "-" + areaPropiedades.pedirVitalidades(personaje) + "\n" + "F.Damage: " + (dmgFis / 2) + "-" + dmgFis + "\n" + "M.Damage: " + (dmgMag / 2) + "-" + dmgMag + "\n" + "H.1: " + traduc(hab1) + "\n" + "H.2: " + traduc(hab2) + "\n" + "H.3: " + traduc(hab3);
 	}
 
 	public virtual void Update()
@@ -55,7 +54,7 @@ public partial class estatus : MonoBehaviour
 		{
 			colcarTexto();
 			ex2dProperty.text = texto;
-			ex2dProperty.ForceUpdateMesh(((exPlane) ex2dProperty).meshFilter.mesh);
+			ex2dProperty.ForceUpdateMesh(ex2dProperty.meshFilter.mesh);
 			vitalidad = areaPropiedades.vidaPersonajes[pos];
 			id_ = areaPropiedades.posicionActual[areaPropiedades.selector];
 		}
@@ -66,25 +65,23 @@ public partial class estatus : MonoBehaviour
 	/// </summary>
 	public virtual string traduc(string name)
 	{
-		string o = null;
-		o = "?";
-		string habilidad = name;
-		if (habilidad == "Disparo laser")
-			o = "Laser Shot";
-		else if (habilidad == "Golpe electrico")
-			o = "Electric Rod";
-		else if (habilidad == "Doble ataque")
-			o = "Double Attack";
-		else if (habilidad == "Multidisparo")
-			o = "Multishot";
-		else if (habilidad == "Bola de Fuego")
-			o = "Fireball";
-		else if (habilidad == "Piruetas")
-			o = "Pirouettes";
-		else if (habilidad == "Aura de Fuego")
-			o = "Aura of Fire";
-		else if (habilidad == "Ojo felino")
-			o = "Cat's Eye";
-		return o;
+		string traduccion = "?";
+		if (name == "Disparo laser")
+			traduccion = "Laser Shot";
+		else if (name == "Golpe electrico")
+			traduccion = "Electric Rod";
+		else if (name == "Doble ataque")
+			traduccion = "Double Attack";
+		else if (name == "Multidisparo")
+			traduccion = "Multishot";
+		else if (name == "Bola de Fuego")
+			traduccion = "Fireball";
+		else if (name == "Piruetas")
+			traduccion = "Pirouettes";
+		else if (name == "Aura de Fuego")
+			traduccion = "Aura of Fire";
+		else if (name == "Ojo felino")
+			traduccion = "Cat's Eye";
+		return traduccion;
 	}
 }

@@ -22,10 +22,9 @@ public partial class libroHojas : UnityEngine.MonoBehaviour {
         if(cambiarPagina) {
             switch(estado) {
                 case "apagando":
-                    float a = this.renderer.materials[material].color.a - duration * UnityEngine.Time.deltaTime;
-                    UnityEngine.Color y = this.renderer.materials[material].color;
-                    y.a = a;
-                    this.renderer.materials[material].color = y;
+                    UnityEngine.Color colorApagando = this.renderer.materials[material].color;
+                    colorApagando.a -= duration * UnityEngine.Time.deltaTime;
+                    this.renderer.materials[material].color = colorApagando;
                     // The texture is swapped only while the page is nearly invisible, so the
                     // change is hidden by the fade.
                     if(this.renderer.materials[material].color.a < 0.1f) {
@@ -34,10 +33,9 @@ public partial class libroHojas : UnityEngine.MonoBehaviour {
                     }
                     break;
                 case "prendiendo":
-                    float x = this.renderer.materials[material].color.a + duration * UnityEngine.Time.deltaTime;
-                    UnityEngine.Color z = this.renderer.materials[material].color;
-                    z.a = x;
-                    this.renderer.materials[material].color = z;
+                    UnityEngine.Color colorPrendiendo = this.renderer.materials[material].color;
+                    colorPrendiendo.a += duration * UnityEngine.Time.deltaTime;
+                    this.renderer.materials[material].color = colorPrendiendo;
                     if(this.renderer.materials[material].color.a > 0.7f) {
                         // Resetting to "apagando" makes the next page change start with a fade out
                         // again.
@@ -56,7 +54,5 @@ public partial class libroHojas : UnityEngine.MonoBehaviour {
         actual = id;
         if(efectoApagado) cambiarPagina = true;
         else  this.gameObject.renderer.materials[material].mainTexture = hojas[actual];
-    }
-    public virtual void Main() {
     }
 }

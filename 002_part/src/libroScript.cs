@@ -35,6 +35,4 @@ public partial class libroScript : UnityEngine.MonoBehaviour {
         this.animation[animacion.name].speed = -speed;
         this.gameObject.animation.Play(animacion.name);
     }
-    public virtual void Main() {
-    }
 }

@@ -26,6 +26,4 @@ public partial class musica : UnityEngine.MonoBehaviour {
             UnityEngine.Object.DontDestroyOnLoad(nuevo);
         }
     }
-    public virtual void Main() {
-    }
 }

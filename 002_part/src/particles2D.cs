@@ -17,18 +17,18 @@ public partial class particles2D : UnityEngine.MonoBehaviour {
                 // The int overload of Range excludes the upper bound, so every index is valid. It
                 // fails if there are no children.
                 int random = UnityEngine.Random.Range(0, posicion.Length);
-                UnityEngine.GameObject NewParticula = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(particula, posicion[random].position, posicion[random].rotation);
+                UnityEngine.GameObject nuevaParticula = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(particula, posicion[random].position, posicion[random].rotation);
                 float escala = UnityEngine.Random.Range(0.6f, 1.5f);
-                NewParticula.transform.localScale = new UnityEngine.Vector3(escala, escala, escala);
-                NewParticula.transform.parent = this.transform;
-                NewParticula.SendMessage("posFinal", 5, UnityEngine.SendMessageOptions.DontRequireReceiver);
+                nuevaParticula.transform.localScale = new UnityEngine.Vector3(escala, escala, escala);
+                nuevaParticula.transform.parent = this.transform;
+                nuevaParticula.SendMessage("posFinal", 5, UnityEngine.SendMessageOptions.DontRequireReceiver);
         }
         yield return new UnityEngine.WaitForSeconds(0.2f);
     }
 
     /// <summary>
     /// Keeps only direct children; GetComponentsInChildren also returns the object itself and
-    /// deeper descendants. The array is sized for all of them, then trimmed to the a entries found.
+    /// deeper descendants. The array is sized for all of them, then trimmed to the entries found.
     /// </summary>
     public virtual void contarSubOjects(UnityEngine.GameObject objeto) {
         UnityEngine.Component[] transformaciones = objeto.GetComponentsInChildren(typeof(UnityEngine.Transform));
@@ -36,17 +36,15 @@ public partial class particles2D : UnityEngine.MonoBehaviour {
         UnityEngine.Transform hija;
         UnityEngine.Transform padre = objeto.transform;
         UnityEngine.Transform[] hijas = new UnityEngine.Transform[numero];
-        int a = 0;
+        int cantidad = 0;
         for(int i = 0; i < numero; i++) {
             hija = transformaciones[i] as UnityEngine.Transform;
             if(hija == padre) continue;
             if(hija.parent != padre) continue;
-            hijas[a] = hija;
-            a++;
+            hijas[cantidad] = hija;
+            cantidad++;
         }
-        posicion = new UnityEngine.Transform[a];
-        Array.Copy(hijas,posicion,a);
-    }
-    public virtual void Main() {
+        posicion = new UnityEngine.Transform[cantidad];
+        Array.Copy(hijas,posicion,cantidad);
     }
 }

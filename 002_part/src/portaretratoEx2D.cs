@@ -13,15 +13,8 @@ public class portaretratoEx2D : MonoBehaviour {
 		// selector 0 means the first hero is active, and anything else means the second.
 		int actual = areaPropiedades.selector;
 
-		int primero;
-
-		
-		int segundo;
-
-		
-		primero = areaPropiedades.posicionActual[0];
-		
-		segundo = areaPropiedades.posicionActual[1];
+		int primero = areaPropiedades.posicionActual[0];
+		int segundo = areaPropiedades.posicionActual[1];
 		if(actual == 0)
 		{
 			// When both positions hold the same hero, there is only one hero, so the other slot
@@ -57,14 +50,8 @@ public class portaretratoEx2D : MonoBehaviour {
 	public virtual  void  actualizarPortaretratos ( int actual){
 		actual = areaPropiedades.selector;
 
-		int primero;
-
-		
-		int segundo;
-
-		
-		primero = areaPropiedades.posicionActual[0];
-		segundo = areaPropiedades.posicionActual[1];
+		int primero = areaPropiedades.posicionActual[0];
+		int segundo = areaPropiedades.posicionActual[1];
 		if(actual == 0)
 		{
 			if(primero != segundo)

@@ -18,14 +18,14 @@ public class prenderX2D : MonoBehaviour {
 	{
 		if(!texto)
 		{
-			propiedades = (exSprite)GetComponent(typeof(exSprite)) as exSprite;
+			propiedades = (exSprite)GetComponent(typeof(exSprite));
 			Color color = propiedades.color;
 			color.a = 0;
 			propiedades.color = color;
 		}
 		else
 		{
-			propiedadesF = (exSpriteFont)GetComponent(typeof(exSpriteFont)) as exSpriteFont;
+			propiedadesF = (exSpriteFont)GetComponent(typeof(exSpriteFont));
 			Color colorBot = propiedadesF.botColor;
 			colorBot.a = 0;
 			propiedadesF.botColor = colorBot;
@@ -68,20 +68,17 @@ public class prenderX2D : MonoBehaviour {
 		{
 			if(!texto)
 			{
-				float alfa = propiedades.color.a + 0.3f * Time.deltaTime;
 				Color color = propiedades.color;
-				color.a = alfa;
+				color.a += 0.3f * Time.deltaTime;
 				propiedades.color = color;
 			}
 			else
 			{
-				float alfaBot = propiedadesF.botColor.a + 0.3f * Time.deltaTime;
 				Color colorBot = propiedadesF.botColor;
-				colorBot.a = alfaBot;
+				colorBot.a += 0.3f * Time.deltaTime;
 				propiedadesF.botColor = colorBot;
-				float alfaTop = propiedadesF.topColor.a + 0.3f * Time.deltaTime;
 				Color colorTop = propiedadesF.topColor;
-				colorTop.a = alfaTop;
+				colorTop.a += 0.3f * Time.deltaTime;
 				propiedadesF.topColor = colorTop;
 			}
 		}
@@ -90,20 +87,17 @@ public class prenderX2D : MonoBehaviour {
 			if(!texto)
 			{
 				// Fade-out runs at 0.45 per second, faster than the fade-in.
-				float alfa = propiedades.color.a - 0.45f * Time.deltaTime;
 				Color color = propiedades.color;
-				color.a = alfa;
+				color.a -= 0.45f * Time.deltaTime;
 				propiedades.color = color;
 			}
 			else
 			{
-				float alfaBot = propiedadesF.botColor.a - 0.45f * Time.deltaTime;
 				Color colorBot = propiedadesF.botColor;
-				colorBot.a = alfaBot;
+				colorBot.a -= 0.45f * Time.deltaTime;
 				propiedadesF.botColor = colorBot;
-				float alfaTop = propiedadesF.topColor.a - 0.45f * Time.deltaTime;
 				Color colorTop = propiedadesF.topColor;
-				colorTop.a = alfaTop;
+				colorTop.a -= 0.45f * Time.deltaTime;
 				propiedadesF.topColor = colorTop;
 			}
 		}

@@ -23,7 +23,6 @@ public class rayo : MonoBehaviour {
 	// Update is called once per frame
 	void  Update (){
 		RaycastHit hit;
-		hit = new RaycastHit ();
 		Vector3 vector = transform.TransformDirection (Vector3.forward);
 		Debug.DrawRay (transform.position, vector * 18, Color.red);
 		if (Physics.Raycast (transform.position, vector, out hit, 18, layerMask))

@@ -40,14 +40,14 @@ public void colocarDatos()
 		// A later year counts as expired regardless of day; otherwise the day checks decide.
 		if(year > yearAlquiler)
 		{
-		restablecimien(true);}
+		restablecimiento(true);}
 		else if(day > diaAlquiler)
 		{
-		restablecimien(true);}
+		restablecimiento(true);}
 		else if(day == diaAlquiler)
 		{if(hour > horaAlquiler){
-		restablecimien(true);}else {restablecimien(false);}}
-		else {restablecimien(false);}
+		restablecimiento(true);}else {restablecimiento(false);}}
+		else {restablecimiento(false);}
 		}
 	
 		else
@@ -70,7 +70,7 @@ public void colocarDatos()
 /// <summary>
 /// True means the contract expired; false shows the time left and unlocks the helper.
 /// </summary>
-public void restablecimien(bool activar)
+public void restablecimiento(bool activar)
 {int d_Restantes = 0, h_Restantes = 0;
 if(activar)
 	{

@@ -75,8 +75,6 @@ this.SendMessageUpwards("verdialogo",new Vector2(9,10));}
 }
 
 public IEnumerator OnButton(OnMouseEvents mouseEvent){
-string idd = mouseEvent.id;
-
 // Crystals are deducted before the heal; with too few only the failure sound plays.
 if(areaPropiedades.cristales >= coste)
 {

@@ -124,24 +124,24 @@ public class PropiedadesClase{
 	/// here leaves the component's values unchanged.
 	/// </summary>
 	public virtual void propiedadesUnidad(GameObject character){
-		characters Character = (characters)character.GetComponent(typeof(characters));
-		unidadClase unidad = Character.unidad;
+		characters personaje = (characters)character.GetComponent(typeof(characters));
+		unidadClase unidad = personaje.unidad;
 		if(unidad == unidadClase.Artillero){
-			this.SoldierPropiedades(Character);
+			this.SoldierPropiedades(personaje);
 		}else if(unidad == unidadClase.Mago){
-			this.MagoPropiedades(Character);
+			this.MagoPropiedades(personaje);
 		}else if(unidad == unidadClase.Furia){
-			this.FuriaPropiedades(Character);
+			this.FuriaPropiedades(personaje);
 		}else if(unidad == unidadClase.Robot){
-			this.RobotPropiedades(Character);
+			this.RobotPropiedades(personaje);
 		}else if(unidad == unidadClase.Ubilisk){
-			this.UbiliskPropiedades(Character);
+			this.UbiliskPropiedades(personaje);
 		}else if(unidad == unidadClase.Darkantis){
-			this.DarkantisPropiedades(Character);
+			this.DarkantisPropiedades(personaje);
 		}else if(unidad == unidadClase.Obelisk){
-			this.ObeliskPropiedades(Character);
+			this.ObeliskPropiedades(personaje);
 		}else if(unidad == unidadClase.Centelisk){
-			this.CenteliskPropiedades(Character);
+			this.CenteliskPropiedades(personaje);
 		}
 	}
 }
@@ -174,12 +174,10 @@ public static class areaPropiedades{
 	/// syncs oro. A negative val subtracts.
 	/// </summary>
 	public static void addGold(int val){
-		int ammount;
-		ammount = PlayerPrefs.GetInt(slot+"ro0",0);
-		ammount = ammount + val;
-		PlayerPrefs.SetInt(slot+"ro0",ammount);
+		int cantidad = PlayerPrefs.GetInt(slot+"ro0",0) + val;
+		PlayerPrefs.SetInt(slot+"ro0",cantidad);
 		PlayerPrefs.Save();
-		oro = ammount;
+		oro = cantidad;
 	}
 	/// <summary>
 	/// Loads the slot's progress into the static fields. Every key is prefixed with the slot
@@ -197,16 +195,16 @@ public static class areaPropiedades{
 		escamas = PlayerPrefs.GetInt(slot+"et0",0);
 		oro = PlayerPrefs.GetInt(slot+"ro0",0);
 		// Starting health per character when nothing is saved for it yet.
-		int[] defaultDanio = new int[vidaPersonajes.Length];
-		defaultDanio[0] = 200;
-		defaultDanio[1] = 0;
-		defaultDanio[2] = 150;
-		defaultDanio[3] = 0;
+		int[] defaultVida = new int[vidaPersonajes.Length];
+		defaultVida[0] = 200;
+		defaultVida[1] = 0;
+		defaultVida[2] = 150;
+		defaultVida[3] = 0;
 		// mejoras and vidaPersonajes are read with one shared index, so both arrays must be the
 		// same length.
 		for(int i = 0; i < mejoras.Length;i++){
 			mejoras[i] = PlayerPrefs.GetInt(slot+""+i+"mJr",0);
-			vidaPersonajes[i] = PlayerPrefs.GetInt(slot+"hpP"+i,defaultDanio[i]);
+			vidaPersonajes[i] = PlayerPrefs.GetInt(slot+"hpP"+i,defaultVida[i]);
 		}
 	}
 	/// <summary>
@@ -214,8 +212,7 @@ public static class areaPropiedades{
 	/// device's language. Without a saved value, the built-in start position is used.
 	/// </summary>
 	public static Vector3 cargarPosPlayer(int id){
-		string posicion;
-		posicion = PlayerPrefs.GetString(slot+"posP"+id,"-147.3212,-0.05245178,186.0896");
+		string posicion = PlayerPrefs.GetString(slot+"posP"+id,"-147.3212,-0.05245178,186.0896");
 		string[] posSepara1 = posicion.Split(","[0]);
 		posicionesPlayer.x = float.Parse(posSepara1[0], CultureInfo.InvariantCulture);
 		posicionesPlayer.y = float.Parse(posSepara1[1], CultureInfo.InvariantCulture);
@@ -265,8 +262,7 @@ public static class areaPropiedades{
 	/// Saving a position also saves every character's current health.
 	/// </summary>
 	public static void grabarPosPlayer(int id,Vector3 pos){
-		string posicion;
-		posicion = ""+pos.x.ToString(CultureInfo.InvariantCulture)+","+pos.y.ToString(CultureInfo.InvariantCulture)+","+pos.z.ToString(CultureInfo.InvariantCulture);
+		string posicion = ""+pos.x.ToString(CultureInfo.InvariantCulture)+","+pos.y.ToString(CultureInfo.InvariantCulture)+","+pos.z.ToString(CultureInfo.InvariantCulture);
 		PlayerPrefs.SetString(slot+"posP"+id,posicion);
 		for(int i = 0; i < vidaPersonajes.Length;i++){
 			PlayerPrefs.SetInt(slot+"hpP"+i,vidaPersonajes[i]);
@@ -298,25 +294,25 @@ public static class areaPropiedades{
 		return danio;
 	}
 	public static int daimionspedirHP(int id){
-		int danio;
+		int vida;
 		switch(id){//Personaje
 		case 0:
-			danio = 60+(mejoras[id]*20);
+			vida = 60+(mejoras[id]*20);
 			break;
 		case 1:
-			danio = 150+(mejoras[id] * 30);
+			vida = 150+(mejoras[id] * 30);
 			break;
 		case 2:
-			danio = 800 + (mejoras[id] * 50);
+			vida = 800 + (mejoras[id] * 50);
 			break;
 		case 3:
-			danio = 200 + (mejoras[id] * 20);
+			vida = 200 + (mejoras[id] * 20);
 			break;
 		default:
-			danio = 0;
+			vida = 0;
 			break;
 		}
-		return danio;
+		return vida;
 	}
 	/// <summary>
 	/// Same shape as daimionspedirDMGFiscio, but ids 1 and 3 use different base values (10 and 20).
@@ -649,11 +645,11 @@ public static class areaPropiedades{
 		string tipoEne = null;
 		for(int i = 0; i < cantidad; i++){
 			if(i != cantidad-1){
-				vidaEne = vidaEne + string.Empty + enemiHP[i] + ",";
-				tipoEne = tipoEne	+ string.Empty + tipoUniRand[i] + ",";
+				vidaEne = vidaEne + enemiHP[i] + ",";
+				tipoEne = tipoEne + tipoUniRand[i] + ",";
 			}else{
-				vidaEne = vidaEne + string.Empty + enemiHP[i];
-				tipoEne = tipoEne	+ string.Empty + tipoUniRand[i];
+				vidaEne = vidaEne + enemiHP[i];
+				tipoEne = tipoEne + tipoUniRand[i];
 			}
 		}
 		PlayerPrefs.SetString(slot+""+id+"vidaE",vidaEne);

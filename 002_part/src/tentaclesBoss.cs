@@ -16,9 +16,9 @@ this.BroadcastMessage("cambiaranimacion","emerger");
 tentaculos.parent = null;
 
 yield return new WaitForSeconds(0.2f);
-Vector3 i = tentaculos.position;
-i.y = 0;
-tentaculos.position = i;
+Vector3 posicion = tentaculos.position;
+posicion.y = 0;
+tentaculos.position = posicion;
 
 StartCoroutine(desaparecer());}
 

@@ -22,7 +22,6 @@ int b;
 // replaced.
 contarSubOjects();
 b = objetos.Length;
-a = texturas.Length;
 
 Vector3 posTrans;
 

@@ -31,9 +31,9 @@ float diferencia;
 // Downward or sideways releases are ignored, but estado still resets.
 if( posicion2 > posicion1)
 {
-diferencia = (posicion2 - posicion1);
+diferencia = posicion2 - posicion1;
 Debug.Log(diferencia);
-	if(diferencia > (diferenciaMin))
+	if(diferencia > diferenciaMin)
 	{
 	this.SendMessageUpwards("subirLVL",SendMessageOptions.DontRequireReceiver);	
 	this.SendMessageUpwards("actualizar",SendMessageOptions.DontRequireReceiver);

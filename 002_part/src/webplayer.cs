@@ -27,12 +27,11 @@ dataCount = 0; maxCount = 2;
 public void dataInicial(int numero)
 {
  peticionWeb = true;
-int data = numero;
-if(data == 0)
+if(numero == 0)
 {hashCode = System.DateTime.Now.Hour + System.DateTime.Now.Day + System.DateTime.Now.Second + System.DateTime.Now.Minute;
 
 Application.ExternalCall("actualizarHash","hashCode"+"&&&"+hashCode);}
-else if(data == 1)
+else if(numero == 1)
  Application.ExternalCall("pedirData","general"+"&&&"+hashCode);
  
 // A reply is expected within 5 seconds, otherwise Update sends the player to the disconnect scene.
@@ -41,11 +40,10 @@ timer = Time.time + 5;
 
 public void dataRecivida(int numero, string data)
 {
-int ex  = numero;
-if(ex == 0)
+if(numero == 0)
 { areaPropiedades.nombre = data;
 dataInicial(1);}
-else if(ex == 1)
+else if(numero == 1)
 {
 // Sections arrive separated by "&&&"; each one's index selects the parser in
 // colocarDatosMultiples.
@@ -57,9 +55,8 @@ for(int i = 0; i < datas.Length; i++)
 
 public void colocarDatosMultiples(int numero, string data)
 {
-int ex = numero;
 //------------------------ Vida
-if(ex == 0)
+if(numero == 0)
 {
 // Save slots split by '&' (or '$' where nested), fields by ','; the outer index is the slot.
 // Non-numeric fields make int.Parse throw.
@@ -71,7 +68,7 @@ for(int k = 0; k < total.Length; k++)
 {areaPropiedades.guardarData("hpP"+k, int.Parse(total[k]),i);}}
 }
 //-- Mejora -//
-else if(ex == 1)
+else if(numero == 1)
 {string[] datasC = data.Split ('&');
 for(int i = 0; i < datasC.Length; i++){
 string[] total = datasC[i].Split (',');
@@ -80,7 +77,7 @@ for(int k = 0; k < total.Length; k++)
 {areaPropiedades.guardarData(k+"mJr", int.Parse(total[k]),i);}}
 }
 //-- MISION-//
-else if(ex == 2)
+else if(numero == 2)
 {string[] datasC = data.Split ('&');
 for(int i = 0; i < datasC.Length; i++){
 string[] total = datasC[i].Split (',');
@@ -93,7 +90,7 @@ areaPropiedades.guardarData("et0", int.Parse(total[3]),i);
 areaPropiedades.guardarData("ro0", int.Parse(total[4]),i);}
 }
 //-- MERCENARIOS -//
-else if(ex == 3)
+else if(numero == 3)
 {string[] datasC = data.Split ('$');
 for(int i = 0; i < datasC.Length; i++){
 string[] total = datasC[i].Split ('&');
@@ -101,7 +98,7 @@ for(int k = 0; k < total.Length; k++)
 {string[] us = total[k].Split (',');
 areaPropiedades.guardarData(k+"MercY", int.Parse(us[0]),i);areaPropiedades.guardarData(k+"MercD", int.Parse(us[1]),i);areaPropiedades.guardarData(k+"MercH", int.Parse(us[2]),i);}}}
 //-- MUERTES-//
-else if(ex == 4)
+else if(numero == 4)
 {string[] datasC = data.Split ('$');
 for(int i = 0; i < datasC.Length; i++){
 string[] total = datasC[i].Split ('&');
@@ -111,12 +108,12 @@ areaPropiedades.guardarData("muertePlH"+k, int.Parse(us[0]),i);
 areaPropiedades.guardarData("muertePlD"+k, int.Parse(us[1]),i);
 areaPropiedades.guardarData("muertePlMin"+k, int.Parse(us[2]),i);}}}
 //-- POSICION-//
-else if(ex == 5)
+else if(numero == 5)
 {string[] datasC = data.Split ('$');
 for(int i = 0; i < datasC.Length; i++){
 areaPropiedades.guardarData("posP1",datasC[i]+"",i);}}
 //--FOG-//
-else if(ex == 6)
+else if(numero == 6)
 {string[] datasC = data.Split ('$');for(int i = 0; i < datasC.Length; i++){
 string[] total = datasC[i].Split (',');
 for(int k = 0; k < total.Length; k++){
@@ -124,7 +121,7 @@ areaPropiedades.guardarData("fg"+k, total[k], i);}}}
 }
 
 public void grabarTotal(){
-if(!retring){
+if(!retrying){
 // Section order must match the order colocarDatosMultiples reads, starting with the hash.
 string data = hashCode+"&&&"+ParseDatos.vidaParse()+"&&&"+ParseDatos.mejoraParse()+
 "&&&"+ParseDatos.misionParse()+"&&&"+ParseDatos.mercenariosParse()+"&&&"+ParseDatos.muertesParse()+"&&&"+ParseDatos.posicionParse()+"&&&"+ParseDatos.fogParse();
@@ -164,19 +161,19 @@ this.desconectar = false;
 Application.LoadLevel("desconected");}}
 else
 {timer = Time.time + 10;
-retring = true;
+retrying = true;
 StartCoroutine(esperandoRetry(5));}
 }
 
 public IEnumerator esperandoRetry(object time)
 {
 yield return new WaitForSeconds(System.Convert.ToSingle(time));
-retring = false;
+retrying = false;
 grabarTotal();}
 
 public float timer;
 public bool comenzar;
-private bool retring;
+private bool retrying;
 
 public void Update()
 {
